@@ -1,0 +1,8 @@
+namespace Interop.SelbeVex
+{
+    public enum tagCallerContext
+    {
+        CONTEXT_DEFAULT,
+        CONTEXT_MENU
+    }
+}

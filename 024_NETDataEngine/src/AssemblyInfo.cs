@@ -1,0 +1,19 @@
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+// Information about this assembly is defined by the following attributes.
+// Change them to the values specific to your project.
+
+[assembly: AssemblyTitle("DataEngine.NET")]
+[assembly: AssemblyDescription("")]
+[assembly: AssemblyConfiguration("")]
+[assembly: AssemblyCompany("Contoso Group")]
+[assembly: AssemblyProduct("DataEngine.NET")]
+[assembly: AssemblyCopyright("Copyright © Contoso Group 2007")]
+[assembly: AssemblyTrademark("")]
+[assembly: AssemblyCulture("")]		
+		
+// The assembly version has the format "{Major}.{Minor}.{Build}.{Revision}".
+
+[assembly: AssemblyVersion("1.0.0.0")]
+[assembly: AssemblyKeyFileAttribute("DataEngine.NET.snk")]
