@@ -105,7 +105,7 @@ namespace Tellevex.Kali.Common.Abstractions {
 
             #region Build Request
             WebRequest webRequest = null;
-            if (endpoint.Method == RequestMethod.Get) {
+            if (endpoint.Method == HttpMethod.GET) {
                 // For GET the filled template becomes the query string, so the template must
                 // already be URL-encoded.
                 string requestString = endpoint.Url + "?" + payload;
@@ -139,7 +139,7 @@ namespace Tellevex.Kali.Common.Abstractions {
             #endregion
 
             #region Submit Request
-            if (endpoint.Method == RequestMethod.Get) {
+            if (endpoint.Method == HttpMethod.GET) {
                 webRequest.BeginGetResponse(new AsyncCallback(ResponseCallback<P, R>), httpContext);
             }
             else {

@@ -46,7 +46,7 @@ namespace Tellevex.Kali.Common.Abstractions
 
         /// <summary>
         /// At most one of Callback and CallbackP is set, and with neither set the result is
-        /// dropped.
+        /// dropped. A lambda that fits both forms takes this one.
         /// </summary>
         public Request(Params parms, Action<Response<Result>> callback)
             : this(parms)
@@ -54,7 +54,7 @@ namespace Tellevex.Kali.Common.Abstractions
             Callback = callback;
         }
 
-        public Request(Params parms, Action<Response<Params, Result>> callback)
+        public Request(Params parms, Action<Response<Params, Result>> callback, bool withParams = true)
             : this(parms)
         {
             CallbackP = callback;

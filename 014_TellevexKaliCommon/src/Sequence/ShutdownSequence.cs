@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using System.Linq;
 namespace Tellevex.Kali.Common.Sequence {
-    using Tellevex.Kali.Common.Constants;
 
     /// <summary>
     /// Shared, so every importer sees the same sequence and the same Mode and CurrentItem.

@@ -5,7 +5,6 @@ namespace Tellevex.Kali.Common.Util {
     using System.Text;
 
     using Microsoft.Practices.EnterpriseLibrary.Logging;
-    using Microsoft.Practices.EnterpriseLibrary.Logging.Configuration;
 
     /// <summary>
     /// Builds Enterprise Library log entries. Arguments are concatenated with no separator, and a

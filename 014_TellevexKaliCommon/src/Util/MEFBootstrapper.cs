@@ -7,7 +7,6 @@ namespace Tellevex.Kali.Common.Util {
     using System.Windows;
 
     using Tellevex.Kali.Common.Abstractions;
-    using Tellevex.Kali.Common.Constants;
 
     using Microsoft.Practices.EnterpriseLibrary.Logging;
 

@@ -1,0 +1,17 @@
+using System.ComponentModel;
+using System.Windows.Media;
+using Tellevex.Kali.Common.Abstractions;
+
+namespace Dratefen.QUATEZO.Modules.Commons.Abstractions
+{
+    /// <summary>
+    /// A view model of a tool the shell hosts: its titles, icon, and whether it may close.
+    /// </summary>
+    public interface IToolWindow : IActivate, INotifyPropertyChanged
+    {
+        string FullTitle { get; }
+        string ShortTitle { get; }
+        ImageSource Icon { get; }
+        bool CanCloseTool();
+    }
+}
