@@ -70,6 +70,8 @@ namespace Tellevex.Kali.Common.Services {
                  // SimpleConfiguration instance.
                  m_configuration.SetDictionary(catParams.Key, catParams.Value); 
             }
+
+            asyncContext.Request.InvokeComplete(props);
         }
 
         protected void HandleConfigurationExceptionAsync(HttpServiceContext<object, Dictionary<string, ConfigurationDictionary>> asyncContext) {
