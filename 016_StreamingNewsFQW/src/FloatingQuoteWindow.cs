@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Data.OleDb;
 using System.Drawing;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
@@ -568,7 +569,7 @@ namespace StreamingNewsFQW
 							else if (iIndexColon != -1)
 							{
 								iIndexColon++;
-								str = strValue.Substring(iIndexColon, iIndexDot);
+								str = strValue.Substring(iIndexColon, iIndexDot - iIndexColon);
 							}
 							else
 							{
@@ -1254,7 +1255,7 @@ namespace StreamingNewsFQW
                             }
 
                             // can't start streaming until UI is ready
-                            if (eQuoteUpdateInterval == QuoteUpdateInterval.All && m_bEnableStreamingQuotes)
+                            if (eQuoteUpdateInterval == QuoteUpdateInterval.STREAMING_UPDATE && m_bEnableStreamingQuotes)
                             {
                                 comdictQuoteComDict.Insert("SUBSCRIBER", "WATCHLIST");
                                 spQuoteService.StartStreamingEx(comdictQuoteComDict,
@@ -1612,8 +1613,7 @@ namespace StreamingNewsFQW
                     strPubDate = xmlnode.InnerXml;
                     dtTemp = Convert.ToDateTime(strPubDate);
 				
-                    string[] dates = dtTemp.GetDateTimeFormats();
-                    strDate = dates[4];
+                    strDate = dtTemp.ToString("yy/MM/dd", System.Globalization.CultureInfo.InvariantCulture);
                     //first index is day time, strip off day time    
                     int iStrip = strDate.IndexOf("/");
                     if (iStrip != -1)
@@ -1621,7 +1621,7 @@ namespace StreamingNewsFQW
                         strDate = strDate.Substring(iStrip + 1);
                     }
 
-                    strTime = dates[107];   
+                    strTime = dtTemp.ToString("hh:mm tt", System.Globalization.CultureInfo.InvariantCulture);
 
                     strPubDate = "<font size=2 color=gray>"+"&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;"
                                 + strDate + " " + strTime + "</font>";    
@@ -1701,7 +1701,7 @@ namespace StreamingNewsFQW
             char[] separator = new char[] { ',', ' ' };
             if (!String.IsNullOrEmpty(strProfileKaywords))
             {
-                strKeywords = strProfileKaywords.Split(separator);
+                strKeywords = strProfileKaywords.Split(separator, StringSplitOptions.RemoveEmptyEntries);
             }
             else
             {

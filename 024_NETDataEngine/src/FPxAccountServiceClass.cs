@@ -11,7 +11,7 @@ namespace NETDataEngine
 	/// ComSourceInterfaces exposes its events as .NET events.
 	/// </summary>
 	[ComImport, Guid("C44C8B44-8049-11D5-95FB-0050DAB76BC5"), TypeLibType((short) 2), ClassInterface((short) 0), ComSourceInterfaces("NETDataEngine.IPxAccountServiceEvents\0\0")]
-	public class FPxAccountServiceClass : IPxAccountService, FPxAccountService, IPxAccountServiceEvents_Event
+	public partial class FPxAccountServiceClass : IPxAccountService, FPxAccountService, IPxAccountServiceEvents_Event
 	{
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.BStr)]

@@ -14,7 +14,7 @@ namespace NETDataEngine
 	[Guid("64D26984-CF96-4EC1-95BF-DF5522A6579A")]
 	[ComSourceInterfaces(typeof(IPxDirectTradeServiceEvents))]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class FPxDirectTradeServiceClass : IPxService, FPxDirectTradeService, IPxDirectTradeServiceEvents_Event, IPxStreamingService
+	public partial class FPxDirectTradeServiceClass : IPxService, FPxDirectTradeService, IPxDirectTradeServiceEvents_Event, IPxStreamingService
 	{
 		/// <summary>
 		/// The reply is handed over as a bare IUnknown, so callers must cast it to the interface

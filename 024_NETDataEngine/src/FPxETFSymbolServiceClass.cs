@@ -13,7 +13,7 @@ namespace NETDataEngine
 	[Guid("B2F6C401-4508-4E23-BE41-DDC38EAC868D")]
 	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	[ComSourceInterfaces(typeof(IPxETFSymbolServiceEvents))]
-	public class FPxETFSymbolServiceClass : IPxETFSymbolService, FPxETFSymbolService, IPxETFSymbolServiceEvents_Event
+	public partial class FPxETFSymbolServiceClass : IPxETFSymbolService, FPxETFSymbolService, IPxETFSymbolServiceEvents_Event
 	{
 		/// <summary>
 		/// Takes the connection and engine as raw IUnknown; the native side decides which

@@ -13,7 +13,7 @@ namespace NETDataEngine
 	[ComSourceInterfaces(typeof(IPxHistoryServiceEvents))]
 	[Guid("AF9B8060-A15A-11D5-9661-0001023497C3")]
 	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
-	public class FPxHistoryServiceClass : IPxHistoryService, FPxHistoryService, IPxHistoryServiceEvents_Event
+	public partial class FPxHistoryServiceClass : IPxHistoryService, FPxHistoryService, IPxHistoryServiceEvents_Event
 	{
 		/// <summary>
 		/// Status comes back as IUnknown; the caller casts it before reading.

@@ -13,7 +13,7 @@ namespace NETDataEngine
 	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	[ComSourceInterfaces(typeof(IPxInstantMessageServiceEvents))]
 	[ComImport]
-	public class FPxInstantMessageServiceClass : IPxInstantMessageService, FPxInstantMessageService, IPxInstantMessageServiceEvents_Event
+	public partial class FPxInstantMessageServiceClass : IPxInstantMessageService, FPxInstantMessageService, IPxInstantMessageServiceEvents_Event
 	{
 		/// <summary>
 		/// The sbyte results stand for native one-byte values. The seconds to the next status

@@ -12,7 +12,7 @@ namespace NETDataEngine
 	[ComSourceInterfaces(typeof(IPxMarginCalcServiceEvents))]
 	[ComImport]
 	[Guid("935C884D-EC5B-40D9-8243-C28F8340D1CC")]
-	public class FPxMarginCalcServiceClass : IPxMarginCalcService, FPxMarginCalcService, IPxMarginCalcServiceEvents_Event
+	public partial class FPxMarginCalcServiceClass : IPxMarginCalcService, FPxMarginCalcService, IPxMarginCalcServiceEvents_Event
 	{
 		/// <summary>
 		/// The result is a bare IUnknown; the caller casts it.

@@ -13,7 +13,7 @@ namespace NETDataEngine
 	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	[ComSourceInterfaces(typeof(IPxMarginServiceEvents))]
 	[ComImport]
-	public class FPxMarginServiceClass : IPxMarginService, FPxMarginService, IPxMarginServiceEvents_Event
+	public partial class FPxMarginServiceClass : IPxMarginService, FPxMarginService, IPxMarginServiceEvents_Event
 	{
 		[return: MarshalAs(UnmanagedType.IUnknown)]
 		[MethodImpl(MethodImplOptions.InternalCall)]

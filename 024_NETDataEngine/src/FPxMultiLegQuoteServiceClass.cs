@@ -14,7 +14,7 @@ namespace NETDataEngine
     [TypeLibType(2)]
     [ClassInterface(ClassInterfaceType.None)]
     [ComSourceInterfaces("NETDataEngine.IPxMultiLegQuoteServiceEvents\0\0")]
-    public class FPxMultiLegQuoteServiceClass : IPxMultiLegQuoteService, FPxMultiLegQuoteService, IPxMultiLegQuoteServiceEvents_Event
+    public partial class FPxMultiLegQuoteServiceClass : IPxMultiLegQuoteService, FPxMultiLegQuoteService, IPxMultiLegQuoteServiceEvents_Event
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Init([In][MarshalAs(UnmanagedType.Interface)] IPxCTrace pIPxCTrace);

@@ -13,7 +13,7 @@ namespace NETDataEngine
     [TypeLibType(2)]
     [ClassInterface(ClassInterfaceType.None)]
     [ComSourceInterfaces("NETDataEngine.IPxNasdaqL2ServiceEvents\0\0")]
-    public class FPxNasdaqL2ServiceClass : IPxService, FPxNasdaqL2Service, IPxNasdaqL2ServiceEvents_Event, IPxStreamingService
+    public partial class FPxNasdaqL2ServiceClass : IPxService, FPxNasdaqL2Service, IPxNasdaqL2ServiceEvents_Event, IPxStreamingService
     {
         /// <summary>
         /// The connection and engine objects pass as untyped IUnknown pointers, so a wrong object

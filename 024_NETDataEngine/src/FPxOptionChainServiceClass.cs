@@ -13,7 +13,7 @@ namespace NETDataEngine
     [Guid("1CA75F60-9632-11D5-AE65-00B0D03A550E")]
     [TypeLibType(2)]
     [ComSourceInterfaces("NETDataEngine.IPxServiceEvents\0\0")]
-    public class FPxOptionChainServiceClass : IPxService, FPxOptionChainService, IPxServiceEvents_Event
+    public partial class FPxOptionChainServiceClass : IPxService, FPxOptionChainService, IPxServiceEvents_Event
     {
         /// <summary>
         /// Same three-argument Init as the other services. It must precede Request and Requery.

@@ -12,7 +12,7 @@ namespace NETDataEngine
     [TypeLibType(2)]
     [Guid("C44C8B47-8049-11D5-95FB-0050DAB76BC5")]
     [ComImport]
-    public class FPxOrderServiceClass : IPxOrderService, FPxOrderService, IPxOrderServiceEvents_Event
+    public partial class FPxOrderServiceClass : IPxOrderService, FPxOrderService, IPxOrderServiceEvents_Event
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Init([In][MarshalAs(UnmanagedType.IUnknown)] object pIConnection, [In][MarshalAs(UnmanagedType.IUnknown)] object pIJetEngine, [In][MarshalAs(UnmanagedType.Interface)] IPxCTrace pIPxCTrace);

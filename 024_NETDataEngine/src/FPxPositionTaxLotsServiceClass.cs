@@ -12,7 +12,7 @@ namespace NETDataEngine
     [TypeLibType(2)]
     [ComImport]
     [Guid("9D6F564D-02A8-4DBB-B6CB-7D4A95796711")]
-    public class FPxPositionTaxLotsServiceClass : IPxPositionTaxLotsService, FPxPositionTaxLotsService, IPxPositionTaxLotsServiceEvents_Event
+    public partial class FPxPositionTaxLotsServiceClass : IPxPositionTaxLotsService, FPxPositionTaxLotsService, IPxPositionTaxLotsServiceEvents_Event
     {
         /// <summary>
         /// Init takes the connection, engine and trace objects; the first two are untyped IUnknown.

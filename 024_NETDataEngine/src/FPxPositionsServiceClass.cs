@@ -13,7 +13,7 @@ namespace NETDataEngine
     [Guid("79C0B980-98AE-11D5-815D-00B0D03A2659")]
     [ComImport]
     [TypeLibType(2)]
-    public class FPxPositionsServiceClass : IPxService, FPxPositionsService, IPxPositionsServiceEvents_Event
+    public partial class FPxPositionsServiceClass : IPxService, FPxPositionsService, IPxPositionsServiceEvents_Event
     {
         /// <summary>
         /// Call Init with a live connection before Request or Requery.

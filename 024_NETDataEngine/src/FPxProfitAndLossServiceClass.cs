@@ -14,7 +14,7 @@ namespace NETDataEngine
     [ComSourceInterfaces("NETDataEngine.IPxServiceEvents\0\0")]
     [ClassInterface(ClassInterfaceType.None)]
     [ComImport]
-    public class FPxProfitAndLossServiceClass : IPxService, FPxProfitAndLossService, IPxServiceEvents_Event
+    public partial class FPxProfitAndLossServiceClass : IPxService, FPxProfitAndLossService, IPxServiceEvents_Event
     {
         /// <summary>
         /// Extern with InternalCall: the runtime forwards the call to the native object. The

@@ -14,7 +14,7 @@ namespace NETDataEngine
     [ComSourceInterfaces("NETDataEngine.IPxQuoteServiceEvents\0\0")]
     [ClassInterface(ClassInterfaceType.None)]
     [ComImport]
-    public class FPxQuoteServiceClass : IPxQuoteService, FPxQuoteService, IPxQuoteServiceEvents_Event
+    public partial class FPxQuoteServiceClass : IPxQuoteService, FPxQuoteService, IPxQuoteServiceEvents_Event
     {
         /// <summary>
         /// Init takes the connection and engine as untyped IUnknown. Wrong objects are only

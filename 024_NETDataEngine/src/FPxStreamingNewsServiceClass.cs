@@ -13,7 +13,7 @@ namespace NETDataEngine
     [ComSourceInterfaces("NETDataEngine.IPxStreamingNewsServiceEvents\0\0")]
     [ClassInterface(ClassInterfaceType.None)]
     [ComImport]
-    public class FPxStreamingNewsServiceClass : IPxStreamingNewsService, FPxStreamingNewsService, IPxStreamingNewsServiceEvents_Event
+    public partial class FPxStreamingNewsServiceClass : IPxStreamingNewsService, FPxStreamingNewsService, IPxStreamingNewsServiceEvents_Event
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         virtual public extern void Init([In] [MarshalAs(UnmanagedType.IUnknown)] object pIConnection, [In] [MarshalAs(UnmanagedType.IUnknown)] object pIJetEngine, [In] [MarshalAs(UnmanagedType.Interface)] IPxCTrace pIPxCTrace);

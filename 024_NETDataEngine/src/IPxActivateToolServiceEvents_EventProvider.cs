@@ -84,7 +84,7 @@ namespace NETDataEngine
 
         public void Dispose()
         {
-            this.Finalize();
+            this.Cleanup();
             GC.SuppressFinalize(this);
         }
     }

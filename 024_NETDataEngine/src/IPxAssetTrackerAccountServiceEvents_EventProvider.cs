@@ -533,7 +533,7 @@ namespace NETDataEngine
 		/// </summary>
 		public void Dispose()
 		{
-			Finalize();
+			Cleanup();
 			System.GC.SuppressFinalize(this);
 		}
 

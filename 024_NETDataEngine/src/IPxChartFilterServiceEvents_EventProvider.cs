@@ -279,8 +279,8 @@ namespace NETDataEngine
 
         public void Dispose()
         {
-            // Finalize is called directly, then suppressed so the GC does not call it again.
-            this.Finalize();
+            // Cleanup is called directly, then finalization is suppressed so the GC does not call it again.
+            this.Cleanup();
             GC.SuppressFinalize(this);
         }
     }

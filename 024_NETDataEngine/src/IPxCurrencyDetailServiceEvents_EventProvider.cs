@@ -148,7 +148,7 @@ namespace NETDataEngine {
     /// </summary>
     public void Dispose() {
       // SuppressFinalize keeps the finalizer from repeating this cleanup.
-      Finalize();
+      Cleanup();
       System.GC.SuppressFinalize(this);
     }
   }

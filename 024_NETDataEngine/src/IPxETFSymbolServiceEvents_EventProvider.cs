@@ -149,7 +149,7 @@ namespace NETDataEngine {
     public void Dispose() {
       // SuppressFinalize keeps the same cleanup from running a second time on the finalizer
       // thread.
-      Finalize();
+      Cleanup();
       System.GC.SuppressFinalize(this);
     }
   }

@@ -149,7 +149,7 @@ namespace NETDataEngine {
     /// </summary>
     public void Dispose() {
       // SuppressFinalize stops the finalizer from running this cleanup again.
-      Finalize();
+      Cleanup();
       System.GC.SuppressFinalize(this);
     }
   }

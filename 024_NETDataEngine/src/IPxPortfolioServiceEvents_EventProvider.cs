@@ -113,8 +113,8 @@ namespace NETDataEngine
 
 		public void Dispose()
 		{
-			// If Finalize throws, finalization is not suppressed.
-			Finalize();
+			// If Cleanup throws, finalization is not suppressed.
+			Cleanup();
 			System.GC.SuppressFinalize(this);
 		}
 

@@ -135,9 +135,9 @@ namespace NETDataEngine
 
         public void Dispose()
         {
-            // Finalize is called directly and then suppressed, so the GC will not run it a second
+            // Cleanup is called directly and finalization suppressed, so the GC will not run it a second
             // time.
-            this.Finalize();
+            this.Cleanup();
             GC.SuppressFinalize(this);
         }
     }

@@ -177,8 +177,8 @@ namespace NETDataEngine
 
 		public void Dispose()
 		{
-			// Suppression happens only after Finalize returns without throwing.
-			Finalize();
+			// Suppression happens only after Cleanup returns without throwing.
+			Cleanup();
 			System.GC.SuppressFinalize(this);
 		}
 

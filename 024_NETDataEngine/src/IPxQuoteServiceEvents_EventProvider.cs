@@ -490,7 +490,7 @@ namespace NETDataEngine {
     /// </summary>
     public void Dispose() {
       // SuppressFinalize stops the finalizer from running this cleanup a second time.
-      Finalize();
+      Cleanup();
       System.GC.SuppressFinalize(this);
     }
   }

@@ -476,9 +476,9 @@ namespace NETDataEngine {
             m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)container;
         }
         /// <summary>
-        /// Runs the Finalize cleanup directly, then SuppressFinalize keeps the runtime from running
+        /// Runs the cleanup directly, then SuppressFinalize keeps the runtime from running
         /// it a second time.
         /// </summary>
-        public void Dispose() { Finalize(); GC.SuppressFinalize(this); }
+        public void Dispose() { Cleanup(); GC.SuppressFinalize(this); }
     };
 }

@@ -152,7 +152,7 @@ namespace NETDataEngine
 
         public void Dispose()
         {
-            this.Finalize();
+            this.Cleanup();
             // Keeps the garbage collector from running the finalizer again once Dispose has done
             // the cleanup.
             System.GC.SuppressFinalize(this);

@@ -147,7 +147,7 @@ namespace NETDataEngine
 
         public void Dispose()
         {
-            this.Finalize();
+            this.Cleanup();
             System.GC.SuppressFinalize(this);
         }
    }

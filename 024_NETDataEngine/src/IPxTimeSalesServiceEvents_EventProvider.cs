@@ -266,7 +266,7 @@ namespace NETDataEngine
 
         public void Dispose()
         {
-            this.Finalize();
+            this.Cleanup();
             // Stops the garbage collector from running the finalizer a second time after Dispose.
             System.GC.SuppressFinalize(this);
         }

@@ -86,7 +86,7 @@ namespace NETDataEngine
 
         public void Dispose()
         {
-            this.Finalize();
+            this.Cleanup();
             GC.SuppressFinalize(this);
         }
     }

@@ -7,7 +7,7 @@ namespace NETDataEngine
 /// <summary>
 /// AccountServiceEventProvider class.
 /// </summary>
-internal sealed class IPxAccountServiceEvents_EventProvider : IPxAccountServiceEvents_Event, System.IDisposable
+internal sealed partial class IPxAccountServiceEvents_EventProvider : IPxAccountServiceEvents_Event, System.IDisposable
 {
         // connection point container
 	private IConnectionPointContainer m_ConnectionPointContainer;
@@ -327,7 +327,7 @@ lock(this)
 /// <summary>
 /// MultiLegQuoteServiceEventProvider class.
 /// </summary>
-internal sealed class IPxMultiLegQuoteServiceEvents_EventProvider : IPxMultiLegQuoteServiceEvents_Event, System.IDisposable
+internal sealed partial class IPxMultiLegQuoteServiceEvents_EventProvider : IPxMultiLegQuoteServiceEvents_Event, System.IDisposable
 {
         // connection point container
 	private IConnectionPointContainer m_ConnectionPointContainer;

@@ -14,7 +14,7 @@ namespace NETDataEngine
     [ClassInterface(ClassInterfaceType.None)]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ComImport]
-    public class FPxAssetTrackerAccountServiceClass : IPxAssetTrackerAccountService, FPxAssetTrackerAccountService, IPxAssetTrackerAccountServiceEvents_Event {
+    public partial class FPxAssetTrackerAccountServiceClass : IPxAssetTrackerAccountService, FPxAssetTrackerAccountService, IPxAssetTrackerAccountServiceEvents_Event {
         /// <summary>
         /// Every member is InternalCall and extern, so the runtime forwards each call to the COM
         /// object. The declared order, parameter types and marshaling must match the COM vtable
@@ -56,7 +56,7 @@ namespace NETDataEngine
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ClassInterface(ClassInterfaceType.None)]
     [ComImport]
-    public class FPxBalancesServiceClass : IPxBalancesService, FPxBalancesService, IPxBalancesServiceEvents_Event {
+    public partial class FPxBalancesServiceClass : IPxBalancesService, FPxBalancesService, IPxBalancesServiceEvents_Event {
         /// <summary>
         /// Init takes a connection shape in addition to the connection, engine and trace arguments
         /// that the other services' Init methods take.
@@ -89,7 +89,7 @@ namespace NETDataEngine
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ClassInterface(ClassInterfaceType.None)]
     [ComImport]
-    public class FPxCurrencyDetailServiceClass : IPxCurrencyDetailService, FPxCurrencyDetailService, IPxCurrencyDetailServiceEvents_Event {
+    public partial class FPxCurrencyDetailServiceClass : IPxCurrencyDetailService, FPxCurrencyDetailService, IPxCurrencyDetailServiceEvents_Event {
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Init([In][MarshalAs(UnmanagedType.IUnknown)] object pIConnection, [In][MarshalAs(UnmanagedType.IUnknown)] object pIJetEngine, [In][MarshalAs(UnmanagedType.Interface)] IPxCTrace pIPxCTrace);
         [MethodImpl(MethodImplOptions.InternalCall)]

@@ -138,6 +138,7 @@ namespace NETDataEngine
     public enum MaskFlags
     {
         DISABLEMASK = 0,
+        femfNone = 0,
         ENABLEMASK = 1,
         DEBUGMSG = 2,
         ERRORMSG = 4,

@@ -8,7 +8,7 @@ namespace NETDataEngine
     /// own sink helper and its own Advise connection, so one COM connection exists per handler
     /// rather than one per event.
     /// </summary>
-    sealed class IPxOrderServiceEvents_EventProvider : IPxOrderServiceEvents_Event, System.IDisposable
+    sealed partial class IPxOrderServiceEvents_EventProvider : IPxOrderServiceEvents_Event, System.IDisposable
     {
         private System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
         /// <summary>
@@ -330,7 +330,7 @@ namespace NETDataEngine
     /// Bridges the instant-message COM event source to .NET delegates, with one sink helper and one
     /// Advise connection per added handler.
     /// </summary>
-    sealed class IPxInstantMessageServiceEvents_EventProvider : IPxInstantMessageServiceEvents_Event, System.IDisposable
+    sealed partial class IPxInstantMessageServiceEvents_EventProvider : IPxInstantMessageServiceEvents_Event, System.IDisposable
     {
         private System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
         /// <summary>
@@ -618,7 +618,7 @@ namespace NETDataEngine
     /// Bridges the price-history COM event source to .NET delegates, with one Advise connection per
     /// added handler.
     /// </summary>
-    sealed class IPxHistoryServiceEvents_EventProvider : IPxHistoryServiceEvents_Event, System.IDisposable
+    sealed partial class IPxHistoryServiceEvents_EventProvider : IPxHistoryServiceEvents_Event, System.IDisposable
     {
         private System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
         /// <summary>
@@ -752,7 +752,7 @@ namespace NETDataEngine
     /// Bridges the service-metrics COM event source to .NET delegates, with one Advise connection
     /// per added handler.
     /// </summary>
-    sealed class IPxMetricsServiceEvents_EventProvider : IPxMetricsServiceEvents_Event, System.IDisposable
+    sealed partial class IPxMetricsServiceEvents_EventProvider : IPxMetricsServiceEvents_Event, System.IDisposable
     {
         private System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
         private System.Collections.ArrayList m_aEventSinkHelpers;

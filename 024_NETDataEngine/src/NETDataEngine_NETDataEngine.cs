@@ -27,7 +27,7 @@ namespace NETDataEngine
     [ClassInterface(ClassInterfaceType.None)]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ComSourceInterfaces("NETDataEngine.IPxTradeServiceEvents\0\0")]
-    public class FPxTradeServiceClass : IPxTradeService, FPxTradeService, IPxTradeServiceEvents_Event
+    public partial class FPxTradeServiceClass : IPxTradeService, FPxTradeService, IPxTradeServiceEvents_Event
     {
         /// <summary>
         /// InternalCall with extern means the runtime routes this call to the COM object created
@@ -145,7 +145,7 @@ NETDataEngine.Services TradeSvcCode, [In][MarshalAs(UnmanagedType.IUnknown)] obj
     [ClassInterface(ClassInterfaceType.None)]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ComSourceInterfaces("NETDataEngine.IPxWatchlistServiceEvents\0\0")]
-    public class FPxWatchlistServiceClass : IPxWatchlistService, FPxWatchlistService, IPxWatchlistServiceEvents_Event
+    public partial class FPxWatchlistServiceClass : IPxWatchlistService, FPxWatchlistService, IPxWatchlistServiceEvents_Event
     {
 
         /// <summary>
@@ -205,7 +205,7 @@ NETDataEngine.Services TradeSvcCode, [In][MarshalAs(UnmanagedType.IUnknown)] obj
     [ClassInterface(ClassInterfaceType.None)]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ComSourceInterfaces("NETDataEngine.IPxTaxLotsServiceEvents\0\0")]
-    public class FPxTaxLotsServiceClass : IPxService, FPxTaxLotsService, IPxTaxLotsServiceEvents_Event
+    public partial class FPxTaxLotsServiceClass : IPxService, FPxTaxLotsService, IPxTaxLotsServiceEvents_Event
     {
 
         /// <summary>
@@ -233,7 +233,7 @@ NETDataEngine.Services TradeSvcCode, [In][MarshalAs(UnmanagedType.IUnknown)] obj
     [ClassInterface(ClassInterfaceType.None)]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ComSourceInterfaces("NETDataEngine.IPxTaxLotChartsServiceEvents\0\0")]
-    public class FPxTaxLotChartsServiceClass : IPxTaxLotChartsService, FPxTaxLotChartsService, IPxTaxLotChartsServiceEvents_Event
+    public partial class FPxTaxLotChartsServiceClass : IPxTaxLotChartsService, FPxTaxLotChartsService, IPxTaxLotChartsServiceEvents_Event
     {
 
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
@@ -252,7 +252,7 @@ NETDataEngine.Services TradeSvcCode, [In][MarshalAs(UnmanagedType.IUnknown)] obj
     [ClassInterface(ClassInterfaceType.None)]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ComSourceInterfaces("NETDataEngine.IPxTimeSalesServiceEvents\0\0")]
-    public class FPxTimeSalesServiceClass : IPxService, FPxTimeSalesService, IPxTimeSalesServiceEvents_Event, IPxStreamingService
+    public partial class FPxTimeSalesServiceClass : IPxService, FPxTimeSalesService, IPxTimeSalesServiceEvents_Event, IPxStreamingService
     {
 
         /// <summary>
