@@ -619,9 +619,9 @@ using System;
         /// </summary>
         public void Dispose()
         {
-            // Cleanup of advise connections is left to Finalize. Suppressing finalization
+            // Cleanup unadvises the connections here. Suppressing finalization
             // afterwards stops the runtime from running that cleanup a second time.
-            this.Finalize();
+            this.Cleanup();
             System.GC.SuppressFinalize(this);
         }
     }
@@ -1057,9 +1057,9 @@ using System;
         /// </summary>
         public void Dispose()
         {
-            // Finalize does the cleanup here. Suppressing finalization afterwards keeps it from
+            // Cleanup unadvises the sinks here. Suppressing finalization afterwards keeps it from
             // running again when the object is collected.
-            this.Finalize();
+            this.Cleanup();
             System.GC.SuppressFinalize(this);
         }
     }

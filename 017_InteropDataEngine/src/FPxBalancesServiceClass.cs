@@ -14,7 +14,7 @@ namespace Interop.DataEngine
     [ComSourceInterfaces("Interop.DataEngine.IPxBalancesServiceEvents\0\0")]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ComImport]
-    public class FPxBalancesServiceClass : IPxBalancesService, FPxBalancesService, IPxBalancesServiceEvents_Event
+    public partial class FPxBalancesServiceClass : IPxBalancesService, FPxBalancesService, IPxBalancesServiceEvents_Event
     {
         /// <summary>
         /// Init comes before Request, Requery or AccountInfo, since it hands the native side the

@@ -13,7 +13,7 @@ namespace Interop.DataEngine
     [ClassInterface(ClassInterfaceType.None)]
     [Guid("CCB7A71F-1219-489B-8765-587E4CB836AD")]
     [ComImport]
-    public class FPxCurrencyDetailServiceClass : IPxCurrencyDetailService, FPxCurrencyDetailService, IPxCurrencyDetailServiceEvents_Event
+    public partial class FPxCurrencyDetailServiceClass : IPxCurrencyDetailService, FPxCurrencyDetailService, IPxCurrencyDetailServiceEvents_Event
     {
         /// <summary>
         /// Call Init first. Unlike the balances service it takes no connection shape, only a

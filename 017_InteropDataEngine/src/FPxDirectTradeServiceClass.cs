@@ -10,7 +10,7 @@ namespace Interop.DataEngine
     /// </summary>
     [TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None), Guid("64D26984-CF96-4EC1-95BF-DF5522A6579A"), ComSourceInterfaces("Interop.DataEngine.IPxDirectTradeServiceEvents\0\0")]
     [ComImport]
-    public class FPxDirectTradeServiceClass : IPxService, FPxDirectTradeService, IPxDirectTradeServiceEvents_Event, IPxStreamingService
+    public partial class FPxDirectTradeServiceClass : IPxService, FPxDirectTradeService, IPxDirectTradeServiceEvents_Event, IPxStreamingService
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Init([In, MarshalAs(UnmanagedType.IUnknown)] object pIConnection, [In, MarshalAs(UnmanagedType.IUnknown)] object pIJetEngine, [In, MarshalAs(UnmanagedType.Interface)] IPxCTrace pIPxCTrace);

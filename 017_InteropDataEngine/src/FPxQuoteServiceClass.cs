@@ -11,7 +11,7 @@ namespace Interop.DataEngine
   /// attribute's list format requires.
   /// </summary>
   [ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate), Guid("1E216E81-918E-11D5-9607-0050DAB76BC5"), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("Interop.DataEngine.IPxQuoteServiceEvents\u0000\u0000")]
-  public class FPxQuoteServiceClass : IPxQuoteService, FPxQuoteService, IPxQuoteServiceEvents_Event
+  public partial class FPxQuoteServiceClass : IPxQuoteService, FPxQuoteService, IPxQuoteServiceEvents_Event
   {
     /// <summary>
     /// InternalCall with extern means the runtime sends each call through COM to the native object.

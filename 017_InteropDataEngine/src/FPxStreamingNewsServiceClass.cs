@@ -10,7 +10,7 @@ namespace Interop.DataEngine
   /// null terminator.
   /// </summary>
   [ComImport, Guid("E1341DA6-FB36-42D6-8F7E-C86B6EA35E87"), ComSourceInterfaces("Interop.DataEngine.IPxStreamingNewsServiceEvents\u0000\u0000"), TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None)]
-  public class FPxStreamingNewsServiceClass : IPxStreamingNewsService, FPxStreamingNewsService, IPxStreamingNewsServiceEvents_Event
+  public partial class FPxStreamingNewsServiceClass : IPxStreamingNewsService, FPxStreamingNewsService, IPxStreamingNewsServiceEvents_Event
   {
     /// <summary>
     /// Init has the same signature as the other services, so a caller can pass one set of

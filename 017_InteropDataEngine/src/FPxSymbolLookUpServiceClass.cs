@@ -9,7 +9,7 @@ namespace Interop.DataEngine
   /// registered lookup component, and its events come through IPxServiceEvents.
   /// </summary>
   [ComImport, ComSourceInterfaces("Interop.DataEngine.IPxServiceEvents\0\0"), TypeLibType(TypeLibTypeFlags.FCanCreate), Guid("0A50CC21-96EB-11D5-8332-00B0D0663639"), ClassInterface(ClassInterfaceType.None)]
-  public class FPxSymbolLookUpServiceClass : IPxService, FPxSymbolLookUpService, IPxServiceEvents_Event
+  public partial class FPxSymbolLookUpServiceClass : IPxService, FPxSymbolLookUpService, IPxServiceEvents_Event
   {
     [MethodImpl(MethodImplOptions.InternalCall)]
     public virtual extern void Init([In, MarshalAs(UnmanagedType.IUnknown)] object pIConnection, [In, MarshalAs(UnmanagedType.IUnknown)] object pIJetEngine, [In, MarshalAs(UnmanagedType.Interface)] IPxCTrace pIPxCTrace);

@@ -9,7 +9,7 @@ namespace Interop.DataEngine
   /// Init and Request but no Requery.
   /// </summary>
   [ComImport, ComSourceInterfaces("Interop.DataEngine.IPxTaxLotChartsServiceEvents\0\0"), Guid("EF986689-AF36-4145-A1EE-958ABC774288"), TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None)]
-  public class FPxTaxLotChartsServiceClass : IPxTaxLotChartsService, FPxTaxLotChartsService, IPxTaxLotChartsServiceEvents_Event
+  public partial class FPxTaxLotChartsServiceClass : IPxTaxLotChartsService, FPxTaxLotChartsService, IPxTaxLotChartsServiceEvents_Event
   {
     [MethodImpl(MethodImplOptions.InternalCall)]
     public virtual extern void Init([In, MarshalAs(UnmanagedType.IUnknown)] object pIConnection, [In, MarshalAs(UnmanagedType.IUnknown)] object pIJetEngine, [In, MarshalAs(UnmanagedType.Interface)] IPxCTrace pIPxCTrace);

@@ -9,7 +9,7 @@ namespace Interop.DataEngine
   /// written against IPxService can drive it the same way as symbol lookup.
   /// </summary>
   [ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate), Guid("813FABCE-68EF-4759-95B9-3AF1EB44C492"), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("Interop.DataEngine.IPxTaxLotsServiceEvents\0\0")]
-  public class FPxTaxLotsServiceClass : IPxService, FPxTaxLotsService, IPxTaxLotsServiceEvents_Event
+  public partial class FPxTaxLotsServiceClass : IPxService, FPxTaxLotsService, IPxTaxLotsServiceEvents_Event
   {
     [MethodImpl(MethodImplOptions.InternalCall)]
     public virtual extern void Init([In, MarshalAs(UnmanagedType.IUnknown)] object pIConnection, [In, MarshalAs(UnmanagedType.IUnknown)] object pIJetEngine, [In, MarshalAs(UnmanagedType.Interface)] IPxCTrace pIPxCTrace);

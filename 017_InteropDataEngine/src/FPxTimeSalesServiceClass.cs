@@ -9,7 +9,7 @@ namespace Interop.DataEngine
   /// Activate, Deactivate and field subscription calls.
   /// </summary>
   [ComImport, Guid("9999C240-98A3-11D5-9841-00B0D066364A"), TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("Interop.DataEngine.IPxTimeSalesServiceEvents\0\0")]
-  public class FPxTimeSalesServiceClass : IPxService, FPxTimeSalesService, IPxTimeSalesServiceEvents_Event, IPxStreamingService
+  public partial class FPxTimeSalesServiceClass : IPxService, FPxTimeSalesService, IPxTimeSalesServiceEvents_Event, IPxStreamingService
   {
     [MethodImpl(MethodImplOptions.InternalCall)]
     public virtual extern void Init([In, MarshalAs(UnmanagedType.IUnknown)] object pIConnection, [In, MarshalAs(UnmanagedType.IUnknown)] object pIJetEngine, [In, MarshalAs(UnmanagedType.Interface)] IPxCTrace pIPxCTrace);

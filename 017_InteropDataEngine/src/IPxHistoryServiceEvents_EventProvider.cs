@@ -185,7 +185,7 @@ namespace Interop.DataEngine
 
         public void Dispose()
         {
-            Finalize();
+            Cleanup();
             System.GC.SuppressFinalize(this);
         }
 

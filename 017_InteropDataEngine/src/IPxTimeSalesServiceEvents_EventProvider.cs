@@ -485,7 +485,7 @@ namespace Interop.DataEngine
 
         public void Dispose()
         {
-            Finalize();
+            Cleanup();
             System.GC.SuppressFinalize(this);
         }
 

@@ -143,7 +143,7 @@ namespace Interop.DataEngine
 
         public void Dispose()
         {
-            Finalize();
+            Cleanup();
             System.GC.SuppressFinalize(this);
         }
 

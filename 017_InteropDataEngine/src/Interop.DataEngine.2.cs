@@ -286,9 +286,9 @@ namespace Interop.DataEngine
 
         public void Dispose()
         {
-            // Finalize is called directly here, then finalization is suppressed so that the same
+            // Cleanup is called directly here, then finalization is suppressed so that the same
             // cleanup does not run a second time from the finalizer thread.
-            this.Finalize();
+            this.Cleanup();
             System.GC.SuppressFinalize((object)this);
         }
     }
@@ -455,7 +455,7 @@ namespace Interop.DataEngine
 
         public void Dispose()
         {
-            this.Finalize();
+            this.Cleanup();
             System.GC.SuppressFinalize((object)this);
         }
     }
@@ -726,7 +726,7 @@ namespace Interop.DataEngine
 
         public void Dispose()
         {
-            this.Finalize();
+            this.Cleanup();
             System.GC.SuppressFinalize((object)this);
         }
     }

@@ -13,7 +13,7 @@ namespace Interop.DataEngine
 	/// one at a time. All add and remove calls lock on this instance, which keeps the connection
 	/// point, the helper list and the cookies consistent with each other.
 	/// </summary>
-	internal sealed class IPxChartFilterServiceEvents_EventProvider : IPxChartFilterServiceEvents_Event, IDisposable
+	internal sealed partial class IPxChartFilterServiceEvents_EventProvider : IPxChartFilterServiceEvents_Event, IDisposable
 	{
 		/// <summary>
 		/// Held weakly so this provider does not keep the engine's container object alive by
@@ -390,7 +390,7 @@ namespace Interop.DataEngine
 
 		public void Dispose()
 		{
-			Finalize();
+			Cleanup();
 			GC.SuppressFinalize(this);
 		}
 	}
@@ -443,7 +443,7 @@ namespace Interop.DataEngine
 	/// Advise, locking and connect-on-first-add, release-on-last-remove rules as the chart and
 	/// filter provider.
 	/// </summary>
-	internal sealed class IPxTaxLotsServiceEvents_EventProvider : IPxTaxLotsServiceEvents_Event, IDisposable
+	internal sealed partial class IPxTaxLotsServiceEvents_EventProvider : IPxTaxLotsServiceEvents_Event, IDisposable
 	{
 		private WeakReference m_wkConnectionPointContainer;
 
@@ -595,7 +595,7 @@ namespace Interop.DataEngine
 
 		public void Dispose()
 		{
-			Finalize();
+			Cleanup();
 			GC.SuppressFinalize(this);
 		}
 	}
@@ -665,7 +665,7 @@ namespace Interop.DataEngine
 	/// the other providers: one Advise and cookie per handler, a lock on this instance, a lazy
 	/// connect, and a release when the last handler is removed.
 	/// </summary>
-	internal sealed class IPxMarginServiceEvents_EventProvider : IPxMarginServiceEvents_Event, IDisposable
+	internal sealed partial class IPxMarginServiceEvents_EventProvider : IPxMarginServiceEvents_Event, IDisposable
 	{
 		private WeakReference m_wkConnectionPointContainer;
 
@@ -918,7 +918,7 @@ namespace Interop.DataEngine
 
 		public void Dispose()
 		{
-			Finalize();
+			Cleanup();
 			GC.SuppressFinalize(this);
 		}
 	}

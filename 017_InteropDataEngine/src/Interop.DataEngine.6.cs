@@ -132,7 +132,7 @@ namespace Interop.DataEngine
         {
             // Dispose runs the finalizer body directly, then suppresses it so that cleanup does
             // not run a second time from the finalizer thread.
-            this.Finalize();
+            this.Cleanup();
             GC.SuppressFinalize(this);
         }
 
@@ -377,7 +377,7 @@ namespace Interop.DataEngine
         public void Dispose()
         {
             // The finalizer body runs here once and is then suppressed.
-            this.Finalize();
+            this.Cleanup();
             GC.SuppressFinalize(this);
         }
 
@@ -533,7 +533,7 @@ namespace Interop.DataEngine
         public void Dispose()
         {
             // Cleanup runs once, then the finalizer is suppressed.
-            this.Finalize();
+            this.Cleanup();
             GC.SuppressFinalize(this);
         }
 
@@ -833,7 +833,7 @@ namespace Interop.DataEngine
         public void Dispose()
         {
             // Cleanup runs once, then the finalizer is suppressed.
-            this.Finalize();
+            this.Cleanup();
             GC.SuppressFinalize(this);
         }
 
@@ -985,7 +985,7 @@ namespace Interop.DataEngine
         public void Dispose()
         {
             // Cleanup runs once, then the finalizer is suppressed.
-            this.Finalize();
+            this.Cleanup();
             GC.SuppressFinalize(this);
         }
 

@@ -11,7 +11,7 @@ namespace Interop.DataEngine {
     /// trailing "\0\0" if another event interface is added.
     /// </summary>
     [ComImport, ClassInterface(ClassInterfaceType.None), Guid("B2F6C401-4508-4E23-BE41-DDC38EAC868D"), ComSourceInterfaces("Interop.DataEngine.IPxETFSymbolServiceEvents\0\0"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
-    public class FPxETFSymbolServiceClass : IPxETFSymbolService, FPxETFSymbolService, IPxETFSymbolServiceEvents_Event {
+    public partial class FPxETFSymbolServiceClass : IPxETFSymbolService, FPxETFSymbolService, IPxETFSymbolServiceEvents_Event {
         // Methods
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Init(
@@ -42,7 +42,7 @@ namespace Interop.DataEngine {
     /// IPxHistoryServiceEvents.
     /// </summary>
     [Guid("AF9B8060-A15A-11D5-9661-0001023497C3"), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("Interop.DataEngine.IPxHistoryServiceEvents\0\0"), ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate)]
-    public class FPxHistoryServiceClass : IPxHistoryService, FPxHistoryService, IPxHistoryServiceEvents_Event {
+    public partial class FPxHistoryServiceClass : IPxHistoryService, FPxHistoryService, IPxHistoryServiceEvents_Event {
         // Methods
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Init(
@@ -90,7 +90,7 @@ namespace Interop.DataEngine {
     /// IPxInstantMessageServiceEvents.
     /// </summary>
     [ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None), Guid("E42A2E7B-917C-4173-A672-6E778174A921"), ComSourceInterfaces("Interop.DataEngine.IPxInstantMessageServiceEvents\0\0")]
-    public class FPxInstantMessageServiceClass : IPxInstantMessageService, FPxInstantMessageService, IPxInstantMessageServiceEvents_Event {
+    public partial class FPxInstantMessageServiceClass : IPxInstantMessageService, FPxInstantMessageService, IPxInstantMessageServiceEvents_Event {
         // Methods
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Init(
@@ -204,7 +204,7 @@ namespace Interop.DataEngine {
         ComSourceInterfaces("Interop.DataEngine.IPxMarginCalcServiceEvents\0\0"),
         ComImport
     ]
-    public class FPxMarginCalcServiceClass : IPxMarginCalcService, FPxMarginCalcService, IPxMarginCalcServiceEvents_Event {
+    public partial class FPxMarginCalcServiceClass : IPxMarginCalcService, FPxMarginCalcService, IPxMarginCalcServiceEvents_Event {
         // Methods
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Init(
@@ -227,7 +227,7 @@ namespace Interop.DataEngine {
         Guid("F2DED63C-CC64-419C-BA31-31FA1325B3DF"),
         ComImport
     ]
-    public class FPxMarginServiceClass : IPxMarginService, FPxMarginService, IPxMarginServiceEvents_Event {
+    public partial class FPxMarginServiceClass : IPxMarginService, FPxMarginService, IPxMarginServiceEvents_Event {
         // Methods
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Init(
@@ -260,7 +260,7 @@ namespace Interop.DataEngine {
         ComImport,
         ComSourceInterfaces("Interop.DataEngine.IPxMultiLegQuoteServiceEvents\0\0")
     ]
-    public class FPxMultiLegQuoteServiceClass : IPxMultiLegQuoteService, FPxMultiLegQuoteService, IPxMultiLegQuoteServiceEvents_Event {
+    public partial class FPxMultiLegQuoteServiceClass : IPxMultiLegQuoteService, FPxMultiLegQuoteService, IPxMultiLegQuoteServiceEvents_Event {
         // Methods
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Init(
@@ -287,7 +287,7 @@ namespace Interop.DataEngine {
         ComSourceInterfaces("Interop.DataEngine.IPxNasdaqL2ServiceEvents\0\0"),
         ComImport
     ]
-    public class FPxNasdaqL2ServiceClass : IPxService, FPxNasdaqL2Service, IPxNasdaqL2ServiceEvents_Event, IPxStreamingService {
+    public partial class FPxNasdaqL2ServiceClass : IPxService, FPxNasdaqL2Service, IPxNasdaqL2ServiceEvents_Event, IPxStreamingService {
         // Methods
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Init(

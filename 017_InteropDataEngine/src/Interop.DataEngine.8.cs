@@ -16,7 +16,7 @@ namespace Interop.DataEngine
     [ComSourceInterfacesAttribute("Interop.DataEngine.IPxServiceEvents\0\0")]
     [TypeLibTypeAttribute(TypeLibTypeFlags.FCanCreate)]
     [ComImportAttribute()]
-    public class FPxOptionChainServiceClass : IPxService, FPxOptionChainService, IPxServiceEvents_Event
+    public partial class FPxOptionChainServiceClass : IPxService, FPxOptionChainService, IPxServiceEvents_Event
     {
         
         /// <summary>
@@ -50,7 +50,7 @@ namespace Interop.DataEngine
     [ComSourceInterfacesAttribute("Interop.DataEngine.IPxOrderServiceEvents\0\0")]
     [TypeLibTypeAttribute(TypeLibTypeFlags.FCanCreate)]
     [ComImportAttribute()]
-    public class FPxOrderServiceClass : IPxOrderService, FPxOrderService, IPxOrderServiceEvents_Event
+    public partial class FPxOrderServiceClass : IPxOrderService, FPxOrderService, IPxOrderServiceEvents_Event
     {
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
@@ -88,7 +88,7 @@ namespace Interop.DataEngine
     [ComSourceInterfacesAttribute("Interop.DataEngine.IPxPositionTaxLotsServiceEvents\0\0")]
     [TypeLibTypeAttribute(TypeLibTypeFlags.FCanCreate)]
     [ComImportAttribute()]
-    public class FPxPositionTaxLotsServiceClass : IPxPositionTaxLotsService, FPxPositionTaxLotsService, IPxPositionTaxLotsServiceEvents_Event
+    public partial class FPxPositionTaxLotsServiceClass : IPxPositionTaxLotsService, FPxPositionTaxLotsService, IPxPositionTaxLotsServiceEvents_Event
     {
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
@@ -119,7 +119,7 @@ namespace Interop.DataEngine
     [ComSourceInterfacesAttribute("Interop.DataEngine.IPxPositionsServiceEvents\0\0")]
     [TypeLibTypeAttribute(TypeLibTypeFlags.FCanCreate)]
     [ComImportAttribute()]
-    public class FPxPositionsServiceClass : IPxService, FPxPositionsService, IPxPositionsServiceEvents_Event
+    public partial class FPxPositionsServiceClass : IPxService, FPxPositionsService, IPxPositionsServiceEvents_Event
     {
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
@@ -143,7 +143,7 @@ namespace Interop.DataEngine
     [ComSourceInterfacesAttribute("Interop.DataEngine.IPxServiceEvents\0\0")]
     [TypeLibTypeAttribute(TypeLibTypeFlags.FCanCreate)]
     [ComImportAttribute()]
-    public class FPxProfitAndLossServiceClass : IPxService, FPxProfitAndLossService, IPxServiceEvents_Event
+    public partial class FPxProfitAndLossServiceClass : IPxService, FPxProfitAndLossService, IPxServiceEvents_Event
     {
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]

@@ -150,7 +150,7 @@ namespace Interop.DataEngine
     /// hook up.
     /// </summary>
     [ComImport, TypeLibType(TypeLibTypeFlags.FCanCreate), Guid("0F9516A2-9BDE-11D5-960C-0050DAB76BC5"), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("Interop.DataEngine.IPxWatchlistServiceEvents\0\0")]
-    public class FPxWatchlistServiceClass :
+    public partial class FPxWatchlistServiceClass :
         IPxWatchlistService,
         FPxWatchlistService,
         IPxWatchlistServiceEvents_Event
@@ -223,7 +223,7 @@ namespace Interop.DataEngine
     /// names.
     /// </summary>
     [ComImport, ClassInterface(ClassInterfaceType.None), Guid("C44C8B48-8049-11D5-95FB-0050DAB76BC5"), TypeLibType(TypeLibTypeFlags.FCanCreate), ComSourceInterfaces("Interop.DataEngine.IPxTradeServiceEvents\0\0")]
-    public class FPxTradeServiceClass :
+    public partial class FPxTradeServiceClass :
         IPxTradeService,
         FPxTradeService,
         IPxTradeServiceEvents_Event

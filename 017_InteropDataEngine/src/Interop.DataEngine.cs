@@ -113,7 +113,7 @@ namespace Interop.DataEngine {
     /// <summary>
     ///Event Wrapper Class for IPxDataEngineEvents dispinterface.
     ///</summary>
-    internal sealed class IPxDataEngineEvents_EventProvider : IPxDataEngineEvents_Event, IDisposable {
+    internal sealed partial class IPxDataEngineEvents_EventProvider : IPxDataEngineEvents_Event, IDisposable {
         
         /// <summary>
         /// The weak reference lets the container be collected while this provider still exists.

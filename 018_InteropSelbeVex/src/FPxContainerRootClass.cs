@@ -15,7 +15,7 @@ namespace Interop.SelbeVex
     [ClassInterface(ClassInterfaceType.None)]
     [ComSourceInterfaces("Interop.SelbeVex.ISelbeVexEvents\0\0")]
     [ComImport]
-    public class FPxContainerRootClass : IPxApplicationContainerEx, FPxContainerRoot, ISelbeVexEvents_Event, IPxDataEngineEvents
+    public class FPxContainerRootClass : IPxApplicationContainerEx, FPxContainerRoot, IPxDataEngineEvents
     {
         // Methods
         [MethodImpl(MethodImplOptions.InternalCall)]

@@ -558,7 +558,7 @@ namespace Interop.SelbeVex
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
+            this.Cleanup();
             System.GC.SuppressFinalize(this);
         }
     }

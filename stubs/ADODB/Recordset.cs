@@ -66,7 +66,7 @@ namespace ADODB
         /// <summary>
         /// Adds a record and makes it current. FieldList is a field name or an array of names,
         /// Values the value or the array of values in the same order; a name not yet in Fields
-        /// adds that field.
+        /// adds that field. A field given no value holds DBNull.
         /// </summary>
         public void AddNew(object FieldList, object Values)
         {
@@ -89,7 +89,7 @@ namespace ADODB
             if (EOF)
                 throw new InvalidOperationException("Either BOF or EOF is True.");
             object[] row = rows[position];
-            return ordinal < row.Length ? row[ordinal] : null;
+            return ordinal < row.Length && row[ordinal] != null ? row[ordinal] : DBNull.Value;
         }
     }
 
