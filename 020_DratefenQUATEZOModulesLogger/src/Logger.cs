@@ -98,7 +98,7 @@ namespace Dratefen.QUATEZO.Modules.Logger
                 mess = exception.InnerException.Message;
             }
 
-            string str = string.Format("{0}\r\n{1})", mess, exception.StackTrace);
+            string str = string.Format("{0}\r\n{1}", mess, exception.StackTrace);
             Log(TraceMask.Err, info, str);
         }
 
@@ -115,7 +115,7 @@ namespace Dratefen.QUATEZO.Modules.Logger
                 mess = exception.InnerException.Message;
             }
 
-            string str = string.Format("{0}\r\n{1})", mess, exception.StackTrace);
+            string str = string.Format("{0}\r\n{1}", mess, exception.StackTrace);
             Log(TraceMask.Err, info, str);
         }
 

@@ -179,15 +179,15 @@ namespace Session.Services
         {
             ApplicationState oldState = CurrentState;
             CurrentState = newState;
-            if (CurrentState == ApplicationState.Started)
+            if (CurrentState == ApplicationState.STARTED)
             {
                 CurrentStatus = ConnectionStatus.Connected;
                 // Started turns AutoLogin off, so a later LoggedIn clears CurrentUser unless
                 // AutoLogin is set again first.
                 AutoLogin = false;
             }
-            else if (CurrentState == ApplicationState.Loggedout ||
-                CurrentState == ApplicationState.Loggingin ||
+            else if (CurrentState == ApplicationState.UserLoggedOff ||
+                CurrentState == ApplicationState.Initialized ||
                 CurrentState == ApplicationState.Connected ||
                 CurrentState == ApplicationState.Backup)
             {

@@ -74,7 +74,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.StartupServices.Sequence
             {
                 switch (_sessionService.CurrentState)
                 {
-                    case ApplicationState.LOGIN_COMPLETE:
+                    case ApplicationState.Authenticated:
                         // Sevices is filled by MEF after the constructor returns. The first Value
                         // access creates each service, and Lazy hands back that same instance
                         // afterwards, so logout finalizes the instances login initialized.
@@ -82,8 +82,9 @@ namespace Dratefen.QUATEZO.Modules.Legacy.StartupServices.Sequence
                         {
                             service.Value.Initialize((ConfigurationDictionary)null);
                         }
+                        _sessionService.SetState(ApplicationState.AllServicesInitialized);
                         break;
-                    case ApplicationState.LOGOUT_COMPLETE:
+                    case ApplicationState.UserLoggedOff:
                         // Services are finalized in the same order they were initialized, not
                         // reversed.
                         foreach (var service in Sevices)

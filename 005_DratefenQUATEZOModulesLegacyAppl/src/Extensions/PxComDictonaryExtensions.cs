@@ -17,7 +17,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Extensions
             {
                 // Any exception other than the argument kinds caught below propagates to the
                 // caller.
-                string value = dictonary[key];
+                string value = (string)dictonary[key];
                 // Reached only when the indexer returned without throwing.
                 ret = true;
 

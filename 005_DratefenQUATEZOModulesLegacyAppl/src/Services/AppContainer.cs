@@ -21,6 +21,8 @@ using Interop.SelbeVex;
 
 namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
 {
+    using Commons = Dratefen.QUATEZO.Modules.Commons;
+
     /// <summary>
     /// One shared instance per MEF container. Every importer uses the same COM root, window map and
     /// pending-title queue.
@@ -893,7 +895,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                 if (comDict.Contains("FIND_LINKED"))
                 {
                     // Only "Y" gives true; any other value gives false.
-                    context["FindLinked"] = comDict["FIND_LINKED"] == "Y" ? true : false;
+                    context["FindLinked"] = (string)comDict["FIND_LINKED"] == "Y" ? true : false;
                 }
             }
 

@@ -5,6 +5,7 @@ using Dratefen.QUATEZO.Modules.Commons.Abstractions;
 using Tellevex.Kali.Common.Abstractions;
 using Interop.DataEngine;
 using Interop.SelbeVex;
+using IPxComDictionary = Interop.DataEngine.IPxComDictionary;
 using Interop.PxCOMUtilities;
 using Dratefen.QUATEZO.Modules.Commons.Utilities;
 using System.ComponentModel.Composition;

@@ -4,9 +4,7 @@ using System.ComponentModel.Composition;
 using System.Runtime.InteropServices.ComTypes;
 using Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Extensions;
 using Dratefen.QUATEZO.Modules.Commons.Utilities;
-using Dratefen.QUATEZO.Modules.Commons.Interactivity;
 using Dratefen.QUATEZO.Modules.Commons.BusinessObjects;
-using Dratefen.QUATEZO.Modules.Commons.BusinessObjects.Configuration;
 using Dratefen.QUATEZO.Modules.Commons.Abstractions;
 using System.Collections.Generic;
 using System.Threading;
@@ -62,12 +60,13 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
             _dataEngineInitialized = false;
             _sessionService = SessionService;
             _loginRequestQueue = new Queue<Action<bool>>();
-            // Each change of the session to Online starts engine processing.
+            // Each change of the session to STARTUPSUCEEDED (the start-up sequence, login
+            // included, succeeded) starts engine processing.
             _sessionService.PropertyChanged += (s, e) =>
             {
                 if (e.PropertyName.Equals("CurrentState"))
                 {
-                    if (_sessionService.CurrentState == ApplicationState.Online)
+                    if (_sessionService.CurrentState == ApplicationState.STARTUPSUCEEDED)
                         StartProcessing();
                 }
             };
@@ -370,7 +369,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
 
         public void LoginComplete(LoginStatusCodes loginStatusCode)
         {
-            _sessionService.SetLoginState((LoginStatusCodes)loginStatusCode);
+            _sessionService.SetLoginState(ToUserLoginStatus(loginStatusCode));
             // A successful login leaves the callbacks queued until ConfigurationReceived reports
             // the result.
             if (loginStatusCode != LoginStatusCodes.LOGIN_SUCCEEDED)
@@ -380,6 +379,31 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
             }
             if (LoginCompleteEvent != null)
                 LoginCompleteEvent((Int32)loginStatusCode);
+        }
+
+        /// <summary>
+        /// The session's login state for the engine's login status code.
+        /// </summary>
+        private static UserLoginStatus ToUserLoginStatus(LoginStatusCodes loginStatusCode)
+        {
+            switch (loginStatusCode)
+            {
+                case LoginStatusCodes.LOGIN_SUCCEEDED:
+                    return UserLoginStatus.Succeeded;
+                case LoginStatusCodes.INVALID_SSN_OR_PIN:
+                    return UserLoginStatus.FailedDueToInvalidCredentials;
+                case LoginStatusCodes.LOGIN_FAILED:
+                    return UserLoginStatus.FailedDueToInvalidPin;
+                case LoginStatusCodes.INVALID_APP_VERSION:
+                    return UserLoginStatus.ClientVersionNotCompliant;
+                case LoginStatusCodes.PIN_LOCKED:
+                    return UserLoginStatus.FailedDueToInvalidPinorntidLocked;
+                case LoginStatusCodes.CERTIFICATE_INVALID:
+                    return UserLoginStatus.FailedDueToSecurityError;
+                case LoginStatusCodes.NO_CONNECTION:
+                default:
+                    return UserLoginStatus.FailedDueToServerError;
+            }
         }
 
         public void LoginRequired()

@@ -6,6 +6,7 @@ using Dratefen.QUATEZO.Modules.Commons.Abstractions;
 using Tellevex.Kali.Common.Abstractions;
 using Interop.DataEngine;
 using Interop.SelbeVex;
+using IPxComDictionary = Interop.DataEngine.IPxComDictionary;
 using Interop.PxCOMUtilities;
 using System.Collections.Generic;
 using System.Runtime.InteropServices.ComTypes;
@@ -60,7 +61,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
             {
                 if (e.PropertyName.Equals("CurrentState"))
                 {
-                    if (SessionService.CurrentState == ApplicationState.UserLoggedIn)
+                    if (SessionService.CurrentState == ApplicationState.AllServicesInitialized)
                     {
                         SetDTEntitled();
                     }

@@ -27,6 +27,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
         L2,
         TXL,
         RB,
+        QUATEZO_NG_PNG,
         TRACK_END
     }
 }

@@ -17,5 +17,6 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
     public class ConfigDynamicUILinkRequest : BaseUILinkRequest
     {
         public ConfigDynamicUILinkRequest(string keyName, Dictionary<string, string> dict) : base(keyName, dict) { }
+        public ConfigDynamicUILinkRequest(string keyName) : base(keyName, null) { }
     }
 }

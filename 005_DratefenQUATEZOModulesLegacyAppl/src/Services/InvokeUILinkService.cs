@@ -12,5 +12,6 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
     public class ConfigUILinkRequest : BaseUILinkRequest
     {
         public ConfigUILinkRequest(string keyName, Dictionary<string, string> dict) : base(keyName, dict) { }
+        public ConfigUILinkRequest(string keyName) : base(keyName, null) { }
     }
 }

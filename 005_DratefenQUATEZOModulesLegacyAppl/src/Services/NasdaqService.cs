@@ -6,6 +6,7 @@ using Dratefen.QUATEZO.Modules.Commons.Abstractions;
 using Tellevex.Kali.Common.Abstractions;
 using Interop.DataEngine;
 using Interop.SelbeVex;
+using IPxComDictionary = Interop.DataEngine.IPxComDictionary;
 namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
 {
     /// <summary>

@@ -17,7 +17,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
     [PartCreationPolicy(CreationPolicy.Shared)]
     [Export(typeof(IInitializeServiceSequence))]
     [Export(typeof(IPreferenceService))]
-    public class PreferenceService : IPreferenceService
+    public class PreferenceService : IPreferenceService, IPxPreferenceServiceEvents
     {
         #region constant(s)
 

@@ -55,28 +55,55 @@ namespace Dratefen.QUATEZO.Modules.Commons.Abstractions
     }
 
     /// <summary>
-    /// The outcome of the user's last login.
+    /// The outcome of the user's last login, one value per login status code of the engine. The
+    /// login view, the login sequence and the reconnect view each test the failures under names of
+    /// their own, so each failure value stands under three names.
     /// </summary>
     public enum UserLoginStatus
     {
-        Other,
-        Fail,
-        InvalidUser,
-        InvalidAccountNo,
-        FailedDueToInvalidCredentials,
-        FailedDueToInvalidPin,
-        FailedDueToInvalidPinorntidLocked,
-        FailedDueToSecurityError,
-        FailedDueToServerError,
-        IncorrectPinOrDisabled,
-        PinInvalid,
-        PinLocked,
-        RestrictedAccess,
-        CertificateInvalid,
-        CertificateValidationError,
-        ClientVersionNotCompliant,
-        VersionIncorrect,
-        VersionOutOfDate
+        /// <summary>
+        /// No connection to the server; also the state before any login.
+        /// </summary>
+        Other = 0,
+        Fail = Other,
+        FailedDueToServerError = Other,
+
+        /// <summary>
+        /// The user name or PIN is wrong.
+        /// </summary>
+        FailedDueToInvalidCredentials = 1,
+        IncorrectPinOrDisabled = FailedDueToInvalidCredentials,
+        InvalidUser = FailedDueToInvalidCredentials,
+
+        /// <summary>
+        /// The server refused the login.
+        /// </summary>
+        FailedDueToInvalidPin = 2,
+        PinInvalid = FailedDueToInvalidPin,
+        InvalidAccountNo = FailedDueToInvalidPin,
+
+        /// <summary>
+        /// This version of the program is no longer supported.
+        /// </summary>
+        ClientVersionNotCompliant = 3,
+        VersionIncorrect = ClientVersionNotCompliant,
+        VersionOutOfDate = ClientVersionNotCompliant,
+
+        /// <summary>
+        /// Too many wrong PINs: access is restricted.
+        /// </summary>
+        FailedDueToInvalidPinorntidLocked = 4,
+        RestrictedAccess = FailedDueToInvalidPinorntidLocked,
+        PinLocked = FailedDueToInvalidPinorntidLocked,
+
+        /// <summary>
+        /// The server's security certificates are not valid.
+        /// </summary>
+        FailedDueToSecurityError = 5,
+        CertificateValidationError = FailedDueToSecurityError,
+        CertificateInvalid = FailedDueToSecurityError,
+
+        Succeeded = 6
     }
 
     public enum ConnectionStatus

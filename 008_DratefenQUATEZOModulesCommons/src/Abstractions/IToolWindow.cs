@@ -9,8 +9,8 @@ namespace Dratefen.QUATEZO.Modules.Commons.Abstractions
     /// </summary>
     public interface IToolWindow : IActivate, INotifyPropertyChanged
     {
-        string FullTitle { get; }
-        string ShortTitle { get; }
+        string FullTitle { get; set; }
+        string ShortTitle { get; set; }
         ImageSource Icon { get; }
         bool CanCloseTool();
     }
