@@ -87,12 +87,12 @@ namespace Dratefen . QUATEZO . Modules . Login . ViewModels
             // The agreement is requested before IsStartup is set. The response assigns
             // DirectedTraderAgreement, whose change notification feeds the bound HTML.
             this . GetAgreement();
-            // Defaults to true and turns false only when the session is Ready. A null session
+            // Defaults to true and turns false only once start-up has succeeded. A null session
             // service keeps it true.
             this . IsStartup = true;
             if (sessionservice != null)
             {
-                if (sessionservice . CurrentState == ApplicationState . Ready)
+                if (sessionservice . CurrentState == ApplicationState . STARTUPSUCEEDED)
                 {
                     this . IsStartup = false;
                 }

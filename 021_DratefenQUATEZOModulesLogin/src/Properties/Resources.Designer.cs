@@ -142,7 +142,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Please Enter a New Password &quot;Minimum 8 characters with at least 1 Number ( 0 -  9 ). Alphabets are case sensitive&quot;..
+        ///   Looks up a localized string similar to Please Enter a New Password &quot;6 to 12 characters with at least 1 letter and 1 Number ( 0 -  9 ). Alphabets are case sensitive&quot;..
         /// </summary>
         internal static string Incorrect_Password {
             get {
@@ -151,7 +151,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Please Enter a New Password &quot;Minimum 4 characters with at least 1 Number ( 0 -  9 ). Alphabets are case sensitive&quot;..
+        ///   Looks up a localized string similar to Please Enter a New Password &quot;6 to 12 characters with at least 1 letter and 1 Number ( 0 -  9 ). Alphabets are case sensitive&quot;..
         /// </summary>
         internal static string Incorrect_Password2 {
             get {
@@ -169,7 +169,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Your Password does not meet the criteria Minimum 8 characters with at least 1 Number ( 0 -  9 ). Alphabets are case sensitive..
+        ///   Looks up a localized string similar to Your Password does not meet the criteria 6 to 12 characters with at least 1 letter and 1 Number ( 0 -  9 ). Alphabets are case sensitive..
         /// </summary>
         internal static string InValid_Password {
             get {
@@ -178,7 +178,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Please enter a Pin with 4 digits..
+        ///   Looks up a localized string similar to Please enter a Pin with 6 to 12 characters..
         /// </summary>
         internal static string Invalid_Pin {
             get {
@@ -225,7 +225,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Please enter a Password with Minimum 8 characters with at least 1 Number ( 0 -  9 ). Alphabets are case sensitive.
+        ///   Looks up a localized string similar to Please enter a Password with 6 to 12 characters with at least 1 letter and 1 Number ( 0 -  9 ). Alphabets are case sensitive.
         ///.
         /// </summary>
         internal static string Invalid_UserPassword {

@@ -8,8 +8,11 @@ using Dratefen.QUATEZO.Modules.Login.Views;
 namespace Dratefen.QUATEZO.Modules.Login.Sequence
 {
     /// <summary>
-    /// Has no export attributes, so it is not offered as a start-up step. Invoke always succeeds.
+    /// The last of this module's start-up steps (Order 4511), after the welcome page. Invoke always
+    /// succeeds.
     /// </summary>
+    [Export(typeof(IStartupSequenceItem))]
+    [ExportMetadata("Order", 4511)]
     public class MetricsReportingSequenceItem : IStartupSequenceItem
     {
         [Import("Dratefen.QUATEZO.Modules.Login.Views.MetricsReportingWindow", typeof(Window))]

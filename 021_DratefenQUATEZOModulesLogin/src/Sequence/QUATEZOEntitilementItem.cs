@@ -35,8 +35,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Sequence
         [ImportingConstructor]
         public QUATEZOEntitilementItem(IConfigService configService, ILogger logger)
         {
-            // Defaults to false, so startup stops if the response is empty. Because it is not
-            // reset in Invoke, a later run with an empty response reuses the previous result.
+            // Defaults to false, so startup stops if the response is empty.
             result = false;
             this.logger = logger;
             this.configService = configService;
@@ -50,6 +49,8 @@ namespace Dratefen.QUATEZO.Modules.Login.Sequence
         /// </summary>
         public bool Invoke()
         {
+            // Each run decides afresh, so an empty response never reuses an earlier user's result.
+            result = false;
             requestEvent.Reset();
             ThreadPool.QueueUserWorkItem(WorkerProc);
             //Wait till the request completes

@@ -90,7 +90,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
 			{
 				status = PasswordStatus.INVALID;
 			}
-			if (status == PasswordStatus.NOTVALIDATED && String.Compare(password, reTyped, StringComparison.OrdinalIgnoreCase) != 0)
+			if (status == PasswordStatus.NOTVALIDATED && String.Compare(password, reTyped, StringComparison.Ordinal) != 0)
 			{
 				status = PasswordStatus.NOTMATCHED;
 			}

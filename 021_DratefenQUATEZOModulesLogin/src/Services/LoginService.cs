@@ -57,12 +57,12 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
             this.logger = logger;
             DataDirPath = LoginHelper.GetAppDataDirectory();
             SystemDirPath = LoginHelper.GetAppSystemDirectory();
-            // Runs LoadConfigProperties every time CurrentState changes to Ready, not just the
-            // first time. The imported WindowConfigService is used only from here, after MEF has
-            // finished composing the part.
+            // Runs LoadConfigProperties every time CurrentState changes to AllServicesInitialized,
+            // not just the first time. The imported WindowConfigService is used only from here,
+            // after MEF has finished composing the part.
             sessionService.PropertyChanged += (s, e) =>
             {
-                if (e.PropertyName.Equals("CurrentState") && sessionService.CurrentState == ApplicationState.Ready)
+                if (e.PropertyName.Equals("CurrentState") && sessionService.CurrentState == ApplicationState.AllServicesInitialized)
                 {
                     LoadConfigProperties();
                 }

@@ -102,7 +102,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
             {
                 if (e.PropertyName.Equals("CurrentState"))
                 {
-                    if (IsInitialized && ApplicationState.UserManager.Equals(sessionService.CurrentState))
+                    if (IsInitialized && ApplicationState.READY_TO_START.Equals(sessionService.CurrentState))
                     {
                         Refresh();
                     }
@@ -464,7 +464,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
                 if (result != 1)
                 {
                     string error = Properties.Resources.Db_Insert;
-                    validation.Information = error;
+                    validation.CustomError = error;
                     request.InvokeComplete(validation);
 
                     transaction.Rollback();
@@ -485,7 +485,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
                 if (result != 1)
                 {
                     string error = Properties.Resources.Db_Update;
-                    validation.Information = error;
+                    validation.CustomError = error;
                     request.InvokeComplete(validation);
                     transaction.Rollback();
                     return;
@@ -497,7 +497,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
                 // Copy pxUserTemplate.mdb to new file
                 if (!InvokeJRO(oldConnectionString, newConnectionString))
                 {
-                    validation.Information = Properties.Resources.Invoke_JRO;
+                    validation.CustomError = Properties.Resources.Invoke_JRO;
                     request.InvokeComplete(validation);
                     return;
                 }
@@ -514,7 +514,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
             {
                 logger.Error(MethodBase.GetCurrentMethod(), e);
                 transaction.Rollback();
-                validation.Information = Properties.Resources.General_Exception;
+                validation.CustomError = Properties.Resources.General_Exception;
             }
             finally { transaction.Dispose(); }
             validation.FileName = fileName;
@@ -550,7 +550,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
             {
                 string error = Properties.Resources.DB_Failed;
                 logger.Error(MethodBase.GetCurrentMethod(), error);
-                validation.Information = error;
+                validation.CustomError = error;
                 request.InvokeComplete(validation);
                 return;
             }
@@ -605,7 +605,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
                 transaction.Rollback();
             }
             finally { transaction.Dispose(); }
-            validation.Information = Properties.Resources.Not_Completed ;
+            validation.CustomError = Properties.Resources.Not_Completed ;
             request.InvokeComplete(validation);
         }
 
@@ -634,7 +634,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
             {
                 string error = "Change user password failed !";
                 logger.Error(MethodBase.GetCurrentMethod(), error);
-                validation.Information = error;
+                validation.CustomError = error;
                 request.InvokeComplete(validation);
                 return;
             }
@@ -701,7 +701,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
                 request.InvokeComplete(validation);
                 return;
             }
-            if (!this.CompactDatabase(userInfo.UserName, userInfo.DatabaseName, newUser.Password, ReplaceSpecialChars(newUser.Hint)))
+            if (!this.CompactDatabase(userInfo.UserName, userInfo.DatabaseName, newUser.Password, newUser.Hint))
             {
                 string error = Properties.Resources.Password_Failed;
                 logger.Error(MethodBase.GetCurrentMethod(), error);
@@ -786,7 +786,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
                     break;
                 default:
                     string error = "Unhandled request type";
-                    validation.Information = error;
+                    validation.CustomError = error;
                     logger.Error(MethodBase.GetCurrentMethod(), error);
                     request.InvokeComplete(validation);
                     break;

@@ -16,7 +16,6 @@ using Dratefen.QUATEZO.Modules.Login.Services;
 using Tellevex.Kali.Common.Abstractions;
 using Tellevex.Kali.Common.Sequence;
 using Tellevex.Kali.Common.Service;
-using Tellevex.Kali.Common.Shells.Regions;
 
 using MvvmFoundation.Wpf;
 

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.ComponentModel.Composition;
 using System.Windows.Input;
 using Dratefen.QUATEZO.Modules.Commons.Abstractions;
-using Dratefen.QUATEZO.Modules.Commons.Exceptions;
-using Dratefen.QUATEZO.Modules.Commons.Messaging;
 using Dratefen.QUATEZO.Modules.Login.Services;
 using Tellevex.Kali.Common.Abstractions;
 using MvvmFoundation.Wpf;

@@ -1,8 +1,6 @@
 using System.ComponentModel.Composition;
 using System.Windows;
 
-using Dratefen.QUATEZO.Modules.Commons.Navigation;
-using Dratefen.QUATEZO.Performance;
 using Dratefen.QUATEZO.Modules.Login.Support;
 using Dratefen.QUATEZO.Modules.Login.ViewModels;
 
