@@ -6,13 +6,11 @@ using System.Data;
 using MvvmFoundation.Wpf;
 using Tellevex.Kali.Common.Abstractions;
 using Dratefen.QUATEZO.Modules.Commons.Abstractions;
-using Dratefen.QUATEZO.Modules.Commons.Constants;
 using Dratefen.QUATEZO.Modules.Commons.BusinessObjects;
 using Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services;
-using Interop.CSSIRtClient;
 using Interop.DataEngine;
 using Interop.SelbeVex;
-using Interop.PxSystem;
+using IPxComDictionary = Interop.DataEngine.IPxComDictionary;
 using System.Threading;
 using System.Reflection;
 
@@ -263,7 +261,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Alert.Services
                     // IPxComDictionary, and Insert then throws NullReferenceException.
                     filterDict.Insert("TableName", "PxAlerts");
 
-                    ADODB.Recordset getAlertsRs = this.AlertsService.Requery(filterDict);
+                    ADODB.Recordset getAlertsRs = (ADODB.Recordset)this.AlertsService.Requery(filterDict);
                     // ADO reports -1 when the cursor type cannot determine the count, which is the
                     // same value as the "not initialized" result.
                     result = getAlertsRs.RecordCount;

@@ -4,7 +4,6 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Alert.Views
     using System.Windows.Controls;
 
     using Dratefen.QUATEZO.Modules.Legacy.Alert.ViewModels;
-    using Dratefen.QUATEZO.Modules.Commons.Composition;
 
     /// <summary>
     /// Interaction logic for AlertView.xaml

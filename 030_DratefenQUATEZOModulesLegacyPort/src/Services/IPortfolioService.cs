@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using Dratefen.QUATEZO.Modules.Commons.Abstractions;
 using Dratefen.QUATEZO.Modules.Legacy.Portfolio.BusinessObjects;
 using Tellevex.Kali.Common.Abstractions;
@@ -17,5 +18,10 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Portfolio.Services
         /// account number.
         /// </summary>
         event Action<PortfolioNotifyTypes, string> PortfolioServiceUpdateEvent;
+
+        /// <summary>
+        /// All portfolios, loaded on first read and refreshed on each engine notification.
+        /// </summary>
+        ObservableCollection<Portfolios> Portfolios { get; }
     }
 }

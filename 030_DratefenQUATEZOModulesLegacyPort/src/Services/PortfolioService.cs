@@ -7,13 +7,13 @@ using System.Reflection;
 using System.Runtime.InteropServices.ComTypes;
 using Dratefen.QUATEZO.Modules.Commons.Abstractions;
 using Dratefen.QUATEZO.Modules.Commons.Extensions;
-using Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Infrastructure;
 using Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services;
 using Dratefen.QUATEZO.Modules.Legacy.Commons.BusinessObjects;
 using Dratefen.QUATEZO.Modules.Legacy.Portfolio.BusinessObjects;
 using Tellevex.Kali.Common.Abstractions;
 using Interop.DataEngine;
 using Interop.SelbeVex;
+using IPxComDictionary = Interop.DataEngine.IPxComDictionary;
 using Interop.PxCOMUtilities;
 using MvvmFoundation.Wpf;
 using AccountType = Dratefen.QUATEZO.Modules.Legacy.Commons.BusinessObjects.AccountType;
@@ -174,7 +174,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Portfolio.Services
                             paramList.Insert(item.Key, item.Value);
                     }
 
-                    ADODB.Recordset rs = PortfoliosService.Requery(paramList);
+                    ADODB.Recordset rs = (ADODB.Recordset)PortfoliosService.Requery(paramList);
                     // A RecordCount of -1, which ADO returns when the count is unknown, is treated
                     // as no rows.
                     if (rs != null && rs.RecordCount > 0)

@@ -6,7 +6,6 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Ticker.ViewModels
 
     using Dratefen.QUATEZO.Modules.Commons.Abstractions;
     using Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services;
-    using Dratefen.QUATEZO.Utilities.Common;
 
     using Tellevex.Kali.Common.Abstractions;
 

@@ -14,6 +14,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.WatchList.Services
 
     using Interop.DataEngine;
     using Interop.SelbeVex;
+    using IPxComDictionary = Interop.DataEngine.IPxComDictionary;
     using Interop.PxCOMUtilities;
 
     using MvvmFoundation.Wpf;
@@ -289,7 +290,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.WatchList.Services
                 if (this.PxWatchlistService != null)
                 {
                     IPxComDictionary options = new FPxComDictionary() as IPxComDictionary;
-                    ADODB.Recordset recordset = this.PxWatchlistService.GetListOfWatchlists(options);
+                    ADODB.Recordset recordset = (ADODB.Recordset)this.PxWatchlistService.GetListOfWatchlists(options);
                     // ADO reports -1 when it cannot count the rows, and this check treats that
                     // like an empty recordset, so the result is null.
                     if (recordset != null && recordset.RecordCount > 0)

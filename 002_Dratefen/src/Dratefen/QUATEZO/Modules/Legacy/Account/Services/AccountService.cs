@@ -11,7 +11,6 @@ using Dratefen.QUATEZO.Modules.Commons.Extensions;
 using Dratefen.QUATEZO.Modules.Legacy.Account.BusinessObjects;
 using Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services;
 using Dratefen.QUATEZO.Modules.Legacy.Commons.BusinessObjects;
-using Dratefen.QUATEZO.Modules.Legacy.Commons.Helpers;
 using Tellevex.Kali.Common.Abstractions;
 using Interop.DataEngine;
 using Interop.SelbeVex;
@@ -301,7 +300,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Account.Services
                         }
                     }
 
-                    Recordset rsAccounts = AccountsService.Requery(pxDictionary);
+                    Recordset rsAccounts = (Recordset)AccountsService.Requery(pxDictionary);
 
                     // When the recordset is null or reports no rows, the callback receives null
                     // rather than an empty list.
@@ -353,7 +352,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Account.Services
                         }
                     }
 
-                    Recordset rsAccounts = AccountsService.Requery(pxDictionary);
+                    Recordset rsAccounts = (Recordset)AccountsService.Requery(pxDictionary);
 
                     if (rsAccounts != null && rsAccounts.RecordCount > 0)
                     {
@@ -424,7 +423,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Account.Services
                         }
                     }
 
-                    Recordset rsAccounts = AccountsService.Requery(pxDictionary);
+                    Recordset rsAccounts = (Recordset)AccountsService.Requery(pxDictionary);
 
                     request.InvokeComplete(CreateAccounts(rsAccounts));
                 }
@@ -456,7 +455,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Account.Services
                         }
                     }
 
-                    Recordset rsAccounts = AccountsService.Request(pxDictionary);
+                    Recordset rsAccounts = (Recordset)AccountsService.Request(pxDictionary);
 
                     request.InvokeComplete(CreateAccounts(rsAccounts));
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
+using Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Extensions;
 using Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services;
 using Abstractions = Dratefen.QUATEZO.Modules.Commons.Abstractions;
 using System.Runtime.InteropServices.ComTypes;
@@ -158,6 +159,22 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Account.Services
             BalancesTableUpdateEvent?.Invoke(acctNum, updateSrc, isDayTrader);
         }
 
+        /// <summary>
+        /// Engine callbacks carrying a dictionary; subscribers get its pairs as a
+        /// Dictionary (e.g. "ACCT_NUM=X1&amp;CASH=5" gives ACCT_NUM and CASH).
+        /// </summary>
+        public void RealTimeBalancesUpdate(Interop.DataEngine.IPxComDictionary pIPxCOMDict)
+        {
+            Logger.Value.Debug(MethodInfo.GetCurrentMethod(), "~~~~~~RealTimeBalancesUpdate::  connection point/event fired");
+            RealTimeBalancesUpdateEvent?.Invoke(pIPxCOMDict.GetDictionary());
+        }
+
+        public void IntradayAndRealTimeBalancesUpdate(Interop.DataEngine.IPxComDictionary pIPxCOMDict)
+        {
+            Logger.Value.Debug(MethodInfo.GetCurrentMethod(), "~~~~~~IntradayAndRealTimeBalancesUpdate::  connection point/event fired");
+            IntradayAndRealTimeBalancesUpdateEvent?.Invoke(pIPxCOMDict.GetDictionary());
+        }
+
         public void BalancesBDTUpdate(string AcctNum, string AcctType, string DBCol, string NewBalance)
         {
             Logger.Value.Debug(MethodInfo.GetCurrentMethod(), "~~~~~~BalancesBDTUpdate::  connection point/event fired");
@@ -217,7 +234,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Account.Services
                         accNo = request.RequestParams.InputDictionary[CB_ACCT_NUM];
                     }
                 }
-                ADODB.Recordset rsBalances = BalancesService.Request(inputDict);
+                ADODB.Recordset rsBalances = (ADODB.Recordset)BalancesService.Request(inputDict);
                 request.InvokeComplete(CreateBalances(rsBalances, accNo));
             }
             else
@@ -245,7 +262,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Account.Services
                 }
                 // Same input handling as the Request path; only this engine call differs, so keep
                 // the two in step.
-                ADODB.Recordset rsBalances = BalancesService.Requery(inputDict);
+                ADODB.Recordset rsBalances = (ADODB.Recordset)BalancesService.Requery(inputDict);
                 request.InvokeComplete(CreateBalances(rsBalances, accNo));
             }
             else

@@ -172,7 +172,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Account.Services
                     }
                 }
 
-                ADODB.Recordset rsPositions = this.PositionsService.Request(inputDictionary);
+                ADODB.Recordset rsPositions = (ADODB.Recordset)this.PositionsService.Request(inputDictionary);
                 request.InvokeComplete(CreatePositions(rsPositions, accNumber));
             }
             else
@@ -205,7 +205,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Account.Services
                     }
                 }
 
-                ADODB.Recordset rsPositions = this.PositionsService.Requery(inputDictionary);
+                ADODB.Recordset rsPositions = (ADODB.Recordset)this.PositionsService.Requery(inputDictionary);
                 request.InvokeComplete(CreatePositions(rsPositions, accNumber));
             }
             else

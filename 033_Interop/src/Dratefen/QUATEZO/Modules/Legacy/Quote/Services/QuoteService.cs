@@ -7,7 +7,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Services
     using Tellevex.Kali.Common.Abstractions;
     using MvvmFoundation.Wpf;
     using Interop.DataEngine;
-    using Commons.Abstractions;
+    using Dratefen.QUATEZO.Modules.Commons.Abstractions;
     using ApplicationContainer.Services;
     using Enum;
     using Interop.PxCOMUtilities;
@@ -22,7 +22,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Services
     [Export(typeof(IInitializeServiceSequence))]
     [PartCreationPolicy(CreationPolicy.Shared)]
     [Export(typeof(IQuoteEvents))]
-    public class QuoteService : ObservableObject, IQuoteService, IQuoteEvents
+    public class QuoteService : ObservableObject, IQuoteService, IQuoteEvents, IPxQuoteServiceEvents
     {
         #region Fields
 

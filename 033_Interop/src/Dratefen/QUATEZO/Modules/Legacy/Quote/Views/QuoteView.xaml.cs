@@ -3,7 +3,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Views
     using System.Windows.Controls;
     using System.ComponentModel.Composition;
     using ViewModels;
-    using Commons.Abstractions;
+    using Dratefen.QUATEZO.Modules.Commons.Abstractions;
 
     [Export("Dratefen.QUATEZO.Modules.Legacy.Quote", typeof(UserControl))]
     [PartCreationPolicy(CreationPolicy.NonShared)]

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+
+namespace Dratefen.QUATEZO.Modules.Legacy.Account.BusinessObjects
+{
+    /// <summary>
+    /// Parameters that the services hand to the engine's Requery call.
+    /// </summary>
+    public class RequeryQuery
+    {
+        public RequeryQuery(IDictionary<string, string> inputDictionary)
+        {
+            InputDictionary = inputDictionary;
+        }
+
+        /// <summary>
+        /// The pairs handed to the engine's dictionary, e.g. REQUEST_TYPE and ACCT_NUM.
+        /// </summary>
+        public IDictionary<string, string> InputDictionary { get; private set; }
+    }
+}
