@@ -109,7 +109,6 @@ namespace SharpBits.Base
                     throw new InvalidOperationException("The job '" + DisplayName + "' is already completed or cancelled.");
                 transferred = state == JobState.Transferred;
                 StopTransfer();
-                state = JobState.Acknowledged;
             }
 
             try
@@ -130,6 +129,10 @@ namespace SharpBits.Base
             }
             finally
             {
+                lock (sync)
+                {
+                    state = JobState.Acknowledged;
+                }
                 manager.RemoveJob(this);
             }
         }

@@ -1097,11 +1097,8 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
                     {
                         hash = userData[2];
                     }
-                    if (!string.IsNullOrEmpty(userData[0]) && !string.IsNullOrEmpty(hash))
-                    {
-                        validationResult.PasswordNotExists = this.ValidateUser(userData[0], hash);
-                        request.InvokeComplete(validationResult);
-                    }
+                    validationResult.PasswordNotExists = this.ValidateUser(userData[0], hash);
+                    request.InvokeComplete(validationResult);
 
                 }
             }

@@ -5,9 +5,6 @@ namespace Dratefen.QUATEZO.Modules.Backup.Views
     using System.Windows.Controls;
 
 
-    using Dratefen.QUATEZO.Framework.Services;
-    using Dratefen.QUATEZO.Framework.Controls;
-    using Dratefen.QUATEZO.Framework.Types;
     using Dratefen.QUATEZO.Modules.Backup.ViewModels;
     using Dratefen.QUATEZO.Modules.Backup.Views;
 

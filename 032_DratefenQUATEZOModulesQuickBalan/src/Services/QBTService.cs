@@ -8,20 +8,16 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
     using System.Text;
     using System.Threading;
     using System.Windows;
-    using Abstractions;
     using Commons.Abstractions;
     using Commons.Utilities;
     using Tellevex.Kali.Common.Abstractions;
-    using Tellevex.Kali.Common.Logging;
     using Tellevex.Kali.Common.Util;
-    using Legacy.Account.Abstractions;
     using Legacy.Account.BusinessObjects;
     using Legacy.Account.Services;
     using Legacy.Quote.Enum;
     using Legacy.Metrices.Enum;
     using Legacy.Metrices.Services;
     using Commons.Extensions;
-    using Legacy.Account.Constants;
     using Legacy.ApplicationContainer.Services;
     using Legacy.Quote.Services;
     using BusinessObjects;
@@ -298,8 +294,9 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
         #region Construction
 
         [ImportingConstructor]
-        public QBTService(IPreferenceService preferenceService, IPositionService positionService, IBalanceService balancesService, IQuoteService quoteService, IDataEngineService dataEngineService, IMetricsService metricsService)
+        public QBTService(IPreferenceService preferenceService, IPositionService positionService, IBalanceService balancesService, IQuoteService quoteService, IDataEngineService dataEngineService, IMetricsService metricsService, Lazy<ILogger> logger)
         {
+            Logger = logger;
             _preferenceService = preferenceService;
             _positionsService = positionService;
             _balancesService = balancesService;

@@ -107,7 +107,7 @@ using System;
             this.RefreshCommand = new RelayCommand(Refresh);
             // Accounts can only be loaded once the session is operational. Otherwise loading waits
             // for the state change.
-            if (sessionService.CurrentState == ApplicationState.Operational)
+            if (sessionService.CurrentState == ApplicationState.STARTUPSUCEEDED)
             {
                 this.PopulateAccounts();
             }
@@ -117,7 +117,7 @@ using System;
                 // repopulates the accounts again.
                 sessionService.PropertyChanged += (s, e) =>
                 {
-                    if (e.PropertyName.Equals("CurrentState") && (sessionService.CurrentState == ApplicationState.Operational))
+                    if (e.PropertyName.Equals("CurrentState") && (sessionService.CurrentState == ApplicationState.STARTUPSUCEEDED))
                     {
                         this.PopulateAccounts();
                     }

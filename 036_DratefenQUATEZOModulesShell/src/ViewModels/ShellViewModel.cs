@@ -151,7 +151,7 @@ namespace Dratefen.QUATEZO.Modules.Shell.ViewModels {
             //Subscribe to the _sessionService.PropertyChanged event.
             this._sessionService.PropertyChanged += (s, e) => {
                 if (e.PropertyName.Equals("CurrentState")) {
-                    if (_sessionService.CurrentState == ApplicationState.STARTUPFAILED || _sessionService.CurrentState == ApplicationState.REBOOTING) {
+                    if (_sessionService.CurrentState == ApplicationState.STARTED || _sessionService.CurrentState == ApplicationState.REBOOTING) {
                         this.RaisePropertyChanged("CurrentUserTitle");
                     }
                     else if (_sessionService.CurrentState == ApplicationState.STARTUPSUCEEDED) {
@@ -223,7 +223,7 @@ namespace Dratefen.QUATEZO.Modules.Shell.ViewModels {
                         // equal by target and method.
                         this.ApplicationConfigModel.PropertyChanged -= new PropertyChangedEventHandler(ApplicationConfigModel_PropertyChanged);
                     }
-                    else if (_sessionService.CurrentState == ApplicationState.MANUALLOGOUT) {
+                    else if (_sessionService.CurrentState == ApplicationState.LoginRequired) {
                         DispatcherHelper.UIDispatcher.BeginInvoke(new Action(() => {
                             CheckLoginRequired();
                         }));
@@ -267,12 +267,12 @@ namespace Dratefen.QUATEZO.Modules.Shell.ViewModels {
             var reLogInView = ClassFactory.CreateInstance<Window>("Dratefen.QUATEZO.Modules.Login.Views.ReconnectView");
             // ShowModalTool returns a nullable result, and Value throws if the window closed
             // without one.
-            var bRelogin = reLogInView.ShowModalTool().Value;
+            var bRelogin = reLogInView.ShowModalTool(new Context()).Value;
             if (!bRelogin) {
                 bool isAppShutDownToBeDone = false;
                 if (MessageBoxEx.Show("You need to login to proceed using Dratefen Active Trader Pro. Would you like to exit current session?", MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.No) == MessageBoxResult.No) {
                     reLogInView = ClassFactory.CreateInstance<Window>("Dratefen.QUATEZO.Modules.Login.Views.ReconnectView");
-                    if (!reLogInView.ShowModalTool().Value) {
+                    if (!reLogInView.ShowModalTool(new Context()).Value) {
                         isAppShutDownToBeDone = true;
                     }
                 }
@@ -1521,7 +1521,7 @@ namespace Dratefen.QUATEZO.Modules.Shell.ViewModels {
             }
             if (account != null) {
                 var context = new Context();
-                context.AccountNumber = account.AccountName;
+                context.AccountNumber = account.AccountNumber;
 
                 var properties = new Dictionary<string, string>();
                 properties.SafeAdd("REQUEST_TYPE", "TLARETIREMENT");

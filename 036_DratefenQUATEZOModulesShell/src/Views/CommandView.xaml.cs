@@ -4,15 +4,7 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Automation;
 using System.Windows.Controls;
-using Dratefen.QUATEZO.Framework;
-using Dratefen.QUATEZO.Framework.Communication;
-using Dratefen.QUATEZO.Framework.Debug;
-using Dratefen.QUATEZO.Framework.Interfaces;
-using Dratefen.QUATEZO.Framework.Interfaces.Security;
-using Dratefen.QUATEZO.Framework.Navigation;
-using Dratefen.QUATEZO.Framework.Services.Logger;
 using Infragistics.Windows.Ribbon;
-using MvvmFoundation.Wpf.Validation;
 
 #endregion
 

@@ -13,12 +13,10 @@ using Dratefen.QUATEZO.Modules.Commons.Abstractions;
 using Dratefen.QUATEZO.Modules.Shell.ViewModels;
 using Dratefen.QUATEZO.Modules.Shell.Services;
 using Dratefen.QUATEZO.Modules.Commons.Utilities;
-using Dratefen.QUATEZO.Modules.Shell.Services.StaticServices;
 using Tellevex.Kali.Common.Util;
 using Tellevex.Kali.Common.Abstractions;
 using Infragistics.Windows.Ribbon;
 using Dratefen.QUATEZO.Modules.Commons;
-using Dratefen.QUATEZO.Modules.Commons.Events;
 
 namespace Dratefen.QUATEZO.Modules.Shell.Views
 {
@@ -63,10 +61,22 @@ namespace Dratefen.QUATEZO.Modules.Shell.Views
 
                 //Handle the shell's closing event so that the session can be ended
                 Closed += ShellView_Closed;
+                // A close the user starts (Alt+F4, the taskbar) is cancelled and goes through
+                // EndShell, which confirms, runs the shutdown sequence and logs out. The
+                // application's own shutdown, after REBOOTING (ShellClose) or ApplicationClosed (a
+                // deleted user), closes the window.
+                Closing += (s, e) =>
+                {
+                    if (SessionService.CurrentState != ApplicationState.REBOOTING && SessionService.CurrentState != ApplicationState.ApplicationClosed)
+                    {
+                        e.Cancel = true;
+                        viewModel.EndCommand.Execute(null);
+                    }
+                };
 
-                // Runs on whichever thread raises PropertyChanged. LoginFormLoaded, LoginSuccess
-                // and ShellClosing do their work directly on that thread. The other cases queue it
-                // to the dispatcher.
+                // Runs on whichever thread raises PropertyChanged. STARTING, STARTUPSUCEEDED and
+                // REBOOTING do their work directly on that thread. The other cases queue it to the
+                // dispatcher.
                 SessionService.PropertyChanged += (s, e) =>
                 {
                     if (e.PropertyName.Equals("CurrentState"))
@@ -77,7 +87,7 @@ namespace Dratefen.QUATEZO.Modules.Shell.Views
                                 break;
                             case ApplicationState.ShellLoading:
                                 break;
-                            case ApplicationState.ShellLoaded:
+                            case ApplicationState.READY_TO_START:
                                 // Dispatcher work queued at the same priority runs in order, so
                                 // this creation runs before the add that PostLoginProcess queues
                                 // later.
@@ -86,24 +96,24 @@ namespace Dratefen.QUATEZO.Modules.Shell.Views
                                     alertControl = ClassFactory.CreateInstance<UserControl>("Dratefen.QUATEZO.Modules.AlertNotification");
                                 }));
                                 break;
-                            case ApplicationState.LoginFormLoaded:
+                            case ApplicationState.STARTING:
                                 GetApplicationProperties();
                                 break;
                             // PostLoginProcess only queues its work, so LoadApplicationProperties
                             // restores the window before the alert control is added.
-                            case ApplicationState.LoginSuccess:
+                            case ApplicationState.STARTUPSUCEEDED:
                                 PostLoginProcess();
                                 LoadApplicationProperties();
                                 break;
-                            case ApplicationState.Loggingout:
+                            case ApplicationState.STOPPINGSERVICES:
                                 // Logging out queues the save. Closing, below, saves at once
                                 // instead.
                                 this.Dispatcher.BeginInvoke(new Action(() => SaveApplicationProperties()));
                                 break;
-                            case ApplicationState.ShellClosing:
+                            case ApplicationState.REBOOTING:
                                 SaveApplicationProperties();
                                 break;
-                            case ApplicationState.LogoutSuccess:
+                            case ApplicationState.UserLoggedOff:
                                 PostLogoutProcess();
                                 break;
                         }
@@ -461,7 +471,7 @@ namespace Dratefen.QUATEZO.Modules.Shell.Views
             // as it was.
             var request = new Request<string, ApplicationProperties>(DefaultShellName, (value) =>
                 {
-                    if (value != null)
+                    if (value != null && value.Result != null)
                     {
                         this.ViewModel.AppProperties = value.Result;
                     }
@@ -526,8 +536,9 @@ namespace Dratefen.QUATEZO.Modules.Shell.Views
             // keep whatever AppProperties already holds.
             if (this.ViewModel.AppProperties != null)
             {
-                this.ViewModel.AppProperties.Width = this.Width;
-                this.ViewModel.AppProperties.Height = this.Height;
+                this.ViewModel.AppProperties.Name = DefaultShellName;
+                this.ViewModel.AppProperties.Width = this.ActualWidth;
+                this.ViewModel.AppProperties.Height = this.ActualHeight;
                 this.ViewModel.AppProperties.HasFocus = this.IsFocused;
                 this.ViewModel.AppProperties.QAT = GetQuickAccessToolbars();
 

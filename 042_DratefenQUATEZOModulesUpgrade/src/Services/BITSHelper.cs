@@ -89,12 +89,13 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
 
         /// <summary>
         /// Polls the job continuously and raises JobProgressStatus only when the transferred byte
-        /// count changes. It returns only once the state is Transferred.
+        /// count changes. It returns once the state is Transferred, or once the job's handlers have
+        /// already completed or cancelled it.
         /// </summary>
         private void BytesTransferred(BitsJob job)
         {
             decimal bytesdone = 0;
-            while (job.State != JobState.Transferred)
+            while (job.State != JobState.Transferred && job.State != JobState.Acknowledged && job.State != JobState.Cancelled)
             {
                 JobProgress progress = job.Progress;
                 if (bytesdone != progress.BytesTransferred)

@@ -53,10 +53,8 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.ViewModels
             set
             {
                 version = value;
-                // Writes the backing field directly, so only "Version" is announced and no
-                // "VersionText" notification is raised here.
                 var versionText = String.Format("Recent Enchancements in {0}", value);
-                this.versionText = versionText;
+                this.VersionText = versionText;
                 this.OnPropertyChanged("Version");
             }
         }
@@ -146,7 +144,8 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.ViewModels
         /// Set it before SelectedOption, or the reminder tip is replaced.
         /// </summary>
         public bool IsOptional { get { return isOptional; } set { isOptional = value; if (value) { this.TipText = DownloadTip; this.UpgradeText = OptionalText; } else { this.TipText = DownloadRequiredTip; this.UpgradeText = RequiredText; } this.OnPropertyChanged("IsOptional"); } }
-        public string UpgradeText { get; set; }
+        private string upgradeText;
+        public string UpgradeText { get { return upgradeText; } set { upgradeText = value; this.OnPropertyChanged("UpgradeText"); } }
         public ICommand WhatsNewCommand { get; set; }
         public ICommand OkCommand { get; set; }
         public ICommand CancelCommand { get; set; }

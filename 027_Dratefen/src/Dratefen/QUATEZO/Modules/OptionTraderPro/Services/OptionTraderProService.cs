@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Windows;
 using Dratefen.QUATEZO.Modules.Commons.Abstractions;
 using Dratefen.QUATEZO.Modules.Commons.BusinessObjects;
-using Dratefen.QUATEZO.Modules.Commons.Constants;
 using Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services;
 using Tellevex.Kali.Common.Abstractions;
 using OptionsTraderPro.BusinessObjects;
