@@ -38,5 +38,10 @@ namespace Dratefen.QUATEZO.Modules.About.Views
             if (e.ChangedButton == MouseButton.Left)
                 DragMove();
         }
+
+        private void OnCloseWindow(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
     }
 }

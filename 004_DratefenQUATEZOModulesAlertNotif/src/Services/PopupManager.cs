@@ -7,7 +7,6 @@ using System.Net;
 using System.Reflection;
 using System.Text;
 
-using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinToolbars;
@@ -238,6 +237,7 @@ namespace Dratefen.QUATEZO.Modules.AlertNotification.Services
                         MessageType = alertType,
                         DateAndTime = alertTimeStamp,
                         AccountNumber = alertAccount,
+                        Symbol = alertSymbol,
                         OpenToolName = toolType,
                         PopupHandle = popupHandle,
                     };

@@ -639,7 +639,7 @@ namespace Dratefen.QUATEZO.Modules.AlertNotification.ViewModels
                         }
                         ViewLocator.Value.AddViewEx(toolName, localContext);
                     }
-                    else if (popupTracker.OpenToolName == "S" && _newsService != null)
+                    else if ((popupTracker.OpenToolName == "S" || popupTracker.OpenToolName == CB_SPECIALPOPUP) && _newsService != null)
                     {
                         IDictionary<string, string> result = new Dictionary<string, string>();
                         result.Add("REQUEST_KEY", "");

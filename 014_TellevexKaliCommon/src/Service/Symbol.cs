@@ -2,6 +2,10 @@ namespace Tellevex.Kali.Common.Service {
     public class Symbol {
         public Symbol() { }
 
+        public Symbol(string ticker) {
+            Ticker = ticker;
+        }
+
         public Symbol(string ticker, string name, string exchange, string scCode) {
             Ticker = ticker;
             Name = name;
