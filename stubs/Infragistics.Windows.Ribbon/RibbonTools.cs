@@ -1,8 +1,10 @@
 // Stand-in for the Infragistics WPF ribbon's tabs, groups and tools (not served here): plain WPF
 // TabItem, Menu, Button and MenuItem controls that nest as the ribbon's XAML writes them.
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
+using Infragistics.Controls.Menus;
 
 namespace Infragistics.Windows.Ribbon
 {
@@ -81,12 +83,20 @@ namespace Infragistics.Windows.Ribbon
 
     /// <summary>
     /// A menu tool: a MenuItem showing its Header, whose Items (ToolMenuItems, ButtonTools) drop
-    /// down.
+    /// down. Each entry of a bound list (ItemsSource) is a ToolMenuItem whose Header is the entry.
     /// </summary>
     public class MenuTool : MenuItem
     {
         public static readonly DependencyProperty IdProperty = DependencyProperty.Register(
             "Id", typeof(string), typeof(MenuTool), new FrameworkPropertyMetadata(string.Empty));
+
+        public MenuTool()
+        {
+            AddHandler(ClickEvent, new RoutedEventHandler(OnEntryClick));
+        }
+
+        /// <summary>Raised when one of its ToolMenuItems is clicked; e.Item is that ToolMenuItem.</summary>
+        public event EventHandler<ItemClickedEventArgs> ItemClicked;
 
         /// <summary>The name the quick access toolbar keeps the tool under.</summary>
         public string Id
@@ -98,7 +108,19 @@ namespace Infragistics.Windows.Ribbon
         /// <summary>Tools stand in the menu as they are, without a MenuItem around them.</summary>
         protected override bool IsItemItsOwnContainerOverride(object item)
         {
-            return item is UIElement;
+            return item is ButtonTool || base.IsItemItsOwnContainerOverride(item);
+        }
+
+        protected override DependencyObject GetContainerForItemOverride()
+        {
+            return new ToolMenuItem();
+        }
+
+        private void OnEntryClick(object sender, RoutedEventArgs e)
+        {
+            ToolMenuItem entry = e.OriginalSource as ToolMenuItem;
+            if (entry != null && ItemClicked != null && ItemsControlFromItemContainer(entry) == this)
+                ItemClicked(this, new ItemClickedEventArgs(entry));
         }
     }
 
