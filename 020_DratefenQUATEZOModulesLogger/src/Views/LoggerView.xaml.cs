@@ -17,12 +17,6 @@ namespace Dratefen.QUATEZO.Modules.Logger.Views
         {
             InitializeComponent();
             DataContext = ViewModel = viewModel;
-            // The view model closes the dialog by setting its DialogResult.
-            viewModel.PropertyChanged += (s, e) =>
-            {
-                if (e.PropertyName == "DialogResult")
-                    DialogResult = viewModel.DialogResult;
-            };
         }
 
         public LoggerViewModel ViewModel { get; set; }

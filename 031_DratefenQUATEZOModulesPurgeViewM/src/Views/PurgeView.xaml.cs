@@ -1,4 +1,3 @@
-using System;
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
@@ -18,13 +17,6 @@ namespace Dratefen.QUATEZO.Modules.Purge.Views
         {
             InitializeComponent();
             DataContext = ViewModel = viewModel;
-            // The view model closes the dialog by setting its DialogResult; the engine's answer
-            // may come on another thread.
-            viewModel.PropertyChanged += (s, e) =>
-            {
-                if (e.PropertyName == "DialogResult")
-                    Dispatcher.BeginInvoke((Action)(() => DialogResult = viewModel.DialogResult));
-            };
         }
 
         public PurgeViewModel ViewModel { get; private set; }

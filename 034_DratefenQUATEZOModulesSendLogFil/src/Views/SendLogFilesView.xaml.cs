@@ -1,6 +1,5 @@
 namespace Dratefen.QUATEZO.Modules.SendLogFiles.Views
 {
-    using System;
     using System.ComponentModel.Composition;
     using System.Windows;
 
@@ -22,14 +21,6 @@ namespace Dratefen.QUATEZO.Modules.SendLogFiles.Views
         {
             InitializeComponent();
             DataContext = ViewModel = viewModel;
-
-            // The view model closes the dialog by setting its DialogResult; the upload reports
-            // back on the engine's thread.
-            viewModel.PropertyChanged += (s, e) =>
-            {
-                if (e.PropertyName == "DialogResult")
-                    Dispatcher.BeginInvoke((Action)(() => DialogResult = viewModel.DialogResult));
-            };
         }
 
         /// <summary>
