@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using NETDataEngine;
 using NETDataEngine.StandIn;
@@ -59,35 +58,22 @@ namespace QUATEZO.Tests
         private static string Parse(string storyBody, string keywords, out string trace)
         {
             string html = null;
-            Exception failure = null;
             StringWriter log = new StringWriter();
-            Thread thread = new Thread(() =>
+            TestHost.OnWindowsThread(() =>
             {
-                try
+                using (Form viewer = new Form())
+                using (WebBrowser storyBrowser = new WebBrowser())
+                using (FloatingQuoteWindow window = new FloatingQuoteWindow())
                 {
-                    using (Form viewer = new Form())
-                    using (WebBrowser storyBrowser = new WebBrowser())
-                    using (FloatingQuoteWindow window = new FloatingQuoteWindow())
-                    {
-                        viewer.Controls.Add(storyBrowser);
-                        viewer.Controls.Add(window);
-                        window.InitialUpdate(new TraceStandIn(log), new QuoteServiceStandIn(new StandInQuote[0], QuoteUpdateInterval.STREAMING_UPDATE),
-                            null, 0, storyBrowser, new ActivateToolServiceStandIn(), Preferences(), true,
-                            new AccountServiceStandIn(false, new Dictionary<string, string>()));
-                        window.SetKeywords(keywords);
-                        html = window.ParseXMLforFloatingQuoteWindow(string.Format(StoryFormat, storyBody), "ACME.N;GLBX.TO", "Mergers", "Technology");
-                    }
-                }
-                catch (Exception e)
-                {
-                    failure = e;
+                    viewer.Controls.Add(storyBrowser);
+                    viewer.Controls.Add(window);
+                    window.InitialUpdate(new TraceStandIn(log), new QuoteServiceStandIn(new StandInQuote[0], QuoteUpdateInterval.STREAMING_UPDATE),
+                        null, 0, storyBrowser, new ActivateToolServiceStandIn(), Preferences(), true,
+                        new AccountServiceStandIn(false, new Dictionary<string, string>()));
+                    window.SetKeywords(keywords);
+                    html = window.ParseXMLforFloatingQuoteWindow(string.Format(StoryFormat, storyBody), "ACME.N;GLBX.TO", "Mergers", "Technology");
                 }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (failure != null)
-                throw new Exception("Building or parsing failed", failure);
             trace = log.ToString();
             return html;
         }

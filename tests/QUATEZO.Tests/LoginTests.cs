@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using Dratefen.QUATEZO.Modules.Commons.Abstractions;
 using Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services;
@@ -41,20 +40,6 @@ namespace QUATEZO.Tests
             public void FinalizeService() { }
         }
 
-        private class QuietLogger : ILogger
-        {
-            public int SetTraceMask(TraceMask level) { return 0; }
-            public int GetTraceMask() { return 0; }
-            public bool IsMaskEnabled(TraceMask mask) { return false; }
-            public void Debug(MethodBase info, string message) { }
-            public void Info(MethodBase info, string message) { }
-            public void Warn(MethodBase info, string message) { }
-            public void Error(MethodBase info, string message) { }
-            public void Error(MethodBase info, Exception ex) { }
-            public void Fatal(MethodBase info, string message) { }
-            public void Fatal(MethodBase info, Exception ex) { }
-            public void Log(TraceMask mask, MethodBase info, string message) { }
-        }
 
         [Fact]
         public void PasswordIsSixToTwelveWithALetterAndADigitAndNotTheNamePinOrId()
@@ -134,7 +119,7 @@ namespace QUATEZO.Tests
         {
             Assert.NotNull(TestHost.Container);
             var config = new ConfigAnswer();
-            var item = new QUATEZOEntitilementItem(config, new QuietLogger());
+            var item = new QUATEZOEntitilementItem(config, new TestHost.QuietLogger());
 
             foreach (string answer in new[] { "False", "true", "TRUE", "1", "", null })
             {

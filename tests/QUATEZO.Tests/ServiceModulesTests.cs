@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
-using System.Reflection;
 using System.Threading;
 using Dratefen.QUATEZO.Modules.Commons.Abstractions;
 using Dratefen.QUATEZO.Modules.Legacy.Account.Services;
@@ -29,21 +28,6 @@ namespace QUATEZO.Tests
     /// </summary>
     public class ServiceModulesTests
     {
-        [Export(typeof(ILogger))]
-        public class SilentLogger : ILogger
-        {
-            public int SetTraceMask(TraceMask level) { return 0; }
-            public int GetTraceMask() { return 0; }
-            public bool IsMaskEnabled(TraceMask mask) { return false; }
-            public void Debug(MethodBase info, string message) { }
-            public void Info(MethodBase info, string message) { }
-            public void Warn(MethodBase info, string message) { }
-            public void Error(MethodBase info, string message) { }
-            public void Error(MethodBase info, Exception ex) { }
-            public void Fatal(MethodBase info, string message) { }
-            public void Fatal(MethodBase info, Exception ex) { }
-            public void Log(TraceMask mask, MethodBase info, string message) { }
-        }
 
         /// <summary>
         /// Answers every string preference with Value; the quote service reads UPD_FREQ from it.
@@ -62,7 +46,7 @@ namespace QUATEZO.Tests
 
         private static T WithLogger<T>(T service)
         {
-            new CompositionContainer(new TypeCatalog(typeof(SilentLogger))).SatisfyImportsOnce(service);
+            new CompositionContainer(new TypeCatalog(typeof(TestHost.QuietLogger))).SatisfyImportsOnce(service);
             return service;
         }
 
@@ -109,7 +93,7 @@ namespace QUATEZO.Tests
         {
             Assert.NotNull(TestHost.Container);
             SynchronizationContext.SetSynchronizationContext(null);
-            var alerts = new AlertService(null, new SilentLogger());
+            var alerts = new AlertService(null, new TestHost.QuietLogger());
             var forwarded = new List<LocalTibcoConnection>();
             alerts.AlertEMSUpdateEvent += state => forwarded.Add(state);
 

@@ -83,21 +83,6 @@ namespace QUATEZO.Tests
             }
         }
 
-        [Export(typeof(ILogger))]
-        public class QuietLogger : ILogger
-        {
-            public int SetTraceMask(TraceMask level) { return 0; }
-            public int GetTraceMask() { return 0; }
-            public bool IsMaskEnabled(TraceMask mask) { return false; }
-            public void Debug(MethodBase info, string message) { }
-            public void Info(MethodBase info, string message) { }
-            public void Warn(MethodBase info, string message) { }
-            public void Error(MethodBase info, string message) { }
-            public void Error(MethodBase info, Exception ex) { }
-            public void Fatal(MethodBase info, string message) { }
-            public void Fatal(MethodBase info, Exception ex) { }
-            public void Log(TraceMask mask, MethodBase info, string message) { }
-        }
 
         public ShellToolsTests()
         {
@@ -110,7 +95,7 @@ namespace QUATEZO.Tests
         [Fact]
         public void AuthorizationCodeDecodesTicketAndChecksumAndRefusesMalformedCodes()
         {
-            var viewModel = new SendLogFilesViewModel(new RecordingTransferService(), new QuietLogger(), new LinkConfigService());
+            var viewModel = new SendLogFilesViewModel(new RecordingTransferService(), new TestHost.QuietLogger(), new LinkConfigService());
 
             // Spaces and the first character go, the last two are the checksum, the next two move
             // to the end, and the rest is upper-cased.
@@ -158,7 +143,7 @@ namespace QUATEZO.Tests
                 }
 
                 var transfer = new RecordingTransferService();
-                var viewModel = new SendLogFilesViewModel(transfer, new QuietLogger(), new LinkConfigService());
+                var viewModel = new SendLogFilesViewModel(transfer, new TestHost.QuietLogger(), new LinkConfigService());
                 viewModel.AuthCode = "A1B2 C3D4";
                 Call(viewModel, "SendFiles", "12345");
 
@@ -192,7 +177,7 @@ namespace QUATEZO.Tests
         [Fact]
         public void NewsPopupDropsTagsAndNaEAndCutsTheSynopsis()
         {
-            OnWindowsThread(() =>
+            TestHost.OnWindowsThread(() =>
             {
                 using (PopupManager popups = NewPopupManager())
                 {
@@ -216,7 +201,7 @@ namespace QUATEZO.Tests
         [Fact]
         public void AlertPopupCutsTheTextAndKeepsTheAlertForItsTool()
         {
-            OnWindowsThread(() =>
+            TestHost.OnWindowsThread(() =>
             {
                 using (PopupManager popups = NewPopupManager())
                 {
@@ -240,7 +225,7 @@ namespace QUATEZO.Tests
         private static PopupManager NewPopupManager()
         {
             CompositionContainer shared = TestHost.Container;
-            ClassFactory.Container = new CompositionContainer(new TypeCatalog(typeof(QuietLogger)));
+            ClassFactory.Container = new CompositionContainer(new TypeCatalog(typeof(TestHost.QuietLogger)));
             try
             {
                 return new PopupManager();
@@ -262,27 +247,6 @@ namespace QUATEZO.Tests
         {
             Form window = tracker.PopupHandle.DesktopAlertWindow;
             return new[] { window.Text, window.Controls.OfType<Label>().Last().Text };
-        }
-
-        private static void OnWindowsThread(Action action)
-        {
-            Exception failure = null;
-            Thread thread = new Thread(() =>
-            {
-                try
-                {
-                    action();
-                }
-                catch (Exception e)
-                {
-                    failure = e;
-                }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (failure != null)
-                throw new Exception("The popups failed", failure);
         }
 
         private static string DecodeCode(SendLogFilesViewModel viewModel, string code, ref int checksum)
