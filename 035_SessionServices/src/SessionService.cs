@@ -182,7 +182,7 @@ namespace Session.Services
             if (CurrentState == ApplicationState.STARTED)
             {
                 CurrentStatus = ConnectionStatus.Connected;
-                // Started turns AutoLogin off, so a later LoggedIn clears CurrentUser unless
+                // Started turns AutoLogin off, so a later Offline clears CurrentUser unless
                 // AutoLogin is set again first.
                 AutoLogin = false;
             }
@@ -193,9 +193,9 @@ namespace Session.Services
             {
                 CurrentStatus = ConnectionStatus.Connecting;
             }
-            else if (CurrentState == ApplicationState.LoggedIn)
+            else if (CurrentState == ApplicationState.Offline)
             {
-                // CurrentUser is kept only when AutoLogin is set. LoggedIn always resets the
+                // CurrentUser is kept only when AutoLogin is set. Offline always resets the
                 // backup-prompt bypass.
                 if (!AutoLogin)
                 {

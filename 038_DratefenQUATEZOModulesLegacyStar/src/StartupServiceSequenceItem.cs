@@ -82,7 +82,6 @@ namespace Dratefen.QUATEZO.Modules.Legacy.StartupServices.Sequence
                         {
                             service.Value.Initialize((ConfigurationDictionary)null);
                         }
-                        _sessionService.SetState(ApplicationState.AllServicesInitialized);
                         break;
                     case ApplicationState.UserLoggedOff:
                         // Services are finalized in the same order they were initialized, not

@@ -142,18 +142,35 @@ namespace QUATEZO.Tests
         }
 
         [Fact]
+        public void TheSameUserOpensAgainAfterTheSessionClosedIt()
+        {
+            var session = new SessionService();
+            var engine = new DataEngineService(null, session) { logger = new TestHost.QuietLogger() };
+            var user = new UserInformation { UserName = "alice", DatabaseLocation = "/nonexistent/alice.mdb" };
+            session.SetUser(user, null);
+            Assert.True(engine.OpenUser(user, null));
+
+            session.SetState(ApplicationState.Offline);
+            Assert.Null(session.CurrentUser);
+            // Opened again, the user's database is looked for, and it is missing here.
+            Assert.False(engine.OpenUser(user, null));
+        }
+
+        [Fact]
         public void LoginInitializesEveryServiceThenLogoutFinalizesThem()
         {
             TestHost.Add(typeof(QuotesService), typeof(AlertsService));
             var session = new SessionService();
+            var item = new StartupServiceSequenceItem(null, session);
+            TestHost.Container.SatisfyImportsOnce(item);
+            // Subscribed after the start-up step, as the services that wait for
+            // AllServicesInitialized are: each state reaches it once.
             var states = new List<ApplicationState>();
             session.PropertyChanged += (s, e) =>
             {
                 if (e.PropertyName == "CurrentState")
                     states.Add(session.CurrentState);
             };
-            var item = new StartupServiceSequenceItem(null, session);
-            TestHost.Container.SatisfyImportsOnce(item);
             RecordingService.Session = session;
             RecordingService.Calls.Clear();
 

@@ -342,6 +342,9 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
             // 1 means configuration arrived, giving Authenticated. Any other value gives Exited,
             // and the waiting login callbacks then receive false.
             _sessionService.SetState(lConfigReceived == 1 ? ApplicationState.Authenticated : ApplicationState.Exited);
+            // Every Authenticated handler, the services' initialization among them, has run by now.
+            if (lConfigReceived == 1)
+                _sessionService.SetState(ApplicationState.AllServicesInitialized);
             if (ConfigurationReceivedEvent != null)
                 ConfigurationReceivedEvent((Int32)lConfigReceived);
 

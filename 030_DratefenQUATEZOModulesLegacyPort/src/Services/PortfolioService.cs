@@ -186,7 +186,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Portfolio.Services
                                 {
                                     AccountNumber = rs.Fields["ID"].Value.ToString(),
                                     AccountName = rs.Fields["NICKNAME"].Value.ToString(),
-                                    AccountType = AccountType.BROKERAGE,
+                                    AccountType = AccountType.PORTA,
                                 };
                             accounts.Add(portfolios);
                             rs.MoveNext();

@@ -128,6 +128,7 @@ namespace Dratefen.QUATEZO.Modules.Shell.Services
 
         public void LoadLayouts()
         {
+            _loadedLayouts = 0;
             LayoutPropertiesCollection.Clear();
             CurrentLayout = null;
 

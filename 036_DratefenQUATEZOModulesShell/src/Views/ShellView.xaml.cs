@@ -87,7 +87,7 @@ namespace Dratefen.QUATEZO.Modules.Shell.Views
                                 break;
                             case ApplicationState.ShellLoading:
                                 break;
-                            case ApplicationState.READY_TO_START:
+                            case ApplicationState.AllServicesInitialized:
                                 // Dispatcher work queued at the same priority runs in order, so
                                 // this creation runs before the add that PostLoginProcess queues
                                 // later.
