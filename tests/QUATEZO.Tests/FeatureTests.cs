@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Dratefen.QUATEZO.Modules.Backup.Enum;
+using Dratefen.QUATEZO.Modules.Backup.Sequence;
 using Dratefen.QUATEZO.Modules.Backup.Services;
 using Dratefen.QUATEZO.Modules.Commons.BusinessObjects;
 using Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services;
@@ -378,6 +379,33 @@ namespace QUATEZO.Tests
                     File.Delete(extracted);
                 }
             }
+        }
+    }
+
+    public class BackupReminderTests
+    {
+        [Fact]
+        public void ReminderIsDueOnceTheSchedulesPeriodHasPassedUnlessBypassedOrNotWanted()
+        {
+            var session = new SessionService();
+            var user = new UserInformation { UserName = "ann", BackupSchedule = (int)BackupRemindMeOption.ONEWEEK };
+            session.SetUser(user, null);
+            var reminder = new BackupReminderSequenceItem(session);
+            DateTime now = DateTime.Now;
+
+            user.BackupLast = "";
+            Assert.True(reminder.IsBackupDue(now));
+            user.BackupLast = now.AddDays(-8).ToString();
+            Assert.True(reminder.IsBackupDue(now));
+            user.BackupLast = now.AddDays(-6).ToString();
+            Assert.False(reminder.IsBackupDue(now));
+
+            user.BackupLast = "";
+            user.BackupSchedule = (int)BackupRemindMeOption.DONTPROMPTME;
+            Assert.False(reminder.IsBackupDue(now));
+            user.BackupSchedule = (int)BackupRemindMeOption.ONEDAY;
+            session.ByPassBackupPrompt = true;
+            Assert.False(reminder.IsBackupDue(now));
         }
     }
 

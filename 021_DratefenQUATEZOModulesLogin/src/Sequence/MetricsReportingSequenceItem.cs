@@ -8,11 +8,8 @@ using Dratefen.QUATEZO.Modules.Login.Views;
 namespace Dratefen.QUATEZO.Modules.Login.Sequence
 {
     /// <summary>
-    /// The last of this module's start-up steps (Order 4511), after the welcome page. Invoke always
-    /// succeeds.
+    /// Has no export attributes, so it is not offered as a start-up step. Invoke always succeeds.
     /// </summary>
-    [Export(typeof(IStartupSequenceItem))]
-    [ExportMetadata("Order", 4511)]
     public class MetricsReportingSequenceItem : IStartupSequenceItem
     {
         [Import("Dratefen.QUATEZO.Modules.Login.Views.MetricsReportingWindow", typeof(Window))]
