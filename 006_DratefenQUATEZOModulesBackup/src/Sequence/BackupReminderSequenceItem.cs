@@ -80,7 +80,7 @@ namespace Dratefen.QUATEZO.Modules.Backup.Sequence
         public void Invoke()
         {
             if (IsBackupDue(DateTime.Now) &&
-                MessageBoxEx.Show("It is time to back up your data. Would you like to back it up now?",
+                MessageBoxEx.Show("Would you like to back up your data now?",
                     "Backup", MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes) == MessageBoxResult.Yes)
             {
                 ViewLocator.Value.AddView("Dratefen.QUATEZO.Modules.Backup.Views.BackupDataView", null, true);
