@@ -1,5 +1,8 @@
-// Stand-in for the COM dictionary of Interop.PxCOMUtilities (no registry here serves it): a managed
-// string dictionary implementing IPxComDictionary of both Interop.DataEngine and Interop.SelbeVex.
+// Stand-in for the COM dictionary of Interop.PxCOMUtilities (no registry here serves it), declared
+// as a type-library import declares a coclass: FPxComDictionary, the coclass interface, so that a
+// cast of the engine's object is a QueryInterface; FPxComDictionaryClass, a managed string
+// dictionary implementing IPxComDictionary of both Interop.DataEngine and Interop.SelbeVex, which
+// `new FPxComDictionary()` builds.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,12 +12,20 @@ using System.Runtime.InteropServices;
 namespace Interop.PxCOMUtilities
 {
     /// <summary>
+    /// The dictionary coclass's interface: the dictionary interface under its IID.
+    /// </summary>
+    [ComImport, Guid("7CC5D640-4F0C-4BFA-94F1-81EAA56F4DB4"), CoClass(typeof(FPxComDictionaryClass))]
+    public interface FPxComDictionary : Interop.DataEngine.IPxComDictionary
+    {
+    }
+
+    /// <summary>
     /// Keys and values are strings, kept in insertion order. Init reads the "key=value&amp;key=value"
     /// form that get_flattened writes.
     /// </summary>
     [Guid("7A88A58C-8E20-43E9-869C-0BB42E2DD158")]
     [ClassInterface(ClassInterfaceType.None)]
-    public class FPxComDictionary : Interop.DataEngine.IPxComDictionary, Interop.SelbeVex.IPxComDictionary
+    public class FPxComDictionaryClass : FPxComDictionary, Interop.DataEngine.IPxComDictionary, Interop.SelbeVex.IPxComDictionary
     {
         private readonly List<KeyValuePair<string, string>> entries = new List<KeyValuePair<string, string>>();
         private object parent;

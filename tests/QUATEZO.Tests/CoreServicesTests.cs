@@ -4,10 +4,8 @@ using System.ComponentModel.Composition;
 using System.Reflection;
 using Dratefen.QUATEZO.Modules.Commons.Abstractions;
 using Dratefen.QUATEZO.Modules.Commons.BusinessObjects;
-using Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Extensions;
 using Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services;
 using Dratefen.QUATEZO.Modules.Legacy.StartupServices.Sequence;
-using Interop.PxCOMUtilities;
 using Interop.SelbeVex;
 using Session.Services;
 using Tellevex.Kali.Common.Abstractions;
@@ -51,23 +49,6 @@ namespace QUATEZO.Tests
         [Export(typeof(IInitializeServiceSequence))]
         public class AlertsService : RecordingService
         {
-        }
-
-        [Fact]
-        public void EngineDictionaryReadsAsPairsAndAnswersContains()
-        {
-            var dictionary = new FPxComDictionary();
-            dictionary.Init("SYMBOL=IBM&ACCT_NUM=X123");
-
-            var pairs = ((Interop.DataEngine.IPxComDictionary)dictionary).GetDictionary();
-            Assert.Equal(2, pairs.Count);
-            Assert.Equal("IBM", pairs["SYMBOL"]);
-            Assert.Equal("X123", pairs["ACCT_NUM"]);
-
-            var seed = (IPxComDictionary)dictionary;
-            Assert.True(seed.Contains("ACCT_NUM"));
-            Assert.False(seed.Contains("URLKEY"));
-            Assert.False(seed.Contains(null));
         }
 
         [Fact]

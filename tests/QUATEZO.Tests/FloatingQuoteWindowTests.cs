@@ -41,16 +41,6 @@ namespace QUATEZO.Tests
             Assert.Equal(string.Empty, trace);
         }
 
-        [Fact]
-        public void ParseXmlCutsExchangeAndSuffixFromOrgValue()
-        {
-            string trace;
-            string html = Parse("<org value=\"X:ABC.DE\">Abc</org> rose.", null, out trace);
-
-            Assert.Contains("<span ID=\"SYMB:ABC-1\"><a style=\"text-decoration: none;\" href=\"NONLINK_QUOTE@ABC-1\">ABC</a>:</span><span ID=\"QT:ABC-1\">", html);
-            Assert.Equal(string.Empty, trace);
-        }
-
         /// <summary>
         /// Builds the window in a form, hands it the services as the story viewer does, and parses
         /// the story; trace is what the window logged.

@@ -115,7 +115,7 @@ namespace QUATEZO.Tests
         }
 
         [Fact]
-        public void EntitlementStepRefusesUnlessActiveTraderIsTrue()
+        public void EntitlementStepGoesOnOnlyWhenActiveTraderIsTrue()
         {
             Assert.NotNull(TestHost.Container);
             var config = new ConfigAnswer();
@@ -126,8 +126,10 @@ namespace QUATEZO.Tests
                 config.Value = answer;
                 Assert.False(item.Invoke(), "ACTIVE_TRADER=" + answer);
             }
+            config.Value = "True";
+            Assert.True(item.Invoke());
             Assert.All(config.Keys, key => Assert.Equal("ACTIVE_TRADER", key));
-            Assert.Equal(6, config.Keys.Count);
+            Assert.Equal(7, config.Keys.Count);
         }
     }
 }

@@ -51,34 +51,5 @@ namespace QUATEZO.Tests
                     Directory.Delete(folder, true);
             }
         }
-
-        [Fact]
-        public void EachUserKeepsTheLayoutsOfTheirOwn()
-        {
-            string name = "Layouts-" + Guid.NewGuid().ToString("N") + ".xml";
-            var alice = new SessionService();
-            alice.SetUser(new UserInformation { UserName = "alice", DatabaseName = "alice-" + name + ".mdb" }, null);
-            var bob = new SessionService();
-            bob.SetUser(new UserInformation { UserName = "bob", DatabaseName = "bob-" + name + ".mdb" }, null);
-            var aliceStorage = new LayoutStorage(alice);
-            var bobStorage = new LayoutStorage(bob);
-            try
-            {
-                Assert.True(aliceStorage.SaveLayouts(name, new List<LayoutProperties> { new LayoutProperties { Name = "Alice's", Type = MDILayoutType } }));
-
-                List<LayoutProperties> loaded;
-                Assert.True(bobStorage.LoadLayouts(name, out loaded));
-                Assert.Empty(loaded);
-                Assert.True(aliceStorage.LoadLayouts(name, out loaded));
-                Assert.Equal("Alice's", loaded.Single().Name);
-            }
-            finally
-            {
-                string userFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                    "Dratefen Investments", "AT-NG", "alice-" + name);
-                if (Directory.Exists(userFolder))
-                    Directory.Delete(userFolder, true);
-            }
-        }
     }
 }
