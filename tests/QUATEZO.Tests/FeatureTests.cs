@@ -380,10 +380,7 @@ namespace QUATEZO.Tests
                 }
             }
         }
-    }
 
-    public class BackupReminderTests
-    {
         [Fact]
         public void ReminderIsDueOnceTheSchedulesPeriodHasPassedUnlessBypassedOrNotWanted()
         {
