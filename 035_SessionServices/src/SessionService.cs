@@ -182,7 +182,7 @@ namespace Session.Services
             if (CurrentState == ApplicationState.STARTED)
             {
                 CurrentStatus = ConnectionStatus.Connected;
-                // Started turns AutoLogin off, so a later Offline clears CurrentUser unless
+                // Started turns AutoLogin off, so a later REBOOTING clears CurrentUser unless
                 // AutoLogin is set again first.
                 AutoLogin = false;
             }
@@ -193,9 +193,9 @@ namespace Session.Services
             {
                 CurrentStatus = ConnectionStatus.Connecting;
             }
-            else if (CurrentState == ApplicationState.Offline)
+            else if (CurrentState == ApplicationState.REBOOTING)
             {
-                // CurrentUser is kept only when AutoLogin is set. Offline always resets the
+                // CurrentUser is kept only when AutoLogin is set. REBOOTING always resets the
                 // backup-prompt bypass.
                 if (!AutoLogin)
                 {

@@ -131,7 +131,11 @@ namespace QUATEZO.Tests
             session.SetUser(user, null);
             Assert.True(engine.OpenUser(user, null));
 
+            // The engine closing the user keeps it for the backup window; the shell's REBOOTING,
+            // before the next login, clears it.
             session.SetState(ApplicationState.Offline);
+            Assert.Same(user, session.CurrentUser);
+            session.SetState(ApplicationState.REBOOTING);
             Assert.Null(session.CurrentUser);
             // Opened again, the user's database is looked for, and it is missing here.
             Assert.False(engine.OpenUser(user, null));
