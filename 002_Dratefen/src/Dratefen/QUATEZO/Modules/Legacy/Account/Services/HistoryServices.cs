@@ -165,6 +165,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Account.Services
                 else
                 {
                     Logger.Value.Error(System.Reflection.MethodBase.GetCurrentMethod(), "History service not yet initialized !!");
+                    request.InvokeComplete(false);
                 }
             }
             catch(Exception ex)
@@ -188,6 +189,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Account.Services
                 else
                 {
                     Logger.Value.Error(System.Reflection.MethodBase.GetCurrentMethod(), "History service not yet initialized !!");
+                    request.InvokeComplete(false);
                 }
             }
             catch (Exception ex)
