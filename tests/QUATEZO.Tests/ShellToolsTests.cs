@@ -218,6 +218,27 @@ namespace QUATEZO.Tests
             });
         }
 
+        [Fact]
+        public void ANewNewsSummaryLeavesTheAlertSummaryOpen()
+        {
+            TestHost.OnWindowsThread(() =>
+            {
+                using (PopupManager popups = NewPopupManager())
+                {
+                    // No regular window: every alert and headline goes to its summary popup.
+                    popups.SetMaxWindows(0);
+                    popups.SetNewsMaxWindows(0);
+                    popups.Show("TR", "IBM crossed 150", "M1", "0930", "X123", "IBM", "Quotes");
+                    popups.ShowNewsPopup(new NewsRequest { Key = "K", StoryID = "1", Headline = "Acme", Synopsis = "Acme beats" });
+                    // The second headline closes the news summary and shows a new one.
+                    popups.ShowNewsPopup(new NewsRequest { Key = "K", StoryID = "2", Headline = "Acme", Synopsis = "Acme again" });
+
+                    Assert.True(TrackerMap("_popupAlertTrackerMap").ContainsKey("SPPOPUP"));
+                    Assert.Equal("2", ((NewsPopupAlertTracker)TrackerMap("_newsPopupAlertTrackerMap")["SPPOPUP"]).StoryID);
+                }
+            });
+        }
+
         /// <summary>
         /// A popup manager whose logger comes from a container of its own, as the shared one holds
         /// no logger.

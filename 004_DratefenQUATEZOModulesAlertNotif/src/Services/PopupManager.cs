@@ -750,7 +750,7 @@ namespace Dratefen.QUATEZO.Modules.AlertNotification.Services
         /// </summary>
         private void desktopAlert_DesktopAlertClosed(object sender, DesktopAlertClosedEventArgs e)
         {
-            if (_popupAlertTrackerMap.ContainsKey(e.WindowInfo.Key))
+            if (_popupAlertTrackerMap.ContainsKey(e.WindowInfo.Key) && _popupAlertTrackerMap[e.WindowInfo.Key].PopupHandle == e.WindowInfo)
             {
                 _popupAlertTrackerMap.Remove(e.WindowInfo.Key);
                 _numActivePopups--;
