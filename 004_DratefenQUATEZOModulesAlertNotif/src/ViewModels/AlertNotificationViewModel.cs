@@ -642,7 +642,7 @@ namespace Dratefen.QUATEZO.Modules.AlertNotification.ViewModels
                     else if ((popupTracker.OpenToolName == "S" || popupTracker.OpenToolName == CB_SPECIALPOPUP) && _newsService != null)
                     {
                         IDictionary<string, string> result = new Dictionary<string, string>();
-                        result.Add("REQUEST_KEY", "");
+                        result.Add("REQUEST_KEY", "FROM_POPUP");
                         result.Add("STORYID", popupTracker.StoryID);
                         var nrequest = new Request<IDictionary<string, string>, bool>(result,
                             (res) => { });
