@@ -73,6 +73,10 @@ namespace QUATEZO.Tests
             balances.IntradayAndRealTimeBalancesUpdate(EngineDictionary("ACCT_NUM=X2"));
             Assert.Equal("X2", intraday["ACCT_NUM"]);
             Assert.Equal(1, intraday.Count);
+
+            // An empty engine dictionary gives no pairs.
+            balances.RealTimeBalancesUpdate(EngineDictionary(""));
+            Assert.Empty(realTime);
         }
 
         [Fact]

@@ -23,11 +23,13 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Extensions
                 string flattenedData = comDict.get_flattened(null);
 
                 // An empty flattened string still yields one empty entry, which has no '=' and
-                // fails on tmp[1].
+                // is skipped like any other entry without '='.
                 foreach (var kvp in flattenedData.Split('&'))
                 {
                     // Only the first two parts are kept, so "a=1=2" stores "1" for "a".
                     var tmp = kvp.Split( '=');
+                    if (tmp.Length < 2)
+                        continue;
                     // take the split and split it on the = sign again 
                     newDict.Add(tmp[0], tmp[1]);
                 }
