@@ -104,10 +104,10 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
             // with an empty ticker are not forwarded.
             _globalContext.Symbols.CollectionChanged += (s, e) =>
             {
-                if (e.NewItems.Count > 0)
+                if (e.NewItems != null && e.NewItems.Count > 0)
                 {
                     Symbol symbol = e.NewItems[0] as Symbol;
-                    if (!string.IsNullOrEmpty(symbol.Ticker))
+                    if (!string.IsNullOrEmpty(symbol.Ticker) && ContainerRoot != null)
                     {
                         //Update Scratchpad
                         IPxComDictionary seedPath = (IPxComDictionary)Activator.CreateInstance(Type.GetTypeFromCLSID(
@@ -544,7 +544,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                 if (Logger.Value.IsMaskEnabled(TraceMask.Debug))
                 {
                     var str = String.Format("~~~~~~ActivateTool(to COM): {0}\r\nTab={1}\r\nnewWindow={2}\r\nlinked={3}",
-                        toolId, context.TabIndex, newWindow, isLinked);
+                        toolId, context != null ? context.TabIndex : 0, newWindow, isLinked);
                     String displayAll = null;
                     string outbString = comDict.get_flattened(displayAll);
                     Logger.Value.Debug(MethodBase.GetCurrentMethod(), str + " Dict: " + outbString);
@@ -555,7 +555,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                 bool inIsLinked = isLinked == true;
                 // Window handles are kept as Int32 here, which matches the COM interface and the
                 // keys of hwndWindowList and pendingTitleUpdates.
-                ContainerRoot.ActivateToolEx(toolId, (short)context.TabIndex, comDict, newWindow, inIsLinked, ((IntPtr)parent.ParentHwnd).ToInt32(), out hwndTool);
+                ContainerRoot.ActivateToolEx(toolId, (short)(context != null ? context.TabIndex : 0), comDict, newWindow, inIsLinked, ((IntPtr)parent.ParentHwnd).ToInt32(), out hwndTool);
 
                 // Only the first activation of a handle registers a record and writes
                 // LocalContext. Re-activating a handle that is already known changes neither. A
