@@ -129,7 +129,9 @@ namespace QUATEZO.Tests
             var engine = new DataEngineService(null, session) { logger = new TestHost.QuietLogger() };
             var user = new UserInformation { UserName = "alice", DatabaseLocation = "/nonexistent/alice.mdb" };
             session.SetUser(user, null);
-            Assert.True(engine.OpenUser(user, null));
+            // The engine isn't open, so even the session's own user is opened, and its database is
+            // looked for.
+            Assert.False(engine.OpenUser(user, null));
 
             // The engine closing the user keeps it for the backup window; the shell's REBOOTING,
             // before the next login, clears it.

@@ -146,13 +146,13 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
         #region "IDataEngineService"
 
         /// <summary>
-        /// A null user, or the current user, returns true and changes nothing. A different user
-        /// first tears down the current session. Returns false only when the database cannot be
-        /// opened.
+        /// A null user, or the current user with an initialized engine, returns true and changes
+        /// nothing. A different user first tears down the current session. Returns false only when
+        /// the database cannot be opened.
         /// </summary>
         public bool OpenUser(UserInformation user, string dbPassword)
         {
-            if (user != null && !user.Equals(_sessionService.CurrentUser))
+            if (user != null && (!user.Equals(_sessionService.CurrentUser) || !_dataEngineInitialized))
             {
                 if (_serviceInitialized)
                     FinalizeService();
