@@ -145,7 +145,8 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                     }
                 }
 
-                if (!String.IsNullOrEmpty(request.RequestParams.Address))
+                if (!String.IsNullOrEmpty(request.RequestParams.Address) && request.RequestParams.InputDictionary != null &&
+                    !String.IsNullOrEmpty(request.RequestParams.FilePath))
                 {
                     // Stored before UploadFile so that a completion event raised during the call
                     // finds the request.
