@@ -109,15 +109,15 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                 switch (id)
                 {
                     case IDOK:
-                        // The container is notified before subscribers; raising the event with no
-                        // subscriber attached throws.
+                        // The container is notified before subscribers; the event is raised only
+                        // when a subscriber is attached.
                         this.appContainer.DialogOKClicked(this.dialogId);
-                        OKClicked(this, new EventArgs());
+                        OKClicked?.Invoke(this, new EventArgs());
                         break;
 
                     case IDCANCEL:
                         this.appContainer.DialogCancelClicked(this.dialogId);
-                        CancelClicked(this, new EventArgs());
+                        CancelClicked?.Invoke(this, new EventArgs());
                         break;
                 }
             }
