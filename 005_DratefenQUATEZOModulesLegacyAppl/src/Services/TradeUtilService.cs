@@ -26,6 +26,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
         /// Static, so it is shared by every instance; each call resets it to one pending signal.
         /// </summary>
         private static CountdownEvent CountDown = new CountdownEvent(1);
+        private static readonly object CountDownLock = new object();
 
         #endregion "Private Parameters"
 
@@ -60,18 +61,21 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
             var tradeTool = string.Empty; 
              try
              {
-                // Reset restores the count to 1, so Wait blocks until the callback's single
-                // Signal.
-                CountDown.Reset();
-                //Check for the preferences
-                //But the Preference call should be async and return only when it is done before proceeding
-                ThreadPool.QueueUserWorkItem(WorkerProc);
-                CountDown.Wait();
-                //Preference call for Default DT Ticket
-                if (_isDTDefault && AppConfigModel.DTEnabled && AppConfigModel.DTOptedIn)
-                    tradeTool = "DIRECTTRADE";
-                else
-                    tradeTool = "TRADE";
+                lock (CountDownLock)
+                {
+                    // Reset restores the count to 1, so Wait blocks until the callback's single
+                    // Signal.
+                    CountDown.Reset();
+                    //Check for the preferences
+                    //But the Preference call should be async and return only when it is done before proceeding
+                    ThreadPool.QueueUserWorkItem(WorkerProc);
+                    CountDown.Wait();
+                    //Preference call for Default DT Ticket
+                    if (_isDTDefault && AppConfigModel.DTEnabled && AppConfigModel.DTOptedIn)
+                        tradeTool = "DIRECTTRADE";
+                    else
+                        tradeTool = "TRADE";
+                }
 
             }
              catch (Exception ex)
