@@ -28,6 +28,10 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
         /// instance.
         /// </summary>
         private Object lockObject;
+        /// <summary>
+        /// Serializes callers of the public invoke methods on this shared instance.
+        /// </summary>
+        private readonly Object invokeLock = new Object();
 
         #endregion
 
@@ -79,17 +83,20 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
         /// <param name="OnDynamicLinkInvokeComplete">Callback function</param>
         public void InvokeDynamicUILinkService(string urlKey, DynamicLinkInvokeCompleted OnDynamicLinkInvokeComplete)
         {
-            // The worker reads the key and callback from these fields, not from its state
-            // argument.
-            dynamicUILinkRequestItem = urlKey;
-            this.OnDynamicLinkInvokeComplete = OnDynamicLinkInvokeComplete;
-            dynamicUILinkRequestEvent = new ManualResetEvent(false);
-            //Initialize the event with nonsignaled
-            dynamicUILinkRequestEvent.Reset();
-            //Do the request
-            ThreadPool.QueueUserWorkItem(DynamicUILinkWorkerProc);
-            // The event is set only from the request callback, and only for a non-empty result.
-            dynamicUILinkRequestEvent.WaitOne();
+            lock (invokeLock)
+            {
+                // The worker reads the key and callback from these fields, not from its state
+                // argument.
+                dynamicUILinkRequestItem = urlKey;
+                this.OnDynamicLinkInvokeComplete = OnDynamicLinkInvokeComplete;
+                dynamicUILinkRequestEvent = new ManualResetEvent(false);
+                //Initialize the event with nonsignaled
+                dynamicUILinkRequestEvent.Reset();
+                //Do the request
+                ThreadPool.QueueUserWorkItem(DynamicUILinkWorkerProc);
+                // The event is set only from the request callback.
+                dynamicUILinkRequestEvent.WaitOne();
+            }
         }
 
         /// <summary>
@@ -99,16 +106,19 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
         /// <param name="OnUILinkInvokeComplete">Callback function</param>
         public void InvokeUILinkService(string urlKey, UILinkInvokeCompleted OnUILinkInvokeComplete)
         {
-            // Uses its own fields and event, separate from the dynamic link request.
-            uiLinkRequestItem = urlKey;
-            this.OnUILinkInvokeComplete = OnUILinkInvokeComplete;
-            uiLinkRequestEvent = new ManualResetEvent(false);
-            //Initialize the event with nonsignaled
-            uiLinkRequestEvent.Reset();
-            //Do the request
+            lock (invokeLock)
+            {
+                // Uses its own fields and event, separate from the dynamic link request.
+                uiLinkRequestItem = urlKey;
+                this.OnUILinkInvokeComplete = OnUILinkInvokeComplete;
+                uiLinkRequestEvent = new ManualResetEvent(false);
+                //Initialize the event with nonsignaled
+                uiLinkRequestEvent.Reset();
+                //Do the request
 
-            ThreadPool.QueueUserWorkItem(UILinkWorkerProc);
-            uiLinkRequestEvent.WaitOne();
+                ThreadPool.QueueUserWorkItem(UILinkWorkerProc);
+                uiLinkRequestEvent.WaitOne();
+            }
         }
 
         #region "Private Methods"
@@ -121,6 +131,8 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
         {
             lock(lockObject)
             {
+                var requestEvent = dynamicUILinkRequestEvent;
+                var callback = OnDynamicLinkInvokeComplete;
                 // The request is sent with no parameter values.
                 var paramVaues = new System.Collections.Generic.Dictionary<string, string>();
                 //Create the Config UI Link request now 
@@ -129,10 +141,14 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                     if (!string.IsNullOrEmpty(value.Result))
                     {
                         // Success
-                        dynamicUILinkRequestEvent.Set();
+                        requestEvent.Set();
                         // The event is set before the callback runs, so the waiting caller may
                         // resume while the callback is still executing.
-                        OnDynamicLinkInvokeComplete.Invoke(value.Result);
+                        callback.Invoke(value.Result);
+                    }
+                    else
+                    {
+                        requestEvent.Set();
                     }
                 });
                 request.Invoke(configService);
@@ -147,6 +163,8 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
         {
             lock (lockObject)
             {
+                var requestEvent = uiLinkRequestEvent;
+                var callback = OnUILinkInvokeComplete;
                 var paramVaues = new System.Collections.Generic.Dictionary<string, string>();
                 //Create the Config UI Link request now 
                 var request = new Request<ConfigUILinkRequest, string>(new ConfigUILinkRequest(uiLinkRequestItem, paramVaues), (value) =>
@@ -154,9 +172,13 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                     if (!string.IsNullOrEmpty(value.Result))
                     {
                         // Success
-                        uiLinkRequestEvent.Set();
+                        requestEvent.Set();
                         // The event is set before the callback runs, as in the dynamic link case.
-                        OnUILinkInvokeComplete.Invoke(value.Result);
+                        callback.Invoke(value.Result);
+                    }
+                    else
+                    {
+                        requestEvent.Set();
                     }
                 });
                 request.Invoke(configService);
