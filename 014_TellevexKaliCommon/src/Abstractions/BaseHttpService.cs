@@ -156,24 +156,34 @@ namespace Tellevex.Kali.Common.Abstractions {
             RequestResponseContext context = state10.Context;
             WebRequest request = state10.Context.WebRequest;
 
-            Stream outStream = request.EndGetRequestStream(state);
+            Stream outStream = null;
+            try {
+                outStream = request.EndGetRequestStream(state);
 
-            UTF8Encoding encoding = new UTF8Encoding();
-            byte[] bytes = encoding.GetBytes(context.Payload);
-            outStream.Write(bytes, 0, bytes.Length);
-            outStream.Close();
+                UTF8Encoding encoding = new UTF8Encoding();
+                byte[] bytes = encoding.GetBytes(context.Payload);
+                outStream.Write(bytes, 0, bytes.Length);
+                outStream.Close();
 
-            request.BeginGetResponse(new AsyncCallback(ResponseCallback<P, R>), state10);
+                request.BeginGetResponse(new AsyncCallback(ResponseCallback<P, R>), state10);
+            }
+            catch (Exception e) {
+                if (outStream != null) {
+                    outStream.Dispose();
+                }
+                Logger.Write(LogEntryFactory.ExceptionEntry(e));
+                state10.ExceptionCallback(state10);
+            }
         }
 
         protected void ResponseCallback<P, R>(IAsyncResult state) {
             HttpServiceContext<P, R> state10 = state.AsyncState as HttpServiceContext<P, R>;
             RequestResponseContext context = state10.Context;
 
-            // Called outside the try, so a failed response such as an HTTP error status throws
-            // here and never reaches ExceptionCallback.
-            context.WebResponse = context.WebRequest.EndGetResponse(state);
+            // Called inside the try, so a failed response such as an HTTP error status is
+            // logged and passed to ExceptionCallback.
             try {
+                context.WebResponse = context.WebRequest.EndGetResponse(state);
                 if (this.m_responseFilterChain != null) {
                     // Exceptions from the filters or from DataCallback are logged and passed to
                     // ExceptionCallback.
