@@ -58,7 +58,7 @@ namespace Tellevex.Kali.Common.Controls
         private static void MarqueeContentValueChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             MarqueeControl ctlMarquee = sender as MarqueeControl;
-            ctlMarquee.tbmarquee.Text = e.NewValue.ToString();
+            ctlMarquee.tbmarquee.Text = (string)e.NewValue ?? string.Empty;
         }
 
         /// <summary>
