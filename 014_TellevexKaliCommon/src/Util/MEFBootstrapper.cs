@@ -212,9 +212,13 @@ namespace Tellevex.Kali.Common.Util {
                 }
             }
 
-            // If another thread cached the same name since the check above, Add throws on the
-            // duplicate key.
+            // If another thread cached the same name since the check above, its dictionary is
+            // returned instead.
             lock (m_configuration) {
+                ConfigurationDictionary cached;
+                if (m_configuration.TryGetValue(name, out cached)) {
+                    return cached;
+                }
                 m_configuration.Add(name, dict);
             }
 
