@@ -65,7 +65,7 @@ namespace Tellevex.Kali.Common.Util
                                     value = array[index.Value];
                                 }
                             }
-                            if (property != null)
+                            if (property != null && value != null)
                             {
                                 // When no property has that name, the value itself is appended
                                 // unchanged.
