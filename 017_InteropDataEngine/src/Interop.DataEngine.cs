@@ -608,10 +608,29 @@ namespace Interop.DataEngine {
         }
         
         /// <summary>
-        /// Only finalization is suppressed here. Sinks that are still advised stay attached until
-        /// their handlers are removed.
+        /// Sinks that are still advised are unadvised here, the connection point is released and
+        /// finalization is suppressed.
         /// </summary>
         public void Dispose() {
+            try {
+                Monitor.Enter(this);
+                if ((this.m_ConnectionPoint != null)) {
+                    int count = this.m_aEventSinkHelpers.Count;
+                    int index = 0;
+                    for (
+                    ; (index < count); 
+                    index = (index + 1)) {
+                        IPxDataEngineEvents_SinkHelper tmpSinkHelper = ((IPxDataEngineEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
+                        this.m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
+            finally {
+                Monitor.Exit(this);
+            }
             GC.SuppressFinalize(this);
         }
     }
