@@ -68,8 +68,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Sequence
                 Window loginView = ClassFactory.CreateInstance<Window>("Dratefen.QUATEZO.Modules.Login.Views.LoginView");
                 if (loginView != null)
                 {
-                    // A null dialog result is cast in the return below, so ShowModalTool is
-                    // expected to return a value.
+                    // A null dialog result is treated as false in the return below.
                     sequenceResult = loginView.ShowModalTool(new Context());
                     logger.Debug(MethodBase.GetCurrentMethod(), "Login Dialog closed with result : " + sequenceResult);
                 }
@@ -78,7 +77,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Sequence
                     logger.Error(MethodBase.GetCurrentMethod(), "Cannot create Login Dialog ! Terminating startup");
                 }
             }
-            return (bool)sequenceResult;
+            return sequenceResult == true;
         }
         #endregion
 
