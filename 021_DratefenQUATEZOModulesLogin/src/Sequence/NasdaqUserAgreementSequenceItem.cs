@@ -112,7 +112,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Sequence
             if (nasdaqUaWindow != null)
             {
                 // ShowModalTool returns null when the window closes without a result. Null is
-                // passed through as-is to the final result.Value.
+                // treated as false in the final return.
                 result = nasdaqUaWindow.ShowModalTool(new Context());
                 //User disagreed NasdaqUA terms then pop up a message and ask to close the application.
 
@@ -142,7 +142,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Sequence
 
             }
 
-            return result.Value;
+            return result.GetValueOrDefault();
         }
 
         private void WorkerProc(object state)
