@@ -589,10 +589,10 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
                 transaction = authConnection.DbConnection.BeginTransaction();
                 string hash = LoginHelper.ComputePasswordHashB64(newUser.Name, newUser.Password);
                 string sql = string.Format(updateHashSQL, hash, ReplaceSpecialChars(curUser.Name));
-                authConnection.Execute(sql);
+                authConnection.Execute(sql, transaction);
 
                 sql = string.Format(updateUserNameSQL, ReplaceSpecialChars(newUser.Name), ReplaceSpecialChars(curUser.Name));
-                authConnection.Execute(sql);
+                authConnection.Execute(sql, transaction);
                 transaction.Commit();
                 
                 Refresh();
