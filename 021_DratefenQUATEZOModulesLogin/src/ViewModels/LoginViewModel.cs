@@ -340,7 +340,7 @@ namespace Dratefen.QUATEZO.Modules.Login.ViewModels
         public bool DefaultUser
         {
             // The value shown comes from the service, not from the cached field. The field only
-            // decides whether the setter acts.
+            // records the last value set.
             get
             {
                 string defaultUserName = userAuthService.DefaultUser;
@@ -348,7 +348,7 @@ namespace Dratefen.QUATEZO.Modules.Login.ViewModels
             }
             set
             {
-                if (value != defaultUser)
+                if (value != DefaultUser)
                 {
                     defaultUser = value;
                     userAuthService.DefaultUser = SelectedUser;
