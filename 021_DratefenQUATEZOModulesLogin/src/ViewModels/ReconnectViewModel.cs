@@ -168,7 +168,7 @@ namespace Dratefen.QUATEZO.Modules.Login.ViewModels
 
                 var servers = _userAuthService.UserInformationList;
                 // First() throws when no entry has this user name. That exception reaches the
-                // catch below, which logs it.
+                // catch below, which logs it and shows the error.
                 var user = servers.Where(details => details.UserName == CurrentUser).First();
                 var userLogin = new UserLogin();
                 userLogin.UserInfo = user;
@@ -182,6 +182,7 @@ namespace Dratefen.QUATEZO.Modules.Login.ViewModels
             catch (Exception ex)
             {
                 _logger.Error(MethodInfo.GetCurrentMethod(), ex);
+                ShowError("Unable to connect. Please try again later.", "Login Error");
             }
         }
 
