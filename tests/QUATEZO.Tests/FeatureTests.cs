@@ -456,7 +456,7 @@ namespace QUATEZO.Tests
             {
                 Assert.False(install());
 
-                using (var server = new LocalServer(c => installer, c => new byte[0]))
+                using (var server = new LocalServer(c => installer, c => new byte[0], c => Encoding.ASCII.GetBytes("no program")))
                 {
                     configuration.OptionTraderProUrl = server.Url + "optionsuiteinstall.exe";
                     Assert.True(install());
@@ -465,6 +465,10 @@ namespace QUATEZO.Tests
                     Assert.False(service.Model.IsDownloadInProgress);
 
                     Assert.False(install());
+
+                    // An installer that cannot be started ends the install as failed.
+                    Assert.False(install());
+                    Assert.False(service.Model.IsInstallInProgress);
                 }
             }
             finally

@@ -204,7 +204,16 @@ namespace Dratefen.QUATEZO.Modules.OptionTraderPro.Services
                     }
                     request.InvokeComplete(true);
                 });
-                launchProcess.Start();
+                try
+                {
+                    launchProcess.Start();
+                }
+                catch (Exception ex)
+                {
+                    logger.Error(MethodInfo.GetCurrentMethod(), ex);
+                    _model.IsInstallInProgress = false;
+                    request.InvokeComplete(false);
+                }
             }
             else
             {
