@@ -139,7 +139,10 @@ namespace Dratefen.QUATEZO.Modules.Purge.ViewModels
             }
             catch (Exception exc)
             {
-                Logger.Value.Error(MethodBase.GetCurrentMethod(), exc);
+                if (Logger != null)
+                {
+                    Logger.Value.Error(MethodBase.GetCurrentMethod(), exc);
+                }
             }
 
         }
@@ -269,11 +272,10 @@ namespace Dratefen.QUATEZO.Modules.Purge.ViewModels
             {
                 _lstSelectedAccounts = new List<Accounts>();
             }
-            // Each event is handled as either one addition or one removal, and only the first item
-            // is used.
-            if (eventArgs.AddedItems.Count > 0)
+            // Each event can carry several additions and removals, and every item is used.
+            foreach (var item in eventArgs.AddedItems)
             {
-                var account = eventArgs.AddedItems[0] as Accounts;
+                var account = item as Accounts;
                 // The Contains check keeps the account list free of duplicates, so each account
                 // number is sent only once.
                 if (!_lstSelectedAccounts.Contains(account))
@@ -281,9 +283,9 @@ namespace Dratefen.QUATEZO.Modules.Purge.ViewModels
                     _lstSelectedAccounts.Add(account);
                 }
             }
-            else
+            foreach (var item in eventArgs.RemovedItems)
             {
-                var account = eventArgs.RemovedItems[0] as Accounts;
+                var account = item as Accounts;
                 if (_lstSelectedAccounts.Contains(account))
                 {
                     _lstSelectedAccounts.Remove(account);
