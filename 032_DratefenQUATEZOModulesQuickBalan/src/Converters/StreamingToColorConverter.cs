@@ -32,7 +32,7 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Converters
                     double lNewValue;
                     // Parse failure leaves zero, so unparsable text compares as 0; "1,250.50"
                     // parses as 1250.5.
-                    double.TryParse(lField.FieldValue.ToString().Replace(",", ""), out lNewValue);                    
+                    double.TryParse((lField.FieldValue ?? string.Empty).Replace(",", ""), out lNewValue);                    
 
                     double lOldValue;
                     // Used without comma stripping, so "1,200" fails to parse and counts as 0.
