@@ -926,32 +926,33 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
                             strPrefValue = result.Result;
 
                             // Each of these four names is cut out together with the comma in front
-                            // of it before the split, so it never becomes a column. For
+                            // of it (or after it, when it comes first) before the split, so it
+                            // never becomes a column. For
                             // "NET_WORTH_SIGNED,OO_PPWR_USED_CASH,CORE_BALANCE" the result is
                             // "NET_WORTH_SIGNED,CORE_BALANCE". Only the first occurrence of each
                             // name is removed.
                             if (strPrefValue.Contains(OO_PPWR_USED_CASH))
                             {
                                 iIndex = strPrefValue.IndexOf(OO_PPWR_USED_CASH);
-                                strPrefValue = strPrefValue.Remove(iIndex - 1, OO_PPWR_USED_CASH.Length + 1);
+                                strPrefValue = iIndex > 0 ? strPrefValue.Remove(iIndex - 1, OO_PPWR_USED_CASH.Length + 1) : strPrefValue.Remove(0, Math.Min(OO_PPWR_USED_CASH.Length + 1, strPrefValue.Length));
                             }
 
                             if (strPrefValue.Contains(OO_TOT_CASH_MARGIN_BUY_POWER))
                             {
                                 iIndex = strPrefValue.IndexOf(OO_TOT_CASH_MARGIN_BUY_POWER);
-                                strPrefValue = strPrefValue.Remove(iIndex - 1, OO_TOT_CASH_MARGIN_BUY_POWER.Length + 1);
+                                strPrefValue = iIndex > 0 ? strPrefValue.Remove(iIndex - 1, OO_TOT_CASH_MARGIN_BUY_POWER.Length + 1) : strPrefValue.Remove(0, Math.Min(OO_TOT_CASH_MARGIN_BUY_POWER.Length + 1, strPrefValue.Length));
                             }
 
                             if (strPrefValue.Contains(OO_BPWR_USED_CMGN))
                             {
                                 iIndex = strPrefValue.IndexOf(OO_BPWR_USED_CMGN);
-                                strPrefValue = strPrefValue.Remove(iIndex - 1, OO_BPWR_USED_CMGN.Length + 1);
+                                strPrefValue = iIndex > 0 ? strPrefValue.Remove(iIndex - 1, OO_BPWR_USED_CMGN.Length + 1) : strPrefValue.Remove(0, Math.Min(OO_BPWR_USED_CMGN.Length + 1, strPrefValue.Length));
                             }
 
                             if (strPrefValue.Contains(AVAILABLE_TO_LOAN))
                             {
                                 iIndex = strPrefValue.IndexOf(AVAILABLE_TO_LOAN);
-                                strPrefValue = strPrefValue.Remove(iIndex - 1, AVAILABLE_TO_LOAN.Length + 1);
+                                strPrefValue = iIndex > 0 ? strPrefValue.Remove(iIndex - 1, AVAILABLE_TO_LOAN.Length + 1) : strPrefValue.Remove(0, Math.Min(AVAILABLE_TO_LOAN.Length + 1, strPrefValue.Length));
                             }
                         }
 
