@@ -111,7 +111,7 @@ namespace Dratefen.QUATEZO.Modules.Shell.Services
                 layout = ClassFactory.CreateInstance<ILayout>(layoutProperty.Type);
             }
 
-            if (existingLP != null)
+            if (existingLP != null && layout != null)
             {
                 // Copy the existing layout property to layout properties of this new layout. 
                 existingLP.CopyTo(layout.Properties);
@@ -170,14 +170,14 @@ namespace Dratefen.QUATEZO.Modules.Shell.Services
         }
 
         /// <summary>
-        /// Only non-null answers are counted. An entry without a Type is counted but never listed,
-        /// so it cannot become the fallback.
+        /// Every answer is counted, null ones included. An entry without a Type is counted but never
+        /// listed, so it cannot become the fallback.
         /// </summary>
         public void LayoutResponse(Response<LayoutProperties> result)
         {
+            _loadedLayouts++;
             if (result.Result != null)
             {
-                _loadedLayouts++;
                 if (!string.IsNullOrEmpty(result.Result.Type))
                 {
                     LayoutPropertiesCollection.Add(result.Result);
@@ -188,25 +188,25 @@ namespace Dratefen.QUATEZO.Modules.Shell.Services
                 {
                     AddDefaultLayout(result.Result);
                 }
+            }
 
-                // if no default layout is found on the load then add the last one
-                if (_totalLayouts == _loadedLayouts &&
-                    CurrentLayout == null)
+            // if no default layout is found on the load then add the last one
+            if (_totalLayouts == _loadedLayouts &&
+                CurrentLayout == null)
+            {
+                if (LayoutPropertiesCollection != null && LayoutPropertiesCollection.Count > 0)
                 {
-                    if (LayoutPropertiesCollection != null && LayoutPropertiesCollection.Count > 0)
-                    {
-                        LayoutProperties lp = LayoutPropertiesCollection[LayoutPropertiesCollection.Count - 1];
-                        AddLayout(lp);
-                    }
-                    else
-                    {
-                        // nothing usable was loaded, start with an empty layout
-                        LayoutProperties lp = new LayoutProperties();
-                        lp.Type = "Dratefen.QUATEZO.Modules.Shell.Services.MDILayout";
-                        lp.IsDefault = false;
-                        lp.IsDeletable = false;
-                        AddEmptyLayout(lp);
-                    }
+                    LayoutProperties lp = LayoutPropertiesCollection[LayoutPropertiesCollection.Count - 1];
+                    AddLayout(lp);
+                }
+                else
+                {
+                    // nothing usable was loaded, start with an empty layout
+                    LayoutProperties lp = new LayoutProperties();
+                    lp.Type = "Dratefen.QUATEZO.Modules.Shell.Services.MDILayout";
+                    lp.IsDefault = false;
+                    lp.IsDeletable = false;
+                    AddEmptyLayout(lp);
                 }
             }
         }
@@ -273,6 +273,7 @@ namespace Dratefen.QUATEZO.Modules.Shell.Services
 
                     // The storage delete also runs when the deleted layout was not current. Its
                     // result is ignored.
+                    LayoutPropertiesCollection.Remove(layout);
                     Request<string, bool> request = new Request<string, bool>(
                         name,
                         delegate(Response<bool> response)
@@ -318,7 +319,7 @@ namespace Dratefen.QUATEZO.Modules.Shell.Services
 
         /// <summary>
         /// Returns false, leaving the shell untouched, when the current layout refuses to
-        /// deactivate.
+        /// deactivate, and also when the layout was opened through AddEmptyLayout.
         /// </summary>
         private bool AddNewLayoutToShell(LayoutProperties layoutProperty)
         {
@@ -349,8 +350,9 @@ namespace Dratefen.QUATEZO.Modules.Shell.Services
             else
             {
                 // GetLayout gives null for an empty name or type. Naming it through AddEmptyLayout
-                // lets the next attempt succeed.
+                // lets the next attempt succeed, and that attempt adds the views itself.
                 AddEmptyLayout(layoutProperty);
+                return false;
             }
 
             return true;
