@@ -112,7 +112,7 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Sequence
                                         Thread.Sleep(3000);
                                         return false;
                                     }
-
+                                    return false;
                                 }
                                 else
                                 {
