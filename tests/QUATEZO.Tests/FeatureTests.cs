@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using Dratefen.QUATEZO.Modules.Backup.Enum;
@@ -237,7 +238,7 @@ namespace QUATEZO.Tests
             var service = new UpgradeService(new Logger(), bits, preferences) { IsWebPackageAvailable = true };
             try
             {
-                using (var server = new LocalServer(c => package, LocalServer.NotFound))
+                using (var server = new LocalServer(c => package, LocalServer.NotFound, LocalServer.NotFound))
                 {
                     Assert.True(RunsToTheEnd(() => bits.CreateJob(Constants.BITSJobName, server.Url + "QuatezoSetup.msi", local)));
                     Assert.True(preferences.OnDisk.WaitOne(10000));
@@ -254,6 +255,15 @@ namespace QUATEZO.Tests
                     File.Delete(local);
                     Assert.True(RunsToTheEnd(() => bits.CreateJob(Constants.BITSJobName, server.Url + "QuatezoSetup.msi", local)));
                     Assert.False(File.Exists(local));
+                    Assert.Equal(2, preferences.Set.Count);
+
+                    // Started by the service, a refused download marks no package as on disk.
+                    service.UpgradeInfo = "<versions><current><version url=\"@QUATEZO_CONTENT_URL@QuatezoSetup.msi\"/></current></versions>";
+                    service.QuatezoContent = server.Url;
+                    // The installed program keeps the package beside its data folder; here, in the
+                    // temporary folder.
+                    typeof(UpgradeService).GetField("installationfolder", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(service, Path.GetTempPath());
+                    Assert.True(RunsToTheEnd(() => service.StartBITSTransfer(false)));
                     Assert.Equal(2, preferences.Set.Count);
                 }
             }

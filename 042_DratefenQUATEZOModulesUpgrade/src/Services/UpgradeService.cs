@@ -67,6 +67,11 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
         /// </summary>
         private UpgradeVersionCollection versionCollection;
 
+        /// <summary>
+        /// Set once the BITS job has transferred the package
+        /// </summary>
+        private bool packageTransferred;
+
         #endregion
 
         #region Constructors
@@ -228,6 +233,8 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
                 jobevent.Job.Complete();
 
                 SetLocalPackageAvailable();
+
+                packageTransferred = true;
 
                 this.Logger.Debug(MethodBase.GetCurrentMethod(), message);
 
@@ -391,19 +398,24 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
                 worker.DoWork += (sender, args) =>
                     {
                         this.Logger.Debug(MethodBase.GetCurrentMethod(), "Background thread Started");
+                        packageTransferred = false;
                         this.BITSHelper.CreateJob("ActiveTraderPro", Url, InstallationFolder + SetupFile);
                     };
 
                 worker.RunWorkerCompleted += (sender, args) =>
                     {
-                        if (DownloadCompletedEvent != null)
+                        if (args.Error != null)
+                        {
+                            this.Logger.Debug(MethodBase.GetCurrentMethod(), "Background thread failed - " + args.Error.Message);
+                            return;
+                        }
+
+                        if (DownloadCompletedEvent != null && packageTransferred)
                         {
                             DownloadCompletedEvent();
                         }
 
                         this.Logger.Debug(MethodBase.GetCurrentMethod(), "Background thread completed");
-
-                        SetLocalPackageAvailable();
 
                         Transferred = true;
 
@@ -418,8 +430,6 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
                 this.Logger.Debug(MethodBase.GetCurrentMethod(), " ->" + backGroundThread.ToString());
 
                 this.BITSHelper.CreateJob("ActiveTraderPro", Url, InstallationFolder + SetupFile);
-
-                SetLocalPackageAvailable();
 
                 Transferred = true;
             }
