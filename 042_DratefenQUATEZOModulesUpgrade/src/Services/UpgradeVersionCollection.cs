@@ -125,7 +125,11 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
             if (run != null)
             {
                 var info = FileVersionInfo.GetVersionInfo(run.Location);
-                runningVersion = new Version(info.ProductVersion);
+                Version productVersion;
+                if (Version.TryParse(info.ProductVersion, out productVersion))
+                {
+                    runningVersion = productVersion;
+                }
             }
 
             return new UpgradeVersion()
