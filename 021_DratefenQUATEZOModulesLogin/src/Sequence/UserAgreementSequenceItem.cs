@@ -129,7 +129,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Sequence
                 result = true;
             }
 
-            return (bool)result;
+            return result == true;
         }
 
         private void WorkerProc(object state)

@@ -265,14 +265,14 @@ namespace Dratefen.QUATEZO.Modules.Shell.ViewModels {
         /// </summary>
         private void CheckLoginRequired() {
             var reLogInView = ClassFactory.CreateInstance<Window>("Dratefen.QUATEZO.Modules.Login.Views.ReconnectView");
-            // ShowModalTool returns a nullable result, and Value throws if the window closed
-            // without one.
-            var bRelogin = reLogInView.ShowModalTool(new Context()).Value;
+            // ShowModalTool returns a nullable result; a window closed without one counts as
+            // false.
+            var bRelogin = reLogInView.ShowModalTool(new Context()) == true;
             if (!bRelogin) {
                 bool isAppShutDownToBeDone = false;
                 if (MessageBoxEx.Show("You need to login to proceed using Dratefen Active Trader Pro. Would you like to exit current session?", MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.No) == MessageBoxResult.No) {
                     reLogInView = ClassFactory.CreateInstance<Window>("Dratefen.QUATEZO.Modules.Login.Views.ReconnectView");
-                    if (!reLogInView.ShowModalTool(new Context()).Value) {
+                    if (reLogInView.ShowModalTool(new Context()) != true) {
                         isAppShutDownToBeDone = true;
                     }
                 }
