@@ -33,7 +33,7 @@ namespace Dratefen.QUATEZO
                 // shown.
                 if (shell != null)
                 {
-                    //Fix for Issue 128109, create instance of the Design Module
+                    //create instance of the Design Module
                     ClassFactory.CreateInstance<Object>(DesignModule);
                     shell.Run();
                 }

@@ -69,14 +69,14 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
         string[] _comDictToContext = new string[] {
             "ACCT_TYPE_CODE",                   //ST128228 Added for Mmargin Calculator Request
             "ASSET_CATEGORY",
-            "ASSET_ID",                         //DT106306 Added as seed input AssetId
-            "CORE_ACCOUNT_IND",                 //DT2239481 Added for Mmargin Calculator Request
-            "CUSIP",                            //DT85454 belongs to prefs dialog to be displayed after News viewer ENTER
+            "ASSET_ID",                         //Added as seed input AssetId
+            "CORE_ACCOUNT_IND",                 //Added for Mmargin Calculator Request
+            "CUSIP",                            //belongs to prefs dialog to be displayed after News viewer ENTER
             "FBSI_SYMBOL_ID",
             "FI_ADJ_COST",
-            "FOREIGN_POSITION_IND",             //DT106379 Added as seed input foreign position flag
+            "FOREIGN_POSITION_IND",             //Added as seed input foreign position flag
             "FUND_NUMBER_ID",
-            "POSITION_TYPE_CODE",               //DT106306 Added as seed input position type code
+            "POSITION_TYPE_CODE",               //Added as seed input position type code
             "QUOTE_REQUEST_ID",                 //ST126585 Added for Mmargin Calculator Request
             "REQUEST_TYPE_ID",                  //ST126585 Added for Mmargin Calculator Request
             "SAVE_ORDER_TYPE",                  //ST126585 Added for Mmargin Calculator Request, might be ORDER_TYPE mistake
@@ -458,7 +458,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
 
                     if (!string.IsNullOrEmpty(context["ComSeedDict"] as string))
                     {
-                        //DT99226 News Viewer Seed URL parameters. 
+                        //News Viewer Seed URL parameters. 
                         seedString = context["ComSeedDict"] as string;
                         String windowName = string.Empty;
                         windowName = context["WindowName"] as String;
@@ -484,7 +484,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                     }
                     else if (string.IsNullOrEmpty(context["ComSeedDict"] as string))
                     {
-                        //DT115781 even though ComSeedDict exists,
+                        //even though ComSeedDict exists,
                         //for Home page JustNews window some case it doesn't contains entire seed data as LayoutSeed
                         //One example, React Ticker Seed file doesn't contains entire Ticker for startup event
                         if (!string.IsNullOrEmpty(context["LayoutSeed"] as string))
@@ -507,7 +507,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                         {
                             comDict.Insert(ACCOUNT_NUM_TAG, context.AccountNumber);
                         }
-                        if (!string.IsNullOrEmpty(context["NEWS_STORY_POPUP"] as string) && context["NEWS_STORY_POPUP"].ToString() == "Y") //DT74225
+                        if (!string.IsNullOrEmpty(context["NEWS_STORY_POPUP"] as string) && context["NEWS_STORY_POPUP"].ToString() == "Y")
                         {
                             comDict.Insert(SYMBOL_TAG, context[SYMBOL_TAG].ToString());
                             comDict.Insert("STORYID", context["STORYID"].ToString());
@@ -520,7 +520,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                             comDict.Insert("REQUESTOR", context["REQUESTOR"].ToString());
                         }
 
-                        //DT97413 Preference Dialog is required new seed data SEC_TYPE
+                        //Preference Dialog is required new seed data SEC_TYPE
                         //which is so-called SCCode. This requirement is not required for BOND
                         if (context.Symbols != null && context.Symbols.Count > 0)
                         {
@@ -529,12 +529,12 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                             if (!string.IsNullOrEmpty(context.Symbols[0].ScCode))
                             {
                                 comDict.Insert(SC_CODE_TAG, context.Symbols[0].ScCode);
-                                comDict.Insert(SEC_TYPE_TAG, context.Symbols[0].ScCode); //DT93978
+                                comDict.Insert(SEC_TYPE_TAG, context.Symbols[0].ScCode);
                             }
                             if (!string.IsNullOrEmpty(context.Symbols[0].Ticker))
                             {
                                 comDict.Insert(SYMBOL_TAG, context.Symbols[0].Ticker);
-                                //DT85454 Restored original seed data because Preference dialog did not display after pressing ENTER from News Viewer.
+                                //Restored original seed data because Preference dialog did not display after pressing ENTER from News Viewer.
                                 //If SYMBOLL exist, append as seed data.
                             }
                         }
@@ -611,7 +611,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
             }
         }
 
-        //DT75073 Added for launching OTP from TradeLadder. User could has to press Show Lists button ten more times in order to show the login fram of OTP
+        //Added for launching OTP from TradeLadder. User could has to press Show Lists button ten more times in order to show the login fram of OTP
         // which took almost 2 minutes long. This code snippet let Trading Ladder window to be closed and all other processes such as logout clicked, mutex killed,
         // All windows closed on AT window.
         public void LaunchOTP()
@@ -833,7 +833,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                     context.Url = (string)value;
                 }
                 //Lets put a lot of the seed value in context. 
-                //DT89125 View Profile needs ACCT_NUM to be available in the context.
+                //View Profile needs ACCT_NUM to be available in the context.
                 //Due to change of position level profile viewer.
                 foreach (string name in _comDictToContext)
                 {
@@ -845,7 +845,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                 }
                 // SYMBOL and symbols each add one Symbol, so a seed with both gives two entries.
                 // For SYMBOL, SC_CODE takes precedence over SEC_TYPE.
-                if (comDict.Contains(SYMBOL_TAG)) //DT85454 required from RB for ENTER key on news
+                if (comDict.Contains(SYMBOL_TAG)) //required from RB for ENTER key on news
                 {
                     Symbol symbol = new Symbol();
                     value = comDict[SYMBOL_TAG];
@@ -886,7 +886,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                     {
                         value = comDict[URL_KEY_TAG];
                         toolName = (String)value;
-                        context[URL_KEY_TAG] = (String)toolName; //DT86977 24/08/2016 URL=string from AT and pxVia was not reaching Dratefen.QUATEZO.Modules.Legacy.News.ViewModels.NewsViewModel
+                        context[URL_KEY_TAG] = (String)toolName; //URL=string from AT and pxVia was not reaching Dratefen.QUATEZO.Modules.Legacy.News.ViewModels.NewsViewModel
                     }
                 }
                 // Seed Context with hexkeys from AT
@@ -953,8 +953,8 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                 }
                 UpdateContext(record);
 
-                //DT88190 ENTER key pressed in Watchlist
-                //DT88246 Headline was quoted after selecting a report from Watchlist window
+                //ENTER key pressed in Watchlist
+                //Headline was quoted after selecting a report from Watchlist window
                 if (isLinked == true && !string.IsNullOrEmpty(seedString) && LayoutService.Value.CurrentLayout != null && LayoutService.Value.CurrentLayout.Properties != null && LayoutService.Value.CurrentLayout.Properties.Context != null)
                 {
                     LayoutService.Value.CurrentLayout.Properties.Context["LayoutSeed"] = seedString;
@@ -978,7 +978,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
             }
             else
             {
-                //DT93565 to set the title based on report headline
+                //to set the title based on report headline
                 if (!string.IsNullOrEmpty(seedString) && seedString.Contains("HEADLINE="))
                 {
                     IPxComDictionary seedPath = (IPxComDictionary)Activator.CreateInstance(Type.GetTypeFromCLSID(
@@ -1055,7 +1055,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                     String test = hwndItem.ParentHost.ParentWindow.ToString();
                     // Watchlist, DirectedTrading, and MarginCalculate windows needs to have their headers updated with full title
                     // instead of [[ENTER]] for short title
-                    // DT83631 Update Winitem headers when data streams
+                    // Update Winitem headers when data streams
                     if (test == this.WATCHLIST || test == this.DIRECT_TRADE || test == this.MARGIN_CALCULATOR || test == this.ACCOUNTS)
                     {
                         hwndItem.ParentHost.ParentWindow.ShortTitle = hwndItem.toolTitle;
@@ -1068,7 +1068,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
             }
         }
 
-        // DT104722 While Language is French or Canadian Chinese, during CheckDefaultAccountNo()
+        // While Language is French or Canadian Chinese, during CheckDefaultAccountNo()
         // started before the presentation of AccountingRisk dialog.
         // After the AccountingRisk pop up windows are starting, modal dialog seems to be occured by unknown reason 
         // and AccountingRisk dialog is not responded.

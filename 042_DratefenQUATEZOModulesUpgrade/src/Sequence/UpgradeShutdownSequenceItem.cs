@@ -66,7 +66,7 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Sequence
                         if (result == MessageBoxResult.OK)
                         {
                             this.UpgradeService.StartInstallation();
-                            Thread.Sleep(3000); //if user install the upgrade version, make sure upgrade version installer is working while main application is shutting down.  TRB 131693                         
+                            Thread.Sleep(3000); //if user install the upgrade version, make sure upgrade version installer is working while main application is shutting down.
                         }
                     }
                 }

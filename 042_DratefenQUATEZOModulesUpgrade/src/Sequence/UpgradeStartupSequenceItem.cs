@@ -141,7 +141,7 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Sequence
                                 UpgradeService.StartBITSTransfer(true);
                             }
                         }
-                        else if (UpgradeService.IsLocalPackageAvailable) // instead of else because of If value is false then the product will downloading again - TRB292210_Bugs
+                        else if (UpgradeService.IsLocalPackageAvailable) // instead of else because of If value is false then the product will downloading again
                         {
                             bool isRequiredFlag = verionCollection.IsRequiredUpgrade();
                             logger.Debug(MethodInfo.GetCurrentMethod(), " IsRequired Flag -> " + isRequiredFlag);
