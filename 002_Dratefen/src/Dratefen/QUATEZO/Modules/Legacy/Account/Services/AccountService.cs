@@ -313,7 +313,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Account.Services
                             // The account number is not a column here; it is cut out of the ID
                             // string, while the Requery/Request variants read ACCT_NUM and
                             // NICKNAME instead.
-                            account.AccountNumber = GetAccounNumberFromID(rsAccounts.Fields["ID"].Value.ToString());
+                            account.AccountNumber = GetAccountNumberFromID(rsAccounts.Fields["ID"].Value.ToString());
                             account.AccountName = rsAccounts.Fields["NAME"].Value.ToString();
                             account.AccountType = DetermineAccountType(rsAccounts.Fields["px_acct_type"].Value.ToString());
                             accounts.Add(account);
@@ -382,7 +382,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Account.Services
         /// content is never compared. Example: "REQUEST_TYPE=ACCOUNT&amp;ACCT_NUM=12345&amp;X=1"
         /// has its start at 30 and the next '&amp;' at 35, giving "12345".
         /// </summary>
-        private string GetAccounNumberFromID(string Id)
+        private string GetAccountNumberFromID(string Id)
         {
             string accountNumber = string.Empty;
             string prefix = "REQUEST_TYPE=ACCOUNT&ACCT_NUM=";

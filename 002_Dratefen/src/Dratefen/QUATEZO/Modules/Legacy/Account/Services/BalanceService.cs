@@ -64,12 +64,12 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Account.Services
         {
             if (_pxBalanceService == null)
             {
-                object dataEngine = null;
+                object rawService = null;
 
-                Guid iidPxInitPosService = new Guid("{7B54E7A7-05EC-44dd-8533-67F693E54AC7}");
+                Guid iidBalancesService = new Guid("{7B54E7A7-05EC-44dd-8533-67F693E54AC7}");
 
-                _appContainer.DataEngine.GetService(Interop.SelbeVex.Services.SVC_BALANCES, ref iidPxInitPosService, out dataEngine);
-                _pxBalanceService = (Interop.DataEngine.IPxBalancesService)dataEngine;
+                _appContainer.DataEngine.GetService(Interop.SelbeVex.Services.SVC_BALANCES, ref iidBalancesService, out rawService);
+                _pxBalanceService = (Interop.DataEngine.IPxBalancesService)rawService;
 
                 Logger.Value.Debug(System.Reflection.MethodBase.GetCurrentMethod(), "Balance Service initialized");
                 // Advise only after _pxBalanceService is set, because AdviseToEvents queries that
@@ -111,10 +111,10 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Account.Services
         {
             if (_connectionPoint == null)
             {
-                Guid InitialPositionsServiceEventsIID = typeof(Interop.DataEngine.IPxBalancesServiceEvents).GUID;
+                Guid iidBalancesEvents = typeof(Interop.DataEngine.IPxBalancesServiceEvents).GUID;
                 IConnectionPointContainer icpc = (IConnectionPointContainer)BalancesService;
 
-                icpc.FindConnectionPoint(ref InitialPositionsServiceEventsIID, out _connectionPoint);
+                icpc.FindConnectionPoint(ref iidBalancesEvents, out _connectionPoint);
 
                 // _connectionPoint are initialized.
                 _connectionPoint.Advise(this, out _adviseCookie);
@@ -292,7 +292,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Account.Services
                     balances = new Balances(accNumber);
                     for (int i = 0; i < rsBalances.Fields.Count; i++)
                     {
-                        balances.BalancesFields.Add(rsBalances.Fields[i].Name.ToString(), rsBalances.Fields[i].Value.ToString());
+                        balances.BalancesFields.Add(rsBalances.Fields[i].Name, rsBalances.Fields[i].Value.ToString());
                     }                    
                 }
 

@@ -76,10 +76,10 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Account.Services
             // still return true.
             if (_pxHistoryService == null)
             {
-                object dataEngine = null;
-                Guid iidPxInitPosService = new Guid("{595408c0-a155-11d5-9661-0001023497c3}");
-                _appContainer.DataEngine.GetService(Interop.SelbeVex.Services.SVC_HISTORY, ref iidPxInitPosService, out dataEngine);
-                _pxHistoryService = (Interop.DataEngine.IPxHistoryService)dataEngine;
+                object rawService = null;
+                Guid iidHistoryService = new Guid("{595408c0-a155-11d5-9661-0001023497c3}");
+                _appContainer.DataEngine.GetService(Interop.SelbeVex.Services.SVC_HISTORY, ref iidHistoryService, out rawService);
+                _pxHistoryService = (Interop.DataEngine.IPxHistoryService)rawService;
                 Logger.Value.Debug(System.Reflection.MethodBase.GetCurrentMethod(), "History Service initialized");
                 // Advise after the reference is set, because AdviseToEvents queries that object
                 // for its connection points.
@@ -114,10 +114,10 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Account.Services
             // same sink.
             if (_connectionPoint == null)
             {
-                Guid InitialPositionsServiceEventsIID = typeof(Interop.DataEngine.IPxHistoryServiceEvents).GUID;
+                Guid iidHistoryEvents = typeof(Interop.DataEngine.IPxHistoryServiceEvents).GUID;
                 IConnectionPointContainer icpc = (IConnectionPointContainer)HistoryServices;
 
-                icpc.FindConnectionPoint(ref InitialPositionsServiceEventsIID, out _connectionPoint);
+                icpc.FindConnectionPoint(ref iidHistoryEvents, out _connectionPoint);
 
                 // _connectionPoint are initialized.
                 _connectionPoint.Advise(this, out _adviseCookie);
