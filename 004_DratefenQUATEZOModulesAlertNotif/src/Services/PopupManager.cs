@@ -151,15 +151,15 @@ namespace Dratefen.QUATEZO.Modules.AlertNotification.Services
                     info.Image = Properties.Resources.popup_alerts.ToBitmap();
 
                     // re-use the existing one if exists
-                    AlertTrackerBase plzDie;
+                    AlertTrackerBase existingSummaryTracker;
                     // The summary window always uses the key CB_SPECIALPOPUP, and Add below throws
                     // if that key is still in the map. Entries leave the map only in
                     // desktopAlert_DesktopAlertClosed, which the Close call here must have run
                     // first.
                     if (_popupAlertTrackerMap.ContainsKey(CB_SPECIALPOPUP))
                     {
-                        _popupAlertTrackerMap.TryGetValue(CB_SPECIALPOPUP, out plzDie);
-                        plzDie.PopupHandle.Close();
+                        _popupAlertTrackerMap.TryGetValue(CB_SPECIALPOPUP, out existingSummaryTracker);
+                        existingSummaryTracker.PopupHandle.Close();
                         
                         SetHeader(ref newHeader, CB_SPECIALPOPUP);
 
@@ -270,7 +270,7 @@ namespace Dratefen.QUATEZO.Modules.AlertNotification.Services
                     return;
                 }
 
-                AlertTrackerBase plzDie;
+                AlertTrackerBase existingSummaryTracker;
                 UltraDesktopAlertWindowInfo popupHandle = null;
 
                 // remove nested html tags ex. (<b> <br> </b> <quote> </quote>)
@@ -354,8 +354,8 @@ namespace Dratefen.QUATEZO.Modules.AlertNotification.Services
                     // re-use the existing one if exists
                     if (_newsPopupAlertTrackerMap.ContainsKey(CB_SPECIALPOPUP))
                     {
-                        _newsPopupAlertTrackerMap.TryGetValue(CB_SPECIALPOPUP, out plzDie);
-                        plzDie.PopupHandle.Close();
+                        _newsPopupAlertTrackerMap.TryGetValue(CB_SPECIALPOPUP, out existingSummaryTracker);
+                        existingSummaryTracker.PopupHandle.Close();
 
                         SetNewsHeader(ref newHeader, string.Empty, CB_SPECIALPOPUP);
 

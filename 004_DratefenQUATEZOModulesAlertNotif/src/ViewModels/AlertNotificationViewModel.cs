@@ -62,7 +62,7 @@ namespace Dratefen.QUATEZO.Modules.AlertNotification.ViewModels
         const int pop_newipoindx = 7;
         const int pop_dwnlderrindx = 8;
         const int pop_prodinfoindx = 9;
-        const int pop_casgmgmtindx = 10;
+        const int pop_cashmgmtindx = 10;
 
         /// <summary>
         /// This is the highest valid index into C_TOOL_MAPPING_TABLE, which has 7 entries (0..6). A
@@ -484,13 +484,13 @@ namespace Dratefen.QUATEZO.Modules.AlertNotification.ViewModels
                     else if (alertType == CB_CM)
                     {
                         //cash mgnt
-                        if (iMaxIndex < pop_casgmgmtindx || _launchAlertToolIds[pop_casgmgmtindx] < 0 || _launchAlertToolIds[pop_casgmgmtindx] > C_TOOL_MAPPING_TABLE_MAX_INDEX)
+                        if (iMaxIndex < pop_cashmgmtindx || _launchAlertToolIds[pop_cashmgmtindx] < 0 || _launchAlertToolIds[pop_cashmgmtindx] > C_TOOL_MAPPING_TABLE_MAX_INDEX)
                         {
                             strToolName = C_TOOL_MAPPING_TABLE[1];
                         }
                         else
                         {
-                            strToolName = C_TOOL_MAPPING_TABLE[_launchAlertToolIds[pop_casgmgmtindx]];
+                            strToolName = C_TOOL_MAPPING_TABLE[_launchAlertToolIds[pop_cashmgmtindx]];
                         }
                     }
                     else if (alertType == CB_ATNG)
@@ -641,10 +641,10 @@ namespace Dratefen.QUATEZO.Modules.AlertNotification.ViewModels
                     }
                     else if ((popupTracker.OpenToolName == "S" || popupTracker.OpenToolName == CB_SPECIALPOPUP) && _newsService != null)
                     {
-                        IDictionary<string, string> result = new Dictionary<string, string>();
-                        result.Add("REQUEST_KEY", "FROM_POPUP");
-                        result.Add("STORYID", popupTracker.StoryID);
-                        var nrequest = new Request<IDictionary<string, string>, bool>(result,
+                        IDictionary<string, string> storyRequestParams = new Dictionary<string, string>();
+                        storyRequestParams.Add("REQUEST_KEY", "FROM_POPUP");
+                        storyRequestParams.Add("STORYID", popupTracker.StoryID);
+                        var nrequest = new Request<IDictionary<string, string>, bool>(storyRequestParams,
                             (res) => { });
                         nrequest.Invoke(_newsService);
                     }
@@ -657,18 +657,18 @@ namespace Dratefen.QUATEZO.Modules.AlertNotification.ViewModels
         }
 
 
-        private void alertService_AlertsTableUpdateEvent(string obj)
+        private void alertService_AlertsTableUpdateEvent(string hint)
         {
             SetUpdatedAlertCount();
             // Any update whose text lacks "DELETE" plays the alert sound. It runs on the thread
             // pool because Play can block until the sound ends.
-            if (!obj.Contains("DELETE"))
+            if (!hint.Contains("DELETE"))
             {
                 ThreadPool.QueueUserWorkItem(temp => { AlertAudioNotification(); });
             }
-            if(obj.Contains("AUTOLAUNCH"))
+            if(hint.Contains("AUTOLAUNCH"))
             {
-                string[] strALTypes = obj.Split('|');
+                string[] strALTypes = hint.Split('|');
                 foreach(string strType  in strALTypes)
                 {
                     // Each '|'-separated part is matched as a substring of the saved auto-launch
@@ -735,8 +735,8 @@ namespace Dratefen.QUATEZO.Modules.AlertNotification.ViewModels
                     
                     // This must stay identical to the request Key above, because values are
                     // matched to keys by position alone.
-                    string str = "TRDCNFRM|MRGNCAL|PRCETRG|ACCTACT|CORPACTN|LEGALMSG|FIXDACTN|NEWIPO|DWNLDERR|PRODINF|CASHMGMT|SHOWPOPUP|POPDELAY|MAXQUANTITY|TRANSPARANCY";
-                    string[] prefKeys = str.Split('|');
+                    string requestedKeys = "TRDCNFRM|MRGNCAL|PRCETRG|ACCTACT|CORPACTN|LEGALMSG|FIXDACTN|NEWIPO|DWNLDERR|PRODINF|CASHMGMT|SHOWPOPUP|POPDELAY|MAXQUANTITY|TRANSPARANCY";
+                    string[] prefKeys = requestedKeys.Split('|');
                     string[] prefValues = result.Result.Split('|');
 
                     // A count mismatch returns before the list is cleared, so the previous tool
@@ -806,8 +806,7 @@ namespace Dratefen.QUATEZO.Modules.AlertNotification.ViewModels
                 var response = new Request<PreferenceRequest, string>(request,
                     (result) => 
                     {
-                        string temp = string.Format("{0}->{1}", CB_NOTIFICATIONTYPE, result.Result);
-                        Logger.Debug(MethodBase.GetCurrentMethod(), temp);
+                        Logger.Debug(MethodBase.GetCurrentMethod(), string.Format("{0}->{1}", CB_NOTIFICATIONTYPE, result.Result));
                         if (!string.IsNullOrEmpty(result.Result))
                         {
                             _alertsSoundStyle = int.Parse(result.Result);
@@ -820,8 +819,7 @@ namespace Dratefen.QUATEZO.Modules.AlertNotification.ViewModels
                 var response1 = new Request<PreferenceRequest, string>(request1,
                     (result) =>
                     {
-                        string temp = string.Format("{0}->{1}", CB_AUTOLAUNCHTYPES, result.Result);
-                        Logger.Debug(MethodBase.GetCurrentMethod(), temp);
+                        Logger.Debug(MethodBase.GetCurrentMethod(), string.Format("{0}->{1}", CB_AUTOLAUNCHTYPES, result.Result));
                         _strAutoLaunchTypes = result.Result;
                     });
                 response1.Invoke(_preferenceService);
@@ -830,8 +828,7 @@ namespace Dratefen.QUATEZO.Modules.AlertNotification.ViewModels
                 var response2 = new Request<PreferenceRequest, string>(request2,
                     (result) =>
                     {
-                        string temp = string.Format("{0}->{1}", CB_PLAYONLYONCE, result.Result);
-                        Logger.Debug(MethodBase.GetCurrentMethod(), temp);
+                        Logger.Debug(MethodBase.GetCurrentMethod(), string.Format("{0}->{1}", CB_PLAYONLYONCE, result.Result));
                         if (!string.IsNullOrEmpty(result.Result))
                         {
                             // "1" makes every alert sound loop through PlayLooping; any other
@@ -992,9 +989,8 @@ namespace Dratefen.QUATEZO.Modules.AlertNotification.ViewModels
                     {
                         if (prefKeys[i] == SN_ALERTLINK)
                         {
-                            var strAlertLink = prefValues[i];
                             // The link value is passed to the popup manager unparsed.
-                            _popupManager.SetNewsAlertLink(strAlertLink);
+                            _popupManager.SetNewsAlertLink(prefValues[i]);
                         }
                         else if (prefKeys[i] == SN_ENABLENEWSSOUNDALERT)
                         {
