@@ -27,11 +27,11 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Extensions
                 foreach (var kvp in flattenedData.Split('&'))
                 {
                     // Only the first two parts are kept, so "a=1=2" stores "1" for "a".
-                    var tmp = kvp.Split( '=');
-                    if (tmp.Length < 2)
+                    var keyAndValue = kvp.Split( '=');
+                    if (keyAndValue.Length < 2)
                         continue;
                     // take the split and split it on the = sign again 
-                    newDict.Add(tmp[0], tmp[1]);
+                    newDict.Add(keyAndValue[0], keyAndValue[1]);
                 }
 
             }

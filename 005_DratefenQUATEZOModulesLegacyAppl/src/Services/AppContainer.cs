@@ -67,7 +67,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
         /// tool it opens. A key that is absent from the incoming dictionary is skipped.
         /// </summary>
         string[] _comDictToContext = new string[] {
-            "ACCT_TYPE_CODE",                   //ST128228 Added for Mmargin Calculator Request
+            "ACCT_TYPE_CODE",                   //Added for Mmargin Calculator Request
             "ASSET_CATEGORY",
             "ASSET_ID",                         //Added as seed input AssetId
             "CORE_ACCOUNT_IND",                 //Added for Mmargin Calculator Request
@@ -77,14 +77,14 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
             "FOREIGN_POSITION_IND",             //Added as seed input foreign position flag
             "FUND_NUMBER_ID",
             "POSITION_TYPE_CODE",               //Added as seed input position type code
-            "QUOTE_REQUEST_ID",                 //ST126585 Added for Mmargin Calculator Request
-            "REQUEST_TYPE_ID",                  //ST126585 Added for Mmargin Calculator Request
-            "SAVE_ORDER_TYPE",                  //ST126585 Added for Mmargin Calculator Request, might be ORDER_TYPE mistake
-            ORDER_TYPE_TAG,                     //ST126585 Added for Mmargin Calculator Request
-            "BROKERAGE_ACCT_TYPE",              //ST262478 Added for DirectedTrading
-            "BROKERAGE_ACCOUNT_TYPE",           //ST262478 Added for DirectedTrading
-            "BROKERAGE_ORDER_ACTION",           //ST262478 Added for DirectedTrading
-            "SECURITY_ID",                      //ST262478 Added for DirectedTrading
+            "QUOTE_REQUEST_ID",                 //Added for Mmargin Calculator Request
+            "REQUEST_TYPE_ID",                  //Added for Mmargin Calculator Request
+            "SAVE_ORDER_TYPE",                  //Added for Mmargin Calculator Request, might be ORDER_TYPE mistake
+            ORDER_TYPE_TAG,                     //Added for Mmargin Calculator Request
+            "BROKERAGE_ACCT_TYPE",              //Added for DirectedTrading
+            "BROKERAGE_ACCOUNT_TYPE",           //Added for DirectedTrading
+            "BROKERAGE_ORDER_ACTION",           //Added for DirectedTrading
+            "SECURITY_ID",                      //Added for DirectedTrading
         };
 
         [ImportingConstructor]
@@ -110,10 +110,10 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                     if (!string.IsNullOrEmpty(symbol.Ticker) && ContainerRoot != null)
                     {
                         //Update Scratchpad
-                        IPxComDictionary seedPath = (IPxComDictionary)Activator.CreateInstance(Type.GetTypeFromCLSID(
-                        new Guid("7A88A58C-8E20-43E9-869C-0BB42E2DD158")))as IPxComDictionary;
-                        seedPath.Insert(SYMBOL_TAG, symbol.Ticker);
-                        ContainerRoot.UpdateSeedDictionary("from RB", seedPath);
+                        IPxComDictionary seedDictionary = (IPxComDictionary)Activator.CreateInstance(Type.GetTypeFromCLSID(
+                        new Guid("7A88A58C-8E20-43E9-869C-0BB42E2DD158")));
+                        seedDictionary.Insert(SYMBOL_TAG, symbol.Ticker);
+                        ContainerRoot.UpdateSeedDictionary("from RB", seedDictionary);
                     }
                 }
             };
@@ -279,14 +279,14 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
         {
             try
             {
-                string templateDirectory = "pxUserTemplate.mdb";
-                string databaseDirectory = "";
+                string templateDatabase = "pxUserTemplate.mdb";
+                string templatePassword = "";
 
                 if (ContainerRoot != null)
                 {
                     // A null password is sent as an empty string.
                     if (dbPassword == null) dbPassword = "";
-                    ContainerRoot.SyncDatabase(templateDirectory, databaseDirectory, user.DatabaseName, dbPassword);
+                    ContainerRoot.SyncDatabase(templateDatabase, templatePassword, user.DatabaseName, dbPassword);
                 }
                 else
                 {
@@ -419,7 +419,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                 }
 
                 // Create dictionary seed for interop
-                IPxComDictionary comDict = (IPxComDictionary)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("7A88A58C-8E20-43E9-869C-0BB42E2DD158"))) as IPxComDictionary;
+                IPxComDictionary comDict = (IPxComDictionary)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("7A88A58C-8E20-43E9-869C-0BB42E2DD158")));
 
                 if (context != null)
                 {
@@ -555,7 +555,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                 bool inIsLinked = isLinked == true;
                 // Window handles are kept as Int32 here, which matches the COM interface and the
                 // keys of hwndWindowList and pendingTitleUpdates.
-                ContainerRoot.ActivateToolEx(toolId, (short)(context != null ? context.TabIndex : 0), comDict, newWindow, inIsLinked, ((IntPtr)parent.ParentHwnd).ToInt32(), out hwndTool);
+                ContainerRoot.ActivateToolEx(toolId, (short)(context != null ? context.TabIndex : 0), comDict, newWindow, inIsLinked, parent.ParentHwnd.ToInt32(), out hwndTool);
 
                 // Only the first activation of a handle registers a record and writes
                 // LocalContext. Re-activating a handle that is already known changes neither. A
@@ -886,12 +886,12 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                     {
                         value = comDict[URL_KEY_TAG];
                         toolName = (String)value;
-                        context[URL_KEY_TAG] = (String)toolName; //URL=string from AT and pxVia was not reaching Dratefen.QUATEZO.Modules.Legacy.News.ViewModels.NewsViewModel
+                        context[URL_KEY_TAG] = toolName; //URL=string from AT and pxVia was not reaching Dratefen.QUATEZO.Modules.Legacy.News.ViewModels.NewsViewModel
                     }
                 }
                 // Seed Context with hexkeys from AT
-                //dr 93884 Added the news handling into the seed interface
-                //dr 94059 added the FIND_LINKED key in the seed interface
+                //Added the news handling into the seed interface
+                //added the FIND_LINKED key in the seed interface
                 if (comDict.Contains("FIND_LINKED"))
                 {
                     // Only "Y" gives true; any other value gives false.
@@ -927,7 +927,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
         /// </summary>
         public void WindowSeedChanged(int hWnd, string windowTitle, string seedString)
         {
-            var mesag = String.Format("~~~~~~SetWindowTitle: wnd={0} title={1}",
+            var message = String.Format("~~~~~~SetWindowTitle: wnd={0} title={1}",
                 hWnd, windowTitle);
 
             HwndWindowItem record = null;
@@ -981,10 +981,10 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                 //to set the title based on report headline
                 if (!string.IsNullOrEmpty(seedString) && seedString.Contains("HEADLINE="))
                 {
-                    IPxComDictionary seedPath = (IPxComDictionary)Activator.CreateInstance(Type.GetTypeFromCLSID(
-                    new Guid("7A88A58C-8E20-43E9-869C-0BB42E2DD158"))) as IPxComDictionary;
-                    seedPath.Init(seedString);
-                    windowTitle = "News: " + seedPath["HEADLINE"];
+                    IPxComDictionary seedDictionary = (IPxComDictionary)Activator.CreateInstance(Type.GetTypeFromCLSID(
+                    new Guid("7A88A58C-8E20-43E9-869C-0BB42E2DD158")));
+                    seedDictionary.Init(seedString);
+                    windowTitle = "News: " + seedDictionary["HEADLINE"];
                 }
 
                 // Add is used because this branch runs only when the handle is neither registered
@@ -992,7 +992,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                 pendingTitleUpdates.Add(hWnd, windowTitle);
             }
 
-            Logger.Value.Debug(MethodBase.GetCurrentMethod(), mesag);
+            Logger.Value.Debug(MethodBase.GetCurrentMethod(), message);
         }
 
         /// <summary>
@@ -1052,11 +1052,11 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                     // FullTitle is always set. ShortTitle is always set for the four listed view
                     // models, and for other windows only when the update is not streaming.
                     hwndItem.ParentHost.ParentWindow.FullTitle = hwndItem.toolTitle;
-                    String test = hwndItem.ParentHost.ParentWindow.ToString();
+                    String viewModelName = hwndItem.ParentHost.ParentWindow.ToString();
                     // Watchlist, DirectedTrading, and MarginCalculate windows needs to have their headers updated with full title
                     // instead of [[ENTER]] for short title
                     // Update Winitem headers when data streams
-                    if (test == this.WATCHLIST || test == this.DIRECT_TRADE || test == this.MARGIN_CALCULATOR || test == this.ACCOUNTS)
+                    if (viewModelName == this.WATCHLIST || viewModelName == this.DIRECT_TRADE || viewModelName == this.MARGIN_CALCULATOR || viewModelName == this.ACCOUNTS)
                     {
                         hwndItem.ParentHost.ParentWindow.ShortTitle = hwndItem.toolTitle;
                     }
@@ -1092,11 +1092,11 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
             ObservableCollection<System.Windows.Controls.UserControl> viewCollection = ViewLocator.Value.ViewsInUse;
             System.Windows.Controls.UserControl item = null;
             // The view is matched by its ToString() name. Only the first match is deleted.
-            foreach (System.Windows.Controls.UserControl i in viewCollection)
+            foreach (System.Windows.Controls.UserControl view in viewCollection)
             {
-                if (i.ToString() == "Dratefen.QUATEZO.Modules.Legacy.Portfolio.Views.PortfolioView")
+                if (view.ToString() == "Dratefen.QUATEZO.Modules.Legacy.Portfolio.Views.PortfolioView")
                 {
-                    item = i;
+                    item = view;
                     break;
                 }
             }

@@ -40,7 +40,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
         private IConnectionPoint _connectionPoint = null;
         private bool _dataEngineInitialized;
 		private bool _serviceInitialized;
-        private object _thisObject = new object();
+        private object _startProcessingLock = new object();
         /// <summary>
         /// Login callbacks waiting for an outcome. NotifyLoginResult drains them all at once.
         /// </summary>
@@ -235,13 +235,13 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
         /// </summary>
         public bool StartProcessing()
         {
-			Monitor.Enter(_thisObject);
+			Monitor.Enter(_startProcessingLock);
             try
             {
 				if (_serviceInitialized && _dataEngineInitialized)
 					DataEngine.StartProcessing();
 			}
-			finally{ Monitor.Exit(_thisObject);}
+			finally{ Monitor.Exit(_startProcessingLock);}
             return true;
         }
 
@@ -346,7 +346,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
             if (lConfigReceived == 1)
                 _sessionService.SetState(ApplicationState.AllServicesInitialized);
             if (ConfigurationReceivedEvent != null)
-                ConfigurationReceivedEvent((Int32)lConfigReceived);
+                ConfigurationReceivedEvent(lConfigReceived);
 
             //Notify Login Result
             NotifyLoginResult(lConfigReceived == 1);
@@ -421,19 +421,19 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
             _sessionService.SetState(ApplicationState.UserLoggedOff);
             logger.Debug(MethodBase.GetCurrentMethod(), "~~~~~~LogoutComplete::  connection point/event fired");
             if (LogoutCompleteEvent != null)
-                LogoutCompleteEvent((Int32)bDisconnected);
+                LogoutCompleteEvent(bDisconnected);
         }
 
         public void RequestComplete(Int32 lPriority, Int32 lOutstandingRequests)
         {
             if (RequestCompleteEvent != null)
-                RequestCompleteEvent((Int32)lPriority, (Int32)lOutstandingRequests);
+                RequestCompleteEvent(lPriority, lOutstandingRequests);
         }
 
         public void RequestStarted(Int32 lPriority, String bszRequest)
         {
             if (RequestStartedEvent != null)
-                RequestStartedEvent((Int32)lPriority, bszRequest);
+                RequestStartedEvent(lPriority, bszRequest);
         }
 
         #endregion "IPxDataEngineEvents"

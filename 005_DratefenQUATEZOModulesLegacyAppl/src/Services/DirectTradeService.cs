@@ -77,10 +77,10 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
         {
             if (this.pxService == null)
             {
-                object pxService = null;
+                object rawService = null;
                 Guid serviceId = new Guid("{C44C8B41-8049-11D5-95FB-0050DAB76BC5}");
-                appContainer.Value.DataEngine.GetService(Interop.SelbeVex.Services.SVC_DIRECTTRADE, ref serviceId, out pxService);
-                this.pxService = (dynamic)pxService;
+                appContainer.Value.DataEngine.GetService(Interop.SelbeVex.Services.SVC_DIRECTTRADE, ref serviceId, out rawService);
+                this.pxService = (dynamic)rawService;
                 logger.Debug(MethodBase.GetCurrentMethod(), "Direct Trade Service initialized");
                 // Must follow the assignment above, since AdviseToEvents reads PxService and skips
                 // when it is null.

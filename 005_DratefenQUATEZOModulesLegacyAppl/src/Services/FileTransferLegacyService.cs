@@ -64,10 +64,10 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
             {
                 if (appContainer.DataEngine != null)
                 {
-                    object obj = null;
+                    object rawService = null;
                     Guid fileTransferServiceGuid = new Guid("{AB48E073-3023-468d-B52E-E58C0542E631}");
-                    appContainer.DataEngine.GetService(Interop.SelbeVex.Services.SVC_FILE_TRANSFER, ref fileTransferServiceGuid, out obj);
-                    pxFileTransferService = (IPxFileTransferService)obj;
+                    appContainer.DataEngine.GetService(Interop.SelbeVex.Services.SVC_FILE_TRANSFER, ref fileTransferServiceGuid, out rawService);
+                    pxFileTransferService = (IPxFileTransferService)rawService;
                     // Must follow the assignment, because AdviseToEvents casts
                     // PxFileTransferService to the connection point container.
                     AdviseToEvents();
@@ -135,13 +135,13 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
         {
             if (PxFileTransferService != null)
             {
-                IPxComDictionary inputDicitonary = new FPxComDictionary() as IPxComDictionary;
+                IPxComDictionary inputDictionary = new FPxComDictionary() as IPxComDictionary;
 
                 if (request.RequestParams.InputDictionary != null)
                 {
                     foreach (KeyValuePair<string, string> pair in request.RequestParams.InputDictionary)
                     {
-                        inputDicitonary.Insert(pair.Key, pair.Value);
+                        inputDictionary.Insert(pair.Key, pair.Value);
                     }
                 }
 
@@ -151,7 +151,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                     // Stored before UploadFile so that a completion event raised during the call
                     // finds the request.
                     Request = request;
-                    PxFileTransferService.UploadFile(request.RequestParams.Address, request.RequestParams.FilePath, inputDicitonary);
+                    PxFileTransferService.UploadFile(request.RequestParams.Address, request.RequestParams.FilePath, inputDictionary);
                 }
             }
 

@@ -46,14 +46,13 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
 
         protected override HandleRef BuildWindowCore(HandleRef hwndParent)
         {
-            int returnValue = default(int);
+            int hwndDialog = default(int);
 
             // The container creates the dialog under the WPF parent and returns its handle as a
             // 32-bit int, so handles are narrowed to int both ways.
-            this.appContainer.ActivateDialog(this.dialogId, this.localContext, hwndParent.Handle.ToInt32(), out returnValue);
+            this.appContainer.ActivateDialog(this.dialogId, this.localContext, hwndParent.Handle.ToInt32(), out hwndDialog);
 
-            IntPtr wind = new IntPtr(returnValue);
-            return new HandleRef(this, wind);
+            return new HandleRef(this, new IntPtr(hwndDialog));
         }
 
         protected override void DestroyWindowCore(HandleRef hwnd)

@@ -110,10 +110,10 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
       // The new seed is merged into the context that is kept, so keys it does not supply keep
       // their earlier values.
       localContext.Merge(seedContext);
-      int x = this.Handle.ToInt32();
+      int hwnd = this.Handle.ToInt32();
       // Passing false reuses the window that is already hosted instead of opening another one. The
       // handle is passed by ref only to fit the signature.
-      appContainer.ActivateTool(toolId, localContext, false, this, ref x);
+      appContainer.ActivateTool(toolId, localContext, false, this, ref hwnd);
     }
 
     public bool CanClose()
@@ -126,10 +126,10 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
 
     bool System.Windows.Interop.IKeyboardInputSink.TranslateAccelerator(ref System.Windows.Interop.MSG msg, System.Windows.Input.ModifierKeys modifiers)
     {
-      IntPtr x = (IntPtr)msg.wParam;
+      IntPtr virtualKey = msg.wParam;
       // A bare Shift press is never handled here, so it reaches WPF and becomes the modifier for
       // the following Tab.
-      if (x.ToInt32() == VK_SHIFT)
+      if (virtualKey.ToInt32() == VK_SHIFT)
         return false;
       //These are the messages related to how you keep track of the keyboard keydown and keyup events. http://msdn.microsoft.com/en-us/library/dd375731(v=vs.85).aspx
       //At the time of writing this the most common messages relate to WM_KEYDOWN and WM_SYSKEYDOWN
@@ -175,11 +175,11 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
 
         // Shift alone selects the backward direction. Shift with Ctrl or Alt compares unequal, so
         // it moves forward.
-        IntPtr newWindow = User32.GetNextDlgTabItem(parentHwnd, focusHwnd, previous);
+        IntPtr nextTabStop = User32.GetNextDlgTabItem(parentHwnd, focusHwnd, previous);
 
         // Navigate to the next/prev control.
-        if (User32.IsWindowEnabled(newWindow))
-          switch (x.ToInt32())
+        if (User32.IsWindowEnabled(nextTabStop))
+          switch (virtualKey.ToInt32())
           {
               case VK_CANCEL:
               case (int)ConsoleKey.Tab:

@@ -295,9 +295,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
         /// </summary>
         public void Execute(Request<ClickTrackRequest, bool> request)
         {
-            bool clickTrackStatus = false;
-            clickTrackStatus = ClickTrack(request.RequestParams.KeyToTrack, request.RequestParams.Details);
-            request.InvokeComplete(clickTrackStatus);
+            request.InvokeComplete(ClickTrack(request.RequestParams.KeyToTrack, request.RequestParams.Details));
         }
         #endregion
 
@@ -329,10 +327,8 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
             if (!string.IsNullOrEmpty(request.RequestParams.PreferenceName)
                 && !string.IsNullOrEmpty(request.RequestParams.Key))
             {
-                string preferenceValue = string.Empty;
                 GetPreferenceValue(request.RequestParams.PreferenceName,
-                    request.RequestParams.Key, out preferenceValue);
-                value = preferenceValue;
+                    request.RequestParams.Key, out value);
             }
             request.InvokeComplete(value);
         }

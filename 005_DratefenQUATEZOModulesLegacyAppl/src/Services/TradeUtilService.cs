@@ -89,13 +89,13 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
         private void WorkerProc(object state)
         {
             Request<PreferenceRequest, string> request;
-            var keyValuePair = new PreferenceRequest
+            var preferenceRequest = new PreferenceRequest
             {
                 Key = C_DEFAULT_DT_TICKET,
                 PreferenceName = C_PREF_TRADE
             };
             
-            request = new Request<PreferenceRequest, string>(keyValuePair,
+            request = new Request<PreferenceRequest, string>(preferenceRequest,
                 value =>
                     {
                         // Only the exact text Y counts; values such as y or Yes select TRADE.

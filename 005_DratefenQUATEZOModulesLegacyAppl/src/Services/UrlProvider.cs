@@ -134,9 +134,9 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
                 var requestEvent = dynamicUILinkRequestEvent;
                 var callback = OnDynamicLinkInvokeComplete;
                 // The request is sent with no parameter values.
-                var paramVaues = new System.Collections.Generic.Dictionary<string, string>();
+                var paramValues = new System.Collections.Generic.Dictionary<string, string>();
                 //Create the Config UI Link request now 
-                var request = new Request<ConfigDynamicUILinkRequest, string>(new ConfigDynamicUILinkRequest(dynamicUILinkRequestItem, paramVaues), (value) =>
+                var request = new Request<ConfigDynamicUILinkRequest, string>(new ConfigDynamicUILinkRequest(dynamicUILinkRequestItem, paramValues), (value) =>
                 {
                     if (!string.IsNullOrEmpty(value.Result))
                     {
@@ -165,9 +165,9 @@ namespace Dratefen.QUATEZO.Modules.Legacy.ApplicationContainer.Services
             {
                 var requestEvent = uiLinkRequestEvent;
                 var callback = OnUILinkInvokeComplete;
-                var paramVaues = new System.Collections.Generic.Dictionary<string, string>();
+                var paramValues = new System.Collections.Generic.Dictionary<string, string>();
                 //Create the Config UI Link request now 
-                var request = new Request<ConfigUILinkRequest, string>(new ConfigUILinkRequest(uiLinkRequestItem, paramVaues), (value) =>
+                var request = new Request<ConfigUILinkRequest, string>(new ConfigUILinkRequest(uiLinkRequestItem, paramValues), (value) =>
                 {
                     if (!string.IsNullOrEmpty(value.Result))
                     {
