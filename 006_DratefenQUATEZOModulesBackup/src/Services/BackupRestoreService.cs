@@ -354,9 +354,9 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
 
             string extractedPrefsFilename;
             string extractedDataFilename;
-            bool retVal = this.UnZip(SelectedPath, out extractedPrefsFilename, out extractedDataFilename);
+            bool unzipped = this.UnZip(SelectedPath, out extractedPrefsFilename, out extractedDataFilename);
 
-            if (!retVal || string.IsNullOrEmpty(extractedPrefsFilename))
+            if (!unzipped || string.IsNullOrEmpty(extractedPrefsFilename))
             {
                 return retval;
             }
@@ -408,9 +408,9 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
             {
                 // Transaction
                 trans = db.DbConnection.BeginTransaction();
-                var xe = XDocument.Parse(xml).Elements().Descendants(XName.Get("table"));
+                var tables = XDocument.Parse(xml).Elements().Descendants(XName.Get("table"));
 
-                foreach (var el in xe)
+                foreach (var el in tables)
                 {
                     string table = el.Attribute(XName.Get("name")).Value;
                     string condition;
@@ -420,8 +420,8 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
                     }
 
                     StringBuilder columnnames = new StringBuilder();
-                    var xc = el.Descendants("columns").Descendants("column").Attributes("name").Select(val => QuoteColumnName(val.Value) + ",").ToList();
-                    foreach (var col in xc)
+                    var quotedColumnNames = el.Descendants("columns").Descendants("column").Attributes("name").Select(val => QuoteColumnName(val.Value) + ",").ToList();
+                    foreach (var col in quotedColumnNames)
                     {
                         columnnames.Append(col);
                     }
@@ -429,12 +429,12 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
                     columnnames.Remove(columnnames.Length - 1, 1);
 
                     // Get the rows
-                    var xr = el.Descendants("rows").Descendants("row").Select(val => val).ToList();
+                    var rowElements = el.Descendants("rows").Descendants("row").Select(val => val).ToList();
 
                     string delete = string.Format("DELETE FROM {0} {1}", table, condition);
                     db.Execute(delete, trans);
 
-                    foreach (var r in xr)
+                    foreach (var r in rowElements)
                     {
                         StringBuilder allvaluessql = new StringBuilder();
                         foreach (var attribute in r.Attributes())
@@ -525,9 +525,9 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
                     StringBuilder c = new StringBuilder("<columns>");
                     foreach (DataRow row in schematable.Rows)
                     {
-                        string colname = (string)row[0].ToString();
-                        string colsize = (string)row[2].ToString();
-                        string coltype = (string)row[6].ToString();
+                        string colname = row[0].ToString();
+                        string colsize = row[2].ToString();
+                        string coltype = row[6].ToString();
                         string colattr = "";
                         string colid = string.Format("c{0}", rowcounter.ToString());
 
@@ -671,9 +671,9 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
 
             string extractedDataFilename;
             string extractedPrefsFilename;
-            bool retVal = this.UnZip(SelectedPath, out extractedDataFilename, out extractedPrefsFilename);
+            bool unzipped = this.UnZip(SelectedPath, out extractedDataFilename, out extractedPrefsFilename);
 
-            if (!retVal || string.IsNullOrEmpty(extractedDataFilename))
+            if (!unzipped || string.IsNullOrEmpty(extractedDataFilename))
             {
                 return retval;
             }
@@ -759,9 +759,9 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
 
                 string extractedDataFilename;
                 string extractedPrefsFilename;
-                bool retVal = this.UnZip(SelectedPath, out extractedDataFilename, out extractedPrefsFilename);
+                bool unzipped = this.UnZip(SelectedPath, out extractedDataFilename, out extractedPrefsFilename);
 
-                if (!retVal || string.IsNullOrEmpty(extractedDataFilename))
+                if (!unzipped || string.IsNullOrEmpty(extractedDataFilename))
                 {
                     return retval;
                 }
@@ -861,34 +861,34 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
         /// <returns>Returns the converted string</returns>
         private string ReverseReplaceSpecialChars(string data)
         {
-            StringBuilder temp1 = new StringBuilder(data);
+            StringBuilder text = new StringBuilder(data);
 
-            if (temp1.Length > 0)
+            if (text.Length > 0)
             {
                 if (data.Contains("&amp;"))
                 {
-                    temp1 = temp1.Replace("&amp;", "&");
+                    text = text.Replace("&amp;", "&");
                 }
                 if (data.Contains("&gt;"))
                 {
-                    temp1 = temp1.Replace("&gt;", ">");
+                    text = text.Replace("&gt;", ">");
                 }
                 if (data.Contains("&lt;"))
                 {
-                    temp1 = temp1.Replace("&lt;", "<");
+                    text = text.Replace("&lt;", "<");
                 }
                 if (data.Contains("&quot;"))
                 {
-                    temp1 = temp1.Replace("&quot;", "\"");
+                    text = text.Replace("&quot;", "\"");
                 }
 
                 if (data.Contains("VARIANT_VT_NULL"))
                 {
-                    temp1 = temp1.Replace("VARIANT_VT_NULL", "");
+                    text = text.Replace("VARIANT_VT_NULL", "");
                 }
             }
 
-            return temp1.ToString();
+            return text.ToString();
         }
 
         /// <summary>
@@ -898,29 +898,29 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
         /// <returns>replaced text</returns>
         private string ReplaceSpecialChars(string data)
         {
-            StringBuilder temp1 = new StringBuilder(data);
+            StringBuilder text = new StringBuilder(data);
 
-            if (temp1.Length > 0)
+            if (text.Length > 0)
             {
                 if (data.Contains("&"))
                 {
-                    temp1 = temp1.Replace("&", "&amp;");
+                    text = text.Replace("&", "&amp;");
                 }
                 if (data.Contains(">"))
                 {
-                    temp1 = temp1.Replace(">", "&gt;");
+                    text = text.Replace(">", "&gt;");
                 }
                 if (data.Contains("<"))
                 {
-                    temp1 = temp1.Replace("<", "&lt;");
+                    text = text.Replace("<", "&lt;");
                 }
                 if (data.Contains("\""))
                 {
-                    temp1 = temp1.Replace("\"", "&quot;");
+                    text = text.Replace("\"", "&quot;");
                 }
             }
 
-            return temp1.ToString();
+            return text.ToString();
         }
 
         /// <summary>
@@ -987,7 +987,7 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
             UserInformation user = this.GetCurrentUserInformation();
             if (user != null)
             {
-                user.BackupSchedule = (int)Convert.ToInt16(backupSchedule);
+                user.BackupSchedule = Convert.ToInt16(backupSchedule);
                 user.BackupLast = DateTime.Now.ToString();
             }
         }
@@ -1061,8 +1061,8 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
             }
             string extractedDataFilename;
             string extractedPrefsFilename;
-            bool retVal = this.UnZip(request.RequestParams.SelectedPath, out extractedDataFilename, out extractedPrefsFilename);
-            if (retVal == false || string.IsNullOrEmpty(extractedDataFilename))
+            bool unzipped = this.UnZip(request.RequestParams.SelectedPath, out extractedDataFilename, out extractedPrefsFilename);
+            if (unzipped == false || string.IsNullOrEmpty(extractedDataFilename))
             {
                 request.InvokeComplete(validationResult);
                 return;

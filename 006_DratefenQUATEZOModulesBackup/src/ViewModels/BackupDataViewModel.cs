@@ -353,7 +353,7 @@ namespace Dratefen.QUATEZO.Modules.Backup.ViewModels
                                         // The view is looked up by its full type name string, so
                                         // renaming PasswordView breaks this at run time, not at
                                         // compile time.
-                                        passwordwindow = ClassFactory.CreateInstance<Window>("Dratefen.QUATEZO.Modules.Backup.Views.PasswordView") as Window;
+                                        passwordwindow = ClassFactory.CreateInstance<Window>("Dratefen.QUATEZO.Modules.Backup.Views.PasswordView");
                                         // The context is the channel in both directions:
                                         // "DataBase" goes in and "Password" comes back.
                                         // PasswordViewModel uses the same keys, so their spelling

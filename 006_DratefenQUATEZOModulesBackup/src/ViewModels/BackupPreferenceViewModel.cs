@@ -125,8 +125,8 @@ namespace Dratefen.QUATEZO.Modules.Backup.ViewModels
             // CreateSubKey opens the key if it exists and creates it otherwise, so a first run
             // does not fail. A missing "BackupDir" value comes back as null and falls through to
             // the default folder.
-            RegistryKey HKCU_NG = Registry.CurrentUser.CreateSubKey("SOFTWARE\\Dratefen Investments\\AT-NG\\Configuration");
-            var currentDirectory = (string)HKCU_NG.GetValue("BackupDir");
+            RegistryKey backupDirRegkey = Registry.CurrentUser.CreateSubKey("SOFTWARE\\Dratefen Investments\\AT-NG\\Configuration");
+            var currentDirectory = (string)backupDirRegkey.GetValue("BackupDir");
             if (!string.IsNullOrEmpty(currentDirectory))
             {
                 SelectedPath = currentDirectory;
