@@ -26,9 +26,9 @@ namespace Dratefen.QUATEZO
         {
             try
             {
-                var shellAdapter = ConfigurationManager.AppSettings["ShellContract"];
+                var shellContract = ConfigurationManager.AppSettings["ShellContract"];
                 //create instance of shell contract Application
-                var shell = ClassFactory.CreateInstance<Object>(shellAdapter) as System.Windows.Application;
+                var shell = ClassFactory.CreateInstance<Object>(shellContract) as System.Windows.Application;
                 // If the configured type is not an Application, nothing runs and no error is
                 // shown.
                 if (shell != null)
@@ -141,11 +141,11 @@ namespace Dratefen.QUATEZO
                 ProcArray = System.Diagnostics.Process.GetProcessesByName("QUATEZO");
                 if (ProcArray != null && ProcArray.Length > 0)
                 {
-                    foreach (System.Diagnostics.Process tmp in ProcArray)
+                    foreach (System.Diagnostics.Process process in ProcArray)
                     {
-                        if (tmp.MainWindowHandle.ToInt32() != 0)
+                        if (process.MainWindowHandle.ToInt32() != 0)
                         {
-                            hWnd = tmp.MainWindowHandle;
+                            hWnd = process.MainWindowHandle;
                             break;
                         }
                     }

@@ -82,7 +82,7 @@ namespace Dratefen.QUATEZO.Modules.Commons.Extensions
         {
             // Work on the clone so the caller's object keeps its Symbols and gets no SaveSymbol
             // entry.
-            Context inContext = (Context)inContextParam.Clone();
+            Context inContext = inContextParam.Clone();
 
             string symbol;
             if (inContext.Symbols != null)

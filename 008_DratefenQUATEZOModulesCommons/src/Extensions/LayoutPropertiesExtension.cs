@@ -27,8 +27,8 @@ namespace Dratefen.QUATEZO.Modules.Commons.Extensions
                 }
             }
 
-            Request<LayoutProperties, bool> getRequest = new Request<LayoutProperties, bool>(layoutProps);
-            getRequest.Invoke((IService<LayoutProperties, bool>)storageService);
+            Request<LayoutProperties, bool> saveRequest = new Request<LayoutProperties, bool>(layoutProps);
+            saveRequest.Invoke((IService<LayoutProperties, bool>)storageService);
         }
     }
 }

@@ -38,8 +38,7 @@ namespace Dratefen.QUATEZO.Modules.Commons.Extensions
                 // composition name is used, which may itself be null.
                 if (properties == null && _winConfigService.Value != null)
                 {
-                    WindowPropertyElement configProp = _winConfigService.Value.GetProperty(compositionName);
-                    properties = configProp;
+                    properties = _winConfigService.Value.GetProperty(compositionName);
                 }
                 _layoutService.Value.AddUIComponent(view, properties);
             }

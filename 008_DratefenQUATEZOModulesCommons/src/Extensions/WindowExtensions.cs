@@ -23,18 +23,18 @@ namespace Dratefen.QUATEZO.Modules.Commons.Extensions
             if (window != null)
             {
                 // is this a Tool window?
-                IToolWindow isTool = null;
+                IToolWindow toolWindow = null;
                 if (window is IToolWindow)
-                    isTool = window as IToolWindow;
+                    toolWindow = window as IToolWindow;
                 else if (window.DataContext != null && window.DataContext is IToolWindow)
-                    isTool = window.DataContext as IToolWindow;
+                    toolWindow = window.DataContext as IToolWindow;
 
-                if (isTool != null)
+                if (toolWindow != null)
                 {
                     // Set LocalContext before ActivatePane so the pane activates with the passed
                     // context.
-                    isTool.LocalContext = context;
-                    isTool.ActivatePane();
+                    toolWindow.LocalContext = context;
+                    toolWindow.ActivatePane();
                 }
 
                 // Make sure that the modal window is using the MainWindow as it's owner.  Otherwise, create an unowned
@@ -46,8 +46,8 @@ namespace Dratefen.QUATEZO.Modules.Commons.Extensions
                 // user is done.
                 dialogResult = window.ShowDialog();
 
-                if (isTool != null)
-                    isTool.Deactivate();
+                if (toolWindow != null)
+                    toolWindow.Deactivate();
             }
 
             return dialogResult;

@@ -52,9 +52,8 @@ namespace Dratefen.QUATEZO.Modules.Commons.Utilities
                 System.Windows.Forms.MessageBoxOptions options = (System.Windows.Forms.MessageBoxOptions)TaskModalOption;
                 // These enum casts hold because WPF and Windows Forms use the same Win32 numbers,
                 // e.g. YesNo is 4 in both and a Yes result is 6 in both.
-                System.Windows.Forms.DialogResult fmsgbxResult = System.Windows.Forms.MessageBox.Show(message, caption, (System.Windows.Forms.MessageBoxButtons)buttons,
-                                                                  (System.Windows.Forms.MessageBoxIcon)icon, defButton, options);
-                result = (MessageBoxResult)fmsgbxResult;
+                result = (MessageBoxResult)System.Windows.Forms.MessageBox.Show(message, caption, (System.Windows.Forms.MessageBoxButtons)buttons,
+                                           (System.Windows.Forms.MessageBoxIcon)icon, defButton, options);
             }
             catch (Exception)
             {
