@@ -268,10 +268,10 @@ namespace StreamingNewsFQW
                         symbol = url.Substring(iIndex + 1);
                     }
                     //strip the sequence suffix from the symbol
-                    int iIndexLastColon = symbol.IndexOf("-");
-                    if (iIndexLastColon != -1)
+                    int iIndexDash = symbol.IndexOf("-");
+                    if (iIndexDash != -1)
                     {
-                        symbol = symbol.Substring(0, iIndexLastColon);
+                        symbol = symbol.Substring(0, iIndexDash);
                     }
                     compDictionary.Insert("SYMBOL", symbol);
                     spActivateToolSvc.InvokeHelperTool("QUOTES", (short)0,
@@ -530,8 +530,6 @@ namespace StreamingNewsFQW
                 FloatQtWinBros.Hide();
             }
 
-			string skin = "";
-
 			try
 			{                
                 xmldoc.LoadXml(strNewsStoryXml);
@@ -685,8 +683,7 @@ namespace StreamingNewsFQW
 												exp.Message);
 				m_IPxTrace.PrintCMask(MaskFlags.femfNone, strExp);
 			}
-            skin = CreateHtml(xmldoc, strSymbolList, strNewsType, strSectors);
-			return skin;
+			return CreateHtml(xmldoc, strSymbolList, strNewsType, strSectors);
 		}
 
         /// <summary>
@@ -1458,7 +1455,7 @@ namespace StreamingNewsFQW
                         if (htmlElemTmp != null)
                         {
                             // fix the blue tick hiding
-                            int strIndent;
+                            int iZeroPad;
 
                             string strColor;
                             string strIsInc;
@@ -1478,33 +1475,33 @@ namespace StreamingNewsFQW
                             if (strLast.Contains(CHR_DOT) == true)
                             {
                                 string strDecimalPlace = strLast.Substring(strLast.IndexOf(CHR_DOT) + 1);
-                                strIndent = 4 - strDecimalPlace.Length;
+                                iZeroPad = 4 - strDecimalPlace.Length;
                             }
                             else
                             {
-                                strIndent = 4;
+                                iZeroPad = 4;
                                 strLastSub.Append(CHR_DOT);
                             }
-                            for (int i = strIndent; i > 0; --i)
+                            for (int i = iZeroPad; i > 0; --i)
                             {
                                 strLastSub.Append("0");
                             }
                             strLastSub.Append("</font></b>");
 
-                            strIndent = 0;
+                            iZeroPad = 0;
 
                             strNetChgSub.Append("<b><font color = \"blue\">");
                             if (strNetChange.Contains(CHR_DOT) == true)
                             {
                                 string strDecimalPlace = strNetChange.Substring(strNetChange.IndexOf(CHR_DOT) + 1);
-                                strIndent = 4 - strDecimalPlace.Length;
+                                iZeroPad = 4 - strDecimalPlace.Length;
                             }
                             else
                             {
-                                strIndent = 4;
+                                iZeroPad = 4;
                                 strNetChgSub.Append(CHR_DOT);
                             }
-                            for (int i = strIndent; i > 0; --i)
+                            for (int i = iZeroPad; i > 0; --i)
                             {
                                 strNetChgSub.Append("0");
                             }
@@ -1842,9 +1839,9 @@ namespace StreamingNewsFQW
                     HtmlElementCollection hecCurrency = hecAll.GetElementsByName("currency");
                     if (hecCurrency.Count > 0)
                     {
-                        foreach (HtmlElement hendeTemp in hecCurrency)
+                        foreach (HtmlElement spanElement in hecCurrency)
                         {
-                            hendeTemp.Style = strStyle;
+                            spanElement.Style = strStyle;
                         }
                     }
                 }
@@ -1862,9 +1859,9 @@ namespace StreamingNewsFQW
                     HtmlElementCollection hecKeyword = hecAll.GetElementsByName("keyword");
                     if (hecKeyword.Count > 0)
                     {
-                        foreach (HtmlElement hendeTemp in hecKeyword)
+                        foreach (HtmlElement spanElement in hecKeyword)
                         {
-                            hendeTemp.Style = strStyle;
+                            spanElement.Style = strStyle;
                         }
                     }
                 }

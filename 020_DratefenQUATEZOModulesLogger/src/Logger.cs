@@ -98,8 +98,7 @@ namespace Dratefen.QUATEZO.Modules.Logger
                 mess = exception.InnerException.Message;
             }
 
-            string str = string.Format("{0}\r\n{1}", mess, exception.StackTrace);
-            Log(TraceMask.Err, info, str);
+            Log(TraceMask.Err, info, string.Format("{0}\r\n{1}", mess, exception.StackTrace));
         }
 
         public void Fatal(MethodBase info, string message)
@@ -115,8 +114,7 @@ namespace Dratefen.QUATEZO.Modules.Logger
                 mess = exception.InnerException.Message;
             }
 
-            string str = string.Format("{0}\r\n{1}", mess, exception.StackTrace);
-            Log(TraceMask.Err, info, str);
+            Log(TraceMask.Err, info, string.Format("{0}\r\n{1}", mess, exception.StackTrace));
         }
 
         public void Log(TraceMask mask, MethodBase info, string message)

@@ -152,9 +152,9 @@ namespace Tellevex.Kali.Common.Abstractions {
         /// Writes the payload into the request body, then starts reading the response.
         /// </summary>
         protected void GetRequestStreamCallback<P, R>(IAsyncResult state) {
-            HttpServiceContext<P, R> state10 = state.AsyncState as HttpServiceContext<P, R>;
-            RequestResponseContext context = state10.Context;
-            WebRequest request = state10.Context.WebRequest;
+            HttpServiceContext<P, R> httpContext = state.AsyncState as HttpServiceContext<P, R>;
+            RequestResponseContext context = httpContext.Context;
+            WebRequest request = httpContext.Context.WebRequest;
 
             Stream outStream = null;
             try {
@@ -165,20 +165,20 @@ namespace Tellevex.Kali.Common.Abstractions {
                 outStream.Write(bytes, 0, bytes.Length);
                 outStream.Close();
 
-                request.BeginGetResponse(new AsyncCallback(ResponseCallback<P, R>), state10);
+                request.BeginGetResponse(new AsyncCallback(ResponseCallback<P, R>), httpContext);
             }
             catch (Exception e) {
                 if (outStream != null) {
                     outStream.Dispose();
                 }
                 Logger.Write(LogEntryFactory.ExceptionEntry(e));
-                state10.ExceptionCallback(state10);
+                httpContext.ExceptionCallback(httpContext);
             }
         }
 
         protected void ResponseCallback<P, R>(IAsyncResult state) {
-            HttpServiceContext<P, R> state10 = state.AsyncState as HttpServiceContext<P, R>;
-            RequestResponseContext context = state10.Context;
+            HttpServiceContext<P, R> httpContext = state.AsyncState as HttpServiceContext<P, R>;
+            RequestResponseContext context = httpContext.Context;
 
             // Called inside the try, so a failed response such as an HTTP error status is
             // logged and passed to ExceptionCallback.
@@ -190,11 +190,11 @@ namespace Tellevex.Kali.Common.Abstractions {
                     this.m_responseFilterChain.Process(ref context, true);
                 }
 
-                state10.DataCallback(state10);
+                httpContext.DataCallback(httpContext);
             }
             catch (Exception e) {
                 Logger.Write(LogEntryFactory.ExceptionEntry(e));
-                state10.ExceptionCallback(state10);
+                httpContext.ExceptionCallback(httpContext);
             }
         }
 
@@ -204,10 +204,10 @@ namespace Tellevex.Kali.Common.Abstractions {
         /// </summary>
         protected string GetVal(XElement node, string inp, string def = "") {
             string result = def;
-            var context = node.Descendants(inp).GetEnumerator();
+            var matches = node.Descendants(inp).GetEnumerator();
 
-            if (context.MoveNext() && !string.IsNullOrEmpty(context.Current.Value)) {
-                result = context.Current.Value;
+            if (matches.MoveNext() && !string.IsNullOrEmpty(matches.Current.Value)) {
+                result = matches.Current.Value;
             }
 
             return result;

@@ -130,13 +130,13 @@ namespace Tellevex.Kali.Common.Util {
             ConfigurationDictionary dict = config.GetDictionary("AppModules");
 
             string[] phases;
-            string[] args;
+            string[] modulePaths;
 
             if (dict.TryGetArray("Key", out phases, ModuleSplitter)) {
                 if (phase >= phases.Length) return null;
 
-                if (dict.TryGetArray(phases[phase], out args, ModuleSplitter)) {
-                    foreach (string s in args) {
+                if (dict.TryGetArray(phases[phase], out modulePaths, ModuleSplitter)) {
+                    foreach (string s in modulePaths) {
                         var val = s != null ? s.Trim() : s;
                         if (val != null && val != "")
                             list.Add(val);

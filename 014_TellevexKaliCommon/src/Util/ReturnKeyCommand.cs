@@ -35,11 +35,11 @@ namespace Tellevex.Kali.Common.Util
             {
                 if ((e.NewValue != null) && (e.OldValue == null))
                 {
-                    element.KeyDown += new KeyEventHandler(element_TextChanged);
+                    element.KeyDown += new KeyEventHandler(element_KeyDown);
                 }
                 else if ((e.NewValue == null) && (e.OldValue != null))
                 {
-                    element.KeyDown -= new KeyEventHandler(element_TextChanged);
+                    element.KeyDown -= new KeyEventHandler(element_KeyDown);
                 }
             }
         }
@@ -48,7 +48,7 @@ namespace Tellevex.Kali.Common.Util
         /// Runs on KeyDown and ignores every key but Return. The sender is cast to TextBox and its
         /// Text is the command parameter, so this property is meant for TextBoxes.
         /// </summary>
-        private static void element_TextChanged(object sender, EventArgs ee)
+        private static void element_KeyDown(object sender, EventArgs ee)
         {
             KeyEventArgs e = ee as KeyEventArgs;
 

@@ -24,8 +24,7 @@ namespace Tellevex.Kali.Common.Util
             if (control != null)
             {
                 LayoutServiceFactory layoutServiceFactory = ClassFactory.CreateInstance<LayoutServiceFactory>();
-                Tellevex.Kali.Common.Service.ILayoutService layoutService = layoutServiceFactory.LayoutService;
-                layoutService.DeleteUIComponent(control);
+                layoutServiceFactory.LayoutService.DeleteUIComponent(control);
             }
         }
 

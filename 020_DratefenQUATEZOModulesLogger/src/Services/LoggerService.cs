@@ -132,7 +132,7 @@ namespace Dratefen.QUATEZO.Modules.Logger.Services
         {
             FTrace.SetFileName(lFlags.FileName);
             var lOption = LogOptions.DISABLELOG;
-            int lFlg = 0;
+            int lFlg = DISABLELOG;
             // Both options on gives 2 | 4 = 6, and neither gives 0.
             lFlg |= lFlags.IsDbWindowEnabled ? DBWINDOW : 0;
             lFlg |= lFlags.IsFileEnabled ? FILELOG : 0;

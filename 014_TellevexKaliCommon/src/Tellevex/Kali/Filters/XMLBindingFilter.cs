@@ -47,11 +47,11 @@ namespace Tellevex.Kali.Filters
                     return false;
 
                 // YQL sends the xml in a CDATA tag so we have to remove that ourselves.
-                int xml = data.IndexOf("<?");
+                int xmlStart = data.IndexOf("<?");
                 // Only text before a "<?" found past index 0 is cut. When "<?" is missing or at
                 // the start, the body is parsed as it is.
-                if (xml > 0)
-                    data = data.Substring(xml);
+                if (xmlStart > 0)
+                    data = data.Substring(xmlStart);
                 if (string.IsNullOrEmpty(data))
                     return false;
 
