@@ -8,7 +8,6 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Level2.Views
     /// <summary>
     /// Interaction logic for Level2View.xaml
     /// </summary>
-    /// <UserStoryId>TA_18</UserStoryId>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [Export("Dratefen.QUATEZO.Modules.Legacy.Level2", typeof(UserControl))]
     public partial class Level2View : UserControl
@@ -19,7 +18,6 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Level2.Views
         /// Used MEF for Dependency injection
         /// </summary>
         /// <param name="viewModel">The view model.</param>
-        /// <UserStoryId>TA_18</UserStoryId>
         [System.ComponentModel.Composition.ImportingConstructor]
         public Level2View(Level2ViewModel viewModel)
         {
