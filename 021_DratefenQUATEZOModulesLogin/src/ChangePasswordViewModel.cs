@@ -186,8 +186,8 @@ namespace Dratefen . QUATEZO . Modules . Login . ViewModels
             PasswordStatus passwordStatus = PasswordStatus . NOTVALIDATED;
             // UserId is stored encrypted and is decrypted here before being passed to
             // ValidatePassword alongside UserName.
-            var userName = SimpleCryptString.Decrypt(this . UserId);
-            passwordStatus = LoginHelper . ValidatePassword(this . NewPassword, this . ReEnterNewPassword, this . UserName, userName, string . Empty);
+            var decryptedUserId = SimpleCryptString.Decrypt(this . UserId);
+            passwordStatus = LoginHelper . ValidatePassword(this . NewPassword, this . ReEnterNewPassword, this . UserName, decryptedUserId, string . Empty);
             // The hint is checked only once the password itself passes, so the message reflects
             // the first failure found.
             if (passwordStatus == PasswordStatus . VALID)

@@ -124,8 +124,8 @@ namespace Dratefen . QUATEZO . Modules . Login . ViewModels
             PasswordStatus passwordStatus = PasswordStatus . NOTVALIDATED;
             // UserId holds the user name encrypted. It is decrypted before being passed to
             // ValidatePassword with UserName.
-            var userName = SimpleCryptString.Decrypt(this.UserId);
-            passwordStatus = LoginHelper.ValidatePassword(this . Password, this . ReEnterPassword, this . UserName, userName, string . Empty);
+            var decryptedUserId = SimpleCryptString.Decrypt(this.UserId);
+            passwordStatus = LoginHelper.ValidatePassword(this . Password, this . ReEnterPassword, this . UserName, decryptedUserId, string . Empty);
             // The hint is validated only after the password passes, so the message names the first
             // failure.
             if (passwordStatus == PasswordStatus . VALID)

@@ -91,7 +91,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Sequence
 
             _sessionService.SetUser(null, null);
 
-            var request2 = new Request<UserDB, bool>(new UserDB
+            var openUserRequest = new Request<UserDB, bool>(new UserDB
             {
                 UserInfo = userInfo,
                 FilePassword = filePassword
@@ -115,7 +115,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Sequence
                     CountDown.Signal();
                 }
             });
-            request2.Invoke(_loginService.Value);
+            openUserRequest.Invoke(_loginService.Value);
         }
 
         private void OnLoginComplete(Response<bool> result)

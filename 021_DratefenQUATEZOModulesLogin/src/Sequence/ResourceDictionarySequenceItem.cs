@@ -24,7 +24,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Sequence
     {
         public bool Invoke()
         {
-            bool? result = false;
+            bool result = false;
             ResourceDictionary resDictionary = new ResourceDictionary();
             // A newly constructed dictionary is never null, so this branch always runs.
             if (resDictionary != null)
@@ -35,7 +35,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Sequence
                 Application.Current.Resources.MergedDictionaries.Add(resDictionary);
                 result = true;
             }
-            return (bool)result;
+            return result;
         }
     }
 }

@@ -61,8 +61,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
             RegistryKey lmKey = Registry.LocalMachine.CreateSubKey(keyName, RegistryKeyPermissionCheck.ReadSubTree);
             
             //Getting the path for settings from the registry key
-            var value = (string)lmKey.GetValue("APPSYSDIR");
-            return value;
+            return (string)lmKey.GetValue("APPSYSDIR");
         }
 
 		public static IList<string> GetAuthKeys()

@@ -113,7 +113,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
                 // Subscribing before CloseUser means the completion is caught even if the engine
                 // raises it during CloseUser. Only one pending logout is tracked, because a second
                 // request would overwrite actionrequest.
-                dataEngine.LogoutCompleteEvent += new Action<int>(LogoutCompleteEvent);
+                dataEngine.LogoutCompleteEvent += new Action<int>(OnLogoutComplete);
                 logger.Debug(MethodBase.GetCurrentMethod(), "Trying to Logout...");
                 dataEngine.CloseUser();
             }
@@ -124,17 +124,17 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
             }
         }
 
-        void LogoutCompleteEvent(int obj)
+        void OnLogoutComplete(int resultCode)
         {
-            logger.Info(MethodBase.GetCurrentMethod(), "Logout  - " + obj);
+            logger.Info(MethodBase.GetCurrentMethod(), "Logout  - " + resultCode);
             // The engine reports 1 for success, and any other value completes the request with
             // false. The handler then clears the request and unsubscribes, so each logout
             // completes exactly once.
-            actionrequest.InvokeComplete(obj == 1);
+            actionrequest.InvokeComplete(resultCode == 1);
             actionrequest = null;
             // A new delegate for the same instance and method compares equal, so this removes the
             // handler added in Execute.
-            dataEngine.LogoutCompleteEvent -= new Action<int>(LogoutCompleteEvent);
+            dataEngine.LogoutCompleteEvent -= new Action<int>(OnLogoutComplete);
         }
 
         #endregion
@@ -211,14 +211,14 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
                             propertyElement.Title = "Dratefen.com";
                             propertyElement.IsLinked = false;
                             propertyElement.Name = linkKey;
-                            string urlKey = string.Empty;
-                            UrlHelper.DecodeUrl(reader["link_value"].ToString(), out urlKey);
-                            propertyElement.UrlSeed = urlKey;
-                            if (linkKey.StartsWith("RS_") || linkKey.StartsWith("RESEARCH") || urlKey.Contains("research"))
+                            string url = string.Empty;
+                            UrlHelper.DecodeUrl(reader["link_value"].ToString(), out url);
+                            propertyElement.UrlSeed = url;
+                            if (linkKey.StartsWith("RS_") || linkKey.StartsWith("RESEARCH") || url.Contains("research"))
                             {
                                 propertyElement.ContractName = "Dratefen.QUATEZO.Modules.ResearchBrowser";
                                 propertyElement.Title = "Research";
-                                if (urlKey.Contains("@SYMBOL@"))
+                                if (url.Contains("@SYMBOL@"))
                                 {
                                     propertyElement.IsLinkable = true;
                                     propertyElement.IsSeedWithSecurity = true;
@@ -228,7 +228,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
                             {
                                 propertyElement.ContractName = "Dratefen.QUATEZO.Modules.ComplexBrowser";
                                 propertyElement.Title = "Dratefen.com";
-                                if (urlKey.Contains("@SYMBOL@"))
+                                if (url.Contains("@SYMBOL@"))
                                 {
                                     propertyElement.IsLinkable = false;
                                     propertyElement.IsSeedWithSecurity = true;
@@ -254,18 +254,18 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
                             // with the bare path.
                             if (linkKey.Equals("RESEARCH2_URL"))
                             {
-                                serverUrl = urlKey;
+                                serverUrl = url;
                             }
                             if (linkKey.Equals("PERSONAL_URL"))
                             {
-                                personalSiteUrl = urlKey;
+                                personalSiteUrl = url;
                             }
                             if (linkKey.Equals("OPTIONS_SIMPLE_SCREENER_URL"))
                             {
                                 // This keeps the URL up to and including the first ".com", so
                                 // "abc.com/x/y" gives "abc.com". If ".com" is absent, IndexOf
                                 // returns -1 and only the first three characters are kept.
-                                mirroredServerUrl = urlKey.Substring(0, urlKey.IndexOf(".com") + 4);
+                                mirroredServerUrl = url.Substring(0, url.IndexOf(".com") + 4);
                             }
                             WindowConfigService.AddProperty(propertyElement.Name, propertyElement);
                         }

@@ -88,7 +88,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
 
         private const string insertNewNUASQL = "INSERT INTO PxNasdaqAgreement (non_professional, subscriber, signature, agent_name, agent_title, agree_date, agree_version, sent_to_back_end) " + "VALUES ('','','','','','','','N')";
 
-        private const string deleteCurerntUserSQL = "DELETE FROM Authentication WHERE user_name = '{0}'";
+        private const string deleteCurrentUserSQL = "DELETE FROM Authentication WHERE user_name = '{0}'";
 
         #endregion Sql
         #endregion Members
@@ -665,14 +665,14 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
             bool ret = false;
             try
             {
-                string oldFilename = string.Format(@"{0}\{1}", DataDirPath, fileName);
-                string newFilename = string.Format(@"{0}\new{1}", DataDirPath, fileName);
+                string dataFileName = string.Format(@"{0}\{1}", DataDirPath, fileName);
+                string newFileName = string.Format(@"{0}\new{1}", DataDirPath, fileName);
                 string oldFileName = string.Format(@"{0}\old{1}", DataDirPath, fileName);
-                string oldConnString = string.Format(connStringJetFormat, oldFilename);
-                string newConnString = string.Format(connStringJetWriteWithPwdFormat, newFilename, password);
+                string oldConnString = string.Format(connStringJetFormat, dataFileName);
+                string newConnString = string.Format(connStringJetWriteWithPwdFormat, newFileName, password);
 
                 // COpy to new file with password
-                if (InvokeJRO(oldConnString, newConnString) && SwapDBFiles(oldFilename, oldFileName, newFilename))
+                if (InvokeJRO(oldConnString, newConnString) && SwapDBFiles(dataFileName, oldFileName, newFileName))
                 {
                     // update the authentication database hash for the implied changes
                     UpdateHashandHint(userName, password, hint);
@@ -721,7 +721,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
             try
             {
                 transaction = authConnection.DbConnection.BeginTransaction();
-                string sql = string.Format(deleteCurerntUserSQL, ReplaceSpecialChars(user.Name));
+                string sql = string.Format(deleteCurrentUserSQL, ReplaceSpecialChars(user.Name));
                 int result = authConnection.Execute(sql, transaction);
                 if (result == 1)
                 {

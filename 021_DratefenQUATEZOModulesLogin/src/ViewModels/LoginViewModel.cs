@@ -94,11 +94,11 @@ namespace Dratefen.QUATEZO.Modules.Login.ViewModels
                 // accepted. Any other ID must be 6 to 15 characters and made only of letters or
                 // digits. The character check below runs on the input with its hyphens, so
                 // "AB-12345" fails while "AB12345" passes.
-                if (noHyphen.Length == 9 && InvalidCharacter(noHyphen, SearchType.Numeric))
+                if (noHyphen.Length == 9 && HasOnlyValidCharacters(noHyphen, SearchType.Numeric))
                     return true;
                 if (noHyphen.Length < 6 || noHyphen.Length > 15)
                     return false;
-                if (!InvalidCharacter(ssn, SearchType.Alphanumeric))
+                if (!HasOnlyValidCharacters(ssn, SearchType.Alphanumeric))
                     return false;
                 return true;
             }
@@ -110,7 +110,7 @@ namespace Dratefen.QUATEZO.Modules.Login.ViewModels
         /// empty string returns true. char.IsNumber also accepts Unicode numeric characters beyond
         /// 0-9.
         /// </summary>
-        private bool InvalidCharacter(String data, SearchType type)
+        private bool HasOnlyValidCharacters(String data, SearchType type)
         {
             for (int i = 0; i <= data.Length - 1; i++)
             {
@@ -511,7 +511,7 @@ namespace Dratefen.QUATEZO.Modules.Login.ViewModels
         private void ExecuteLoginCommand()
         {
             isInvalidPin = false;
-            var errorMessage = "Add New User Error";
+            var errorCaption = "Add New User Error";
             try
             {
                 
@@ -522,7 +522,7 @@ namespace Dratefen.QUATEZO.Modules.Login.ViewModels
                     {
                         EnableValidation = true;
                         NewSSN = "";
-                        ShowError(Resources.Invalid_SSNOrCustomerId, errorMessage);
+                        ShowError(Resources.Invalid_SSNOrCustomerId, errorCaption);
                         return;
                     }
                     else
@@ -535,7 +535,7 @@ namespace Dratefen.QUATEZO.Modules.Login.ViewModels
                             // invalid flag and raises PropertyChanged. The bound field then
                             // re-queries the indexer now that validation is on.
                             NewSSN = NewSSN;
-                            ShowError(Resources.Invalid_SSNOrCustomerId, errorMessage);
+                            ShowError(Resources.Invalid_SSNOrCustomerId, errorCaption);
                             return;
                         }
                     }
@@ -543,7 +543,7 @@ namespace Dratefen.QUATEZO.Modules.Login.ViewModels
                     if (string.IsNullOrEmpty(UserPin))
                     {
                         UserPin = "";
-                        ShowError(Resources.Invalid_Pin, errorMessage);
+                        ShowError(Resources.Invalid_Pin, errorCaption);
                         return;
                     }
                     else
@@ -552,7 +552,7 @@ namespace Dratefen.QUATEZO.Modules.Login.ViewModels
                         if (!isValidPin)
                         {
                             UserPin = UserPin;
-                            ShowError(Resources.Invalid_Pin, errorMessage);
+                            ShowError(Resources.Invalid_Pin, errorCaption);
                             return;
                         }
                     }
@@ -561,7 +561,7 @@ namespace Dratefen.QUATEZO.Modules.Login.ViewModels
                     {
                         EnableValidation = true;
                         NewUserName = "";
-                        ShowError(Resources.Invalid_UserName, errorMessage);
+                        ShowError(Resources.Invalid_UserName, errorCaption);
                         return;
                     }
                     if (userAuthService.UserList.Contains(NewUserName))
@@ -569,7 +569,7 @@ namespace Dratefen.QUATEZO.Modules.Login.ViewModels
                         EnableValidation = true;
                         isInvalidUserName = true;
                         OnPropertyChanged("NewUserName");
-                        ShowError(Resources.Duplicate_Username, errorMessage);
+                        ShowError(Resources.Duplicate_Username, errorCaption);
                         return;
                     }
 
@@ -577,22 +577,22 @@ namespace Dratefen.QUATEZO.Modules.Login.ViewModels
                     // password field has text; with both empty the user is added without one.
                     if (!(string.IsNullOrEmpty(Password) && (string.IsNullOrEmpty(ReEnterPassword))))
                     {
-                        var valid = LoginHelper.ValidatePassword(Password, ReEnterPassword, NewUserName, UserPin, NewSSN);
-                        if (valid != PasswordStatus.VALID)
+                        var passwordStatus = LoginHelper.ValidatePassword(Password, ReEnterPassword, NewUserName, UserPin, NewSSN);
+                        if (passwordStatus != PasswordStatus.VALID)
                         {
-                            ShowError(LoginHelper.GetPasswordErrorMessage(valid), errorMessage);
+                            ShowError(LoginHelper.GetPasswordErrorMessage(passwordStatus), errorCaption);
                             Password = "";
                             ReEnterPassword = "";
                             return;
                         }
                         // The hint is checked only after the password has passed, and it is
                         // checked against that password.
-                        if (valid == PasswordStatus.VALID)
+                        if (passwordStatus == PasswordStatus.VALID)
                         {
-                            var hintvalid = LoginHelper.ValidateHint(Password, PasswordHint);
-                            if (hintvalid != PasswordStatus.VALID)
+                            var hintStatus = LoginHelper.ValidateHint(Password, PasswordHint);
+                            if (hintStatus != PasswordStatus.VALID)
                             {
-                                ShowError(LoginHelper.GetPasswordErrorMessage(hintvalid), errorMessage);
+                                ShowError(LoginHelper.GetPasswordErrorMessage(hintStatus), errorCaption);
                                 return;
                             }
                         }
@@ -876,14 +876,13 @@ Please exit Active Trader Pro before installing.", "Login Error", MessageBoxButt
                 // Only a confirmed dialog continues; false or null cancels.
                 if (dialogResult.GetValueOrDefault() && dialogResult.HasValue)
                 {
-                    var data = createPasswordWindow.DataContext as CreatePasswordViewModel;
-                    if (data != null)
+                    if (createPasswordContext != null)
                     {
                         var request = new UserDetailRequest
                         {
                             Action = UserAction.AddPassword,
                             CurrentUser = new User { Name = SelectedUser },
-                            NewUser = new User { Name = SelectedUser, Password = data.Password, Hint = data.PasswordHint }
+                            NewUser = new User { Name = SelectedUser, Password = createPasswordContext.Password, Hint = createPasswordContext.PasswordHint }
                         };
 
                         var serviceRequest = new Request<UserDetailRequest, LoginValidation>(request, (result) =>
@@ -928,14 +927,13 @@ Enter this password each time you log in.";
                         var dialogResult = changePasswordWindow.ShowDialog();
                         if (dialogResult.GetValueOrDefault() && dialogResult.HasValue)
                         {
-                            var data = changePasswordWindow.DataContext as ChangePasswordViewModel;
-                            if (data != null)
+                            if (changePasswordContext != null)
                             {
                                 var request = new UserDetailRequest
                                 {
                                     Action = UserAction.ChangePassword,
-                                    CurrentUser = new User { Name = SelectedUser, Password = data.CurrentPassword },
-                                    NewUser = new User { Name = SelectedUser, Password = data.NewPassword, Hint = data.PasswordHint }
+                                    CurrentUser = new User { Name = SelectedUser, Password = changePasswordContext.CurrentPassword },
+                                    NewUser = new User { Name = SelectedUser, Password = changePasswordContext.NewPassword, Hint = changePasswordContext.PasswordHint }
                                 };
 
                                 var loginRequest = new Request<UserDetailRequest, LoginValidation>(request, (result) =>
@@ -980,13 +978,12 @@ Enter this password each time you log in.";
                         var dialogResult = removePasswordWindow.ShowDialog();
                         if (dialogResult.GetValueOrDefault() && dialogResult.HasValue)
                         {
-                            var data = removePasswordWindow.DataContext as RemovePasswordViewModel;
-                            if (data != null)
+                            if (removePasswordContext != null)
                             {
                                 var request = new UserDetailRequest
                                 {
                                     Action = UserAction.RemovePassword,
-                                    CurrentUser = new User { Name = SelectedUser, Password = data.Password },
+                                    CurrentUser = new User { Name = SelectedUser, Password = removePasswordContext.Password },
                                     NewUser = new User { }
                                 };
 

@@ -166,10 +166,10 @@ namespace Dratefen.QUATEZO.Modules.Login.ViewModels
                     }
                 }
 
-                var servers = _userAuthService.UserInformationList;
+                var users = _userAuthService.UserInformationList;
                 // First() throws when no entry has this user name. That exception reaches the
                 // catch below, which logs it and shows the error.
-                var user = servers.Where(details => details.UserName == CurrentUser).First();
+                var user = users.Where(details => details.UserName == CurrentUser).First();
                 var userLogin = new UserLogin();
                 userLogin.UserInfo = user;
                 userLogin.UserPin = UserPin;
