@@ -130,7 +130,7 @@ namespace Dratefen.QUATEZO.Modules.Purge.ViewModels
                 {
                     // Defaults to the Dratefen date. The local date is used only when no Dratefen
                     // time is available.
-                    SelectedDate = (DateTime)_dratefenTime.Value.Date;
+                    SelectedDate = _dratefenTime.Value.Date;
                 }
                 else
                 {

@@ -282,9 +282,9 @@ namespace Dratefen.QUATEZO.Modules.Legacy.News.Services
         /// <summary>
         /// Interval changes affect only PreferredMode. CurrentMode follows status updates alone.
         /// </summary>
-        public void NewsUpdateIntervalChanged(tagNewsUpdateInterval newStatus)
+        public void NewsUpdateIntervalChanged(tagNewsUpdateInterval newInterval)
         {
-            SetPreferredMode((int)newStatus);
+            SetPreferredMode((int)newInterval);
         }
 
         public void SymbolTranslationFailed(string szSymbols, string szErrorCode, string szErrorDesc)

@@ -126,12 +126,12 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Portfolio.Services
             }
         }
 
-        private Action<PortfolioNotifyTypes, string> _portfolioServieUpdateEvent;
+        private Action<PortfolioNotifyTypes, string> _portfolioServiceUpdateEvent;
 
         public event Action<PortfolioNotifyTypes, string> PortfolioServiceUpdateEvent
         {
-            add { _portfolioServieUpdateEvent += value; }
-            remove { _portfolioServieUpdateEvent -= value; }
+            add { _portfolioServiceUpdateEvent += value; }
+            remove { _portfolioServiceUpdateEvent -= value; }
         }
 
         /// <summary>
@@ -146,9 +146,9 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Portfolio.Services
                 RefreshAccounts();
             }
 
-            if (_portfolioServieUpdateEvent != null)
+            if (_portfolioServiceUpdateEvent != null)
             {
-                _portfolioServieUpdateEvent((PortfolioNotifyTypes) ehint, acctNum);
+                _portfolioServiceUpdateEvent((PortfolioNotifyTypes) ehint, acctNum);
             }
         }
 

@@ -150,8 +150,6 @@ namespace Dratefen.QUATEZO.Modules.OptionTraderPro.Services
         
         private void CheckIfSoftwareInstalled()
         {
-            bool result = false;
-            
             try
             {
                 Model.IsInstalled = false;
@@ -162,9 +160,7 @@ namespace Dratefen.QUATEZO.Modules.OptionTraderPro.Services
                     object value = otpInstallerRegistryKey.GetValue(InstalledValue);
                     if (value != null)
                     {
-                        string strValue = value.ToString();
-                        result = strValue.Equals("true", StringComparison.InvariantCultureIgnoreCase);
-                        Model.IsInstalled = result;
+                        Model.IsInstalled = value.ToString().Equals("true", StringComparison.InvariantCultureIgnoreCase);
                     }
                 }
             }

@@ -131,12 +131,12 @@ namespace Dratefen.QUATEZO.Modules.OptionTraderPro.ViewModels
                 {
                     // The bool service call performs the download and install; its callback runs
                     // when that finishes.
-                    var request = new Request<object, bool>(null, value1 =>
+                    var request = new Request<object, bool>(null, installResponse =>
                                                                       {
                                                                       // Launches only if the service reports success and
                                                                       // the model also shows the tool installed. Either
                                                                       // one failing gives the install-failed message.
-                                                                      if (value1.Result && Model.IsInstalled)
+                                                                      if (installResponse.Result && Model.IsInstalled)
                                                                       {
                                                                           _optionTraderProService.Value.LaunchApplication();
                                                                           DialogResult = true;

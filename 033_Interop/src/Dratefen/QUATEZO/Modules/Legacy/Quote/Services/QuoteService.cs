@@ -113,8 +113,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Services
                 // Events must be advised right after the service is obtained, or no engine
                 // callback reaches the handlers below.
                 AdviseToEvents();
-                var x = MethodBase.GetCurrentMethod();
-                Logger.Value.Debug(x, "Quote Service initialized");
+                Logger.Value.Debug(MethodBase.GetCurrentMethod(), "Quote Service initialized");
             }
 
             // Runs on every Initialize, not only the first, so a repeated Initialize re-reads the
@@ -136,8 +135,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Services
                 // finalization.
                 UnadviseToEvents();
                 _quotesService = null;
-                var x = MethodBase.GetCurrentMethod();
-                Logger.Value.Debug(x, "Quote Service disposed");
+                Logger.Value.Debug(MethodBase.GetCurrentMethod(), "Quote Service disposed");
             }
 
             // The reset runs even when no service exists, so calling this twice, or before
@@ -158,10 +156,10 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Services
             // would then be left with no cookie to unadvise it.
             if (_connectionPoint == null)
             {
-                var canConnect = (IConnectionPointContainer)QuotesService;
-                Guid iconn = typeof(IPxQuoteServiceEvents).GUID;
+                var connectionPointContainer = (IConnectionPointContainer)QuotesService;
+                Guid iid = typeof(IPxQuoteServiceEvents).GUID;
 
-                canConnect.FindConnectionPoint(ref iconn, out _connectionPoint);
+                connectionPointContainer.FindConnectionPoint(ref iid, out _connectionPoint);
                 // The engine calls back into this object through the IPxQuoteServiceEvents handler
                 // methods. The cookie returned here is the only handle Unadvise accepts.
                 _connectionPoint.Advise(this, out _adviseCookie);
@@ -257,9 +255,8 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Services
         /// </summary>
         public void QuoteTableUpdate()
         {
-            var x = MethodBase.GetCurrentMethod();
             // Every engine callback is logged at debug level before subscribers run.
-            Logger.Value.Debug(x, "~~~~~~QuoteTableUpdate::  connection point/event fired");
+            Logger.Value.Debug(MethodBase.GetCurrentMethod(), "~~~~~~QuoteTableUpdate::  connection point/event fired");
 
             if (QuoteTableUpdateEvent != null)
             {
@@ -273,8 +270,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Services
         /// </summary>
         public void QuoteTableUpdateComplete()
         {
-            var x = MethodBase.GetCurrentMethod();
-            Logger.Value.Debug(x, "~~~~~~QuoteTableUpdateComplete::  connection point/event fired");
+            Logger.Value.Debug(MethodBase.GetCurrentMethod(), "~~~~~~QuoteTableUpdateComplete::  connection point/event fired");
 
             if (QuoteTableUpdateCompleteEvent != null)
             {
@@ -287,8 +283,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Services
         /// </summary>
         public void ReadyToStream(int cookie, int result)
         {
-            var x = MethodBase.GetCurrentMethod();
-            Logger.Value.Debug(x, "~~~~~~ReadyToStream::  connection point/event fired");
+            Logger.Value.Debug(MethodBase.GetCurrentMethod(), "~~~~~~ReadyToStream::  connection point/event fired");
 
             if (ReadyToStreamEvent != null)
             {
@@ -301,8 +296,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Services
         /// </summary>
         public void StreamingStatus(StreamingStatusCodes statusCode)
         {
-            var x = MethodBase.GetCurrentMethod();
-            Logger.Value.Debug(x, "~~~~~~StreamingStatus::  connection point/event fired");
+            Logger.Value.Debug(MethodBase.GetCurrentMethod(), "~~~~~~StreamingStatus::  connection point/event fired");
 
             //Determine our status & mode based upon the events fired.
 
@@ -349,8 +343,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Services
         /// </summary>
         public void QuoteUpdateIntervalChanged(QuoteUpdateInterval newInterval)
         {
-            var x = MethodBase.GetCurrentMethod();
-            Logger.Value.Debug(x, "~~~~~~QuoteUpdateIntervalChanged::  connection point/event fired");
+            Logger.Value.Debug(MethodBase.GetCurrentMethod(), "~~~~~~QuoteUpdateIntervalChanged::  connection point/event fired");
 
             // newInterval is not mapped directly. PreferredMode is re-read from the stored
             // preference, and newInterval is only forwarded to subscribers.
@@ -408,8 +401,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Services
             }
             catch (Exception exception)
             {
-                var x = MethodBase.GetCurrentMethod();
-                Logger.Value.Error(x, exception);
+                Logger.Value.Error(MethodBase.GetCurrentMethod(), exception);
                 return false;
             }
 
@@ -430,8 +422,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Services
             }
             catch (Exception exception)
             {
-                var x = MethodBase.GetCurrentMethod();
-                Logger.Value.Error(x, exception);
+                Logger.Value.Error(MethodBase.GetCurrentMethod(), exception);
                 return false;
             }
 
@@ -452,8 +443,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Services
             }
             catch (Exception exception)
             {
-                var x = MethodBase.GetCurrentMethod();
-                Logger.Value.Error(x, exception);
+                Logger.Value.Error(MethodBase.GetCurrentMethod(), exception);
             }
         }
 
@@ -490,8 +480,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Services
             }
             catch (Exception exception)
             {
-                var x = MethodBase.GetCurrentMethod();
-                Logger.Value.Error(x, exception);
+                Logger.Value.Error(MethodBase.GetCurrentMethod(), exception);
             }
         }
 
@@ -512,8 +501,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Services
             }
             catch (Exception exception)
             {
-                var x = MethodBase.GetCurrentMethod();
-                Logger.Value.Error(x, exception);
+                Logger.Value.Error(MethodBase.GetCurrentMethod(), exception);
                 return false;
             }
             return true;
@@ -533,8 +521,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Services
             }
             catch (Exception exception)
             {
-                var x = MethodBase.GetCurrentMethod();
-                Logger.Value.Error(x, exception);
+                Logger.Value.Error(MethodBase.GetCurrentMethod(), exception);
             }
         }
 
@@ -618,8 +605,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Services
             }
             catch (Exception exception)
             {
-                var x = MethodBase.GetCurrentMethod();
-                Logger.Value.Error(x, exception);
+                Logger.Value.Error(MethodBase.GetCurrentMethod(), exception);
             }
             return streamingServer;
         }
@@ -643,8 +629,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.Quote.Services
             }
             catch (Exception exception)
             {
-                var x = MethodBase.GetCurrentMethod();
-                Logger.Value.Error(x, exception);
+                Logger.Value.Error(MethodBase.GetCurrentMethod(), exception);
             }
             return hostString;
         }
