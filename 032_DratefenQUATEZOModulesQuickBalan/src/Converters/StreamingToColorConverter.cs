@@ -18,9 +18,9 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Converters
         {
             // New brushes on every call, so reassigning the unchanged brush below never touches
             // the colour constants.
-            Brush lUnchangedColor = new SolidColorBrush(Color.FromArgb(255, 255, 255, 255));
+            Brush lResultColor = new SolidColorBrush(Color.FromArgb(255, 255, 255, 255));
             Brush lIncreaseColor = new SolidColorBrush(Color.FromArgb(255, 91, 192, 0));
-            Brush lDecraseColor = new SolidColorBrush(Color.FromArgb(255, 241, 17, 17));
+            Brush lDecreaseColor = new SolidColorBrush(Color.FromArgb(255, 241, 17, 17));
 
             QBTField lField = null;
 
@@ -42,15 +42,15 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Converters
                     double lCompare = lNewValue - lOldValue;
                     if (lCompare > 0)
                     {
-                        lUnchangedColor = lIncreaseColor;
+                        lResultColor = lIncreaseColor;
                     }
                     else if (lCompare < 0)
                     {
-                        lUnchangedColor = lDecraseColor;
+                        lResultColor = lDecreaseColor;
                     }
                 }
             }
-            return lUnchangedColor;
+            return lResultColor;
         }
 
         // No need to implement converting back on a one-way binding 

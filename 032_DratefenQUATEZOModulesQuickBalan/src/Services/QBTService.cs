@@ -179,7 +179,7 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
         private const string C_RAPID_BALANCE = "RAPID_BALANCE";
 
         /// <summary>
-        /// "REAL_" prefixes a column name to read its real-time value (see IsRTColumn). In rapid
+        /// "REAL_" prefixes a column name to read its real-time value (see GetRTColumnPrefix). In rapid
         /// non-real-time rebuilds, "E." prefixes the margin equity columns and "B." the
         /// in-the-money column.
         /// </summary>
@@ -463,9 +463,9 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
                     var requestquery = new RequestQuery(requestQueryDict);
                     positionRequest = new Request<RequestQuery, IList<Position>>(
                         requestquery,
-                        resPositions1 =>
+                        fallbackPositions =>
                         {
-                            _positions = resPositions1.Result;
+                            _positions = fallbackPositions.Result;
                             if (_positions != null)
                             {
                                 // Any position with AssetCategory "11" or "12" sets
@@ -514,7 +514,7 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
                             accInfoDict.SafeAdd(CB_ACCT_NUM, QbtModel.AccountNumber);
                             accInfoDict.SafeAdd(CB_SHAPECONTEXT, CB_QB);
                             var requestQuery = new RequestQuery(accInfoDict);
-                            var balanceRequest1 = new Request<RequestQuery, Balances>(
+                            var fallbackBalanceRequest = new Request<RequestQuery, Balances>(
                                 requestQuery,
                                 resBalReq =>
                                 {
@@ -522,7 +522,7 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
                                     ReadBalances(request, resBalReq);
                                 }
                                 );
-                            balanceRequest1.Invoke(_balancesService);
+                            fallbackBalanceRequest.Invoke(_balancesService);
                         }
                         else
                         {
@@ -554,8 +554,7 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
                     // stored "250.00" is passed as -250.0. Every handler that calls
                     // SetAccountBalancesData does the same negation.
                     dblNetTradeDateBalances = -1.0 * dblNetTradeDateBalances;
-                    var currPrefName = _currAccPrefName;
-                    BuildColumnsList(currPrefName, () =>
+                    BuildColumnsList(_currAccPrefName, () =>
                         {
                             // Set before the rebuild, so StateNotStreaming and the real-time
                             // handlers, which all require _isAcctAvailable, start accepting this
@@ -839,11 +838,11 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
                             toolTipStringBuilder.Append(strRTTimeStamp);
                         }
                         //From the Rapid Response
-                        else if (_isQBUpdate && !string.IsNullOrEmpty(IsRapidColumn(_lstColumns[index])))
+                        else if (_isQBUpdate && !string.IsNullOrEmpty(GetRapidColumnPrefix(_lstColumns[index])))
                         {
                             toolTipStringBuilder.Append(strRTTimeStamp);
                         }
-                        else if (string.IsNullOrEmpty(IsRTColumn(_lstColumns[index])))
+                        else if (string.IsNullOrEmpty(GetRTColumnPrefix(_lstColumns[index])))
                         {
                             toolTipStringBuilder.Append(strLatestBalTimestamp);
                         }
@@ -984,11 +983,11 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
                                     strRapidNonRTColumns.Append(CB_COMMA);
                                     strRapidRTColumns.Append(CB_COMMA);
                                 }
-                                strRTColumns.Append(IsRTColumn(_lstColumns[i]));
+                                strRTColumns.Append(GetRTColumnPrefix(_lstColumns[i]));
                                 strRTColumns.Append(_lstColumns[i]);
 
                                 //Only RAPID columns
-                                if (!string.IsNullOrEmpty(IsRapidColumn(_lstColumns[i])))
+                                if (!string.IsNullOrEmpty(GetRapidColumnPrefix(_lstColumns[i])))
                                 {
                                     strRapidNonRTColumns.Append(_lstColumns[i]);
                                     strRapidRTColumns.Append(_lstColumns[i]);
@@ -997,7 +996,7 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
                                 {
                                     //Append the rest of the columns
                                     strRapidNonRTColumns.Append(_lstColumns[i]);
-                                    strRapidRTColumns.Append(IsRTColumn(_lstColumns[i]));
+                                    strRapidRTColumns.Append(GetRTColumnPrefix(_lstColumns[i]));
                                     strRapidRTColumns.Append(_lstColumns[i]);
                                 }
                             }
@@ -1028,10 +1027,10 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
                                     }
                                     strColumns.Append(C_DEFAULT_MARGIN_COLUMNS_MAP[i]);
 
-                                    strRTColumns.Append(IsRTColumn(C_DEFAULT_MARGIN_COLUMNS_MAP[i]));
+                                    strRTColumns.Append(GetRTColumnPrefix(C_DEFAULT_MARGIN_COLUMNS_MAP[i]));
                                     strRTColumns.Append(C_DEFAULT_MARGIN_COLUMNS_MAP[i]);
 
-                                    if (!string.IsNullOrEmpty(IsRapidColumn(C_DEFAULT_MARGIN_COLUMNS_MAP[i])))
+                                    if (!string.IsNullOrEmpty(GetRapidColumnPrefix(C_DEFAULT_MARGIN_COLUMNS_MAP[i])))
                                     {
                                         strRapidNonRTColumns.Append(C_DEFAULT_MARGIN_COLUMNS_MAP[i]);
                                         strRapidRTColumns.Append(C_DEFAULT_MARGIN_COLUMNS_MAP[i]);
@@ -1039,7 +1038,7 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
                                     else
                                     {
                                         strRapidNonRTColumns.Append(C_DEFAULT_MARGIN_COLUMNS_MAP[i]);
-                                        strRapidRTColumns.Append(IsRTColumn(C_DEFAULT_MARGIN_COLUMNS_MAP[i]));
+                                        strRapidRTColumns.Append(GetRTColumnPrefix(C_DEFAULT_MARGIN_COLUMNS_MAP[i]));
                                         strRapidRTColumns.Append(C_DEFAULT_MARGIN_COLUMNS_MAP[i]);
                                     }
                                 }
@@ -1061,10 +1060,10 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
                                     }
                                     strColumns.Append(C_DEFAULT_CASH_COLUMNS_MAP[i]);
 
-                                    strRTColumns.Append(IsRTColumn(C_DEFAULT_CASH_COLUMNS_MAP[i]));
+                                    strRTColumns.Append(GetRTColumnPrefix(C_DEFAULT_CASH_COLUMNS_MAP[i]));
                                     strRTColumns.Append(C_DEFAULT_CASH_COLUMNS_MAP[i]);
 
-                                    if (!string.IsNullOrEmpty(IsRapidColumn(C_DEFAULT_CASH_COLUMNS_MAP[i])))
+                                    if (!string.IsNullOrEmpty(GetRapidColumnPrefix(C_DEFAULT_CASH_COLUMNS_MAP[i])))
                                     {
                                         strRapidNonRTColumns.Append(C_DEFAULT_CASH_COLUMNS_MAP[i]);
                                         strRapidRTColumns.Append(C_DEFAULT_CASH_COLUMNS_MAP[i]);
@@ -1072,7 +1071,7 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
                                     else
                                     {
                                         strRapidNonRTColumns.Append(C_DEFAULT_CASH_COLUMNS_MAP[i]);
-                                        strRapidRTColumns.Append(IsRTColumn(C_DEFAULT_CASH_COLUMNS_MAP[i]));
+                                        strRapidRTColumns.Append(GetRTColumnPrefix(C_DEFAULT_CASH_COLUMNS_MAP[i]));
                                         strRapidRTColumns.Append(C_DEFAULT_CASH_COLUMNS_MAP[i]);
                                     }
                                 }
@@ -1337,7 +1336,7 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
         /// Returns the "REAL_" prefix for columns that have a real-time value and "" otherwise. The
         /// result can be put in front of a name or tested with IsNullOrEmpty.
         /// </summary>
-        private string IsRTColumn(string dbColumnName)
+        private string GetRTColumnPrefix(string dbColumnName)
         {
             if (CB_NET_WORTH_SIGNED == dbColumnName ||
                 CB_CASH_MKT_VALUE == dbColumnName ||
@@ -1359,7 +1358,7 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
         /// Same idea for rapid columns, returning "E.". No column is in both sets, so a rapid
         /// column never gets "REAL_".
         /// </summary>
-        private string IsRapidColumn(string dbColumnName)
+        private string GetRapidColumnPrefix(string dbColumnName)
         {
             if (CB_CASH_COVER_PUT_CREDIT == dbColumnName ||
                 CB_OO_CASH_AVAIL_PURCH_SEC == dbColumnName ||
@@ -1440,7 +1439,6 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
         /// <returns>bool true/false of successful execution</returns>
         private bool StateNotStreaming()
         {
-            var bNextStateProcessor = true;
             try
             {
                 //  Do not start streaming unless the Quote Update Interval is exactly 3 seconds.
@@ -1481,7 +1479,7 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
             {
                 Logger.Value.Error(MethodBase.GetCurrentMethod(), e);
             }
-            return bNextStateProcessor;
+            return true;
         }
 
         /// <summary>
@@ -1647,20 +1645,20 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
                 var sb = new StringBuilder();
                 var symbol = string.Empty;
                 var cusip = string.Empty;
-                var type = string.Empty;
-                var type1 = ' ';
+                var secType = string.Empty;
+                var secTypeFirstChar = ' ';
                 // Append the symbol of each position to make the request
                 for (int i = 0; i < _positions.Count; i++)
                 {
-                    type = _positions[i].SecType;
+                    secType = _positions[i].SecType;
                     // SecType must be non-empty. An empty one throws here, the catch returns
                     // false, and StateNotStreaming drops back to NOT_STREAMING.
-                    type1 = type[0];
+                    secTypeFirstChar = secType[0];
                     // Positions whose SecType starts with '5', '6' or '7' are left out of the
                     // symbol list, as are positions whose symbol contains their CUSIP.
-                    if ((type1 == C_TYPE_FIVE) || (type1 == C_TYPE_SIX) || (type1 == C_TYPE_SEVEN))
+                    if ((secTypeFirstChar == C_TYPE_FIVE) || (secTypeFirstChar == C_TYPE_SIX) || (secTypeFirstChar == C_TYPE_SEVEN))
                     {
-                        Logger.Value.Error(MethodBase.GetCurrentMethod(), "InitQBTStreaming - Ignoring Sec Type: " + type1);
+                        Logger.Value.Error(MethodBase.GetCurrentMethod(), "InitQBTStreaming - Ignoring Sec Type: " + secTypeFirstChar);
                     }
                     else
                     {
@@ -1994,8 +1992,7 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
                     // number) rebuilds the column lists and the fields. It is ignored until
                     // balances exist, since the default columns need AGREE_MARGIN.
                     Logger.Value.Debug(MethodBase.GetCurrentMethod(), _currAccPrefName);
-                    var prefName = _currAccPrefName;
-                    BuildColumnsList(prefName, () =>
+                    BuildColumnsList(_currAccPrefName, () =>
                     {
                         DispatcherHelper.UIDispatcher.BeginInvoke((Action)(() =>
                         {
@@ -2114,8 +2111,8 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
         /// <summary>
         /// Event to make a real time balances request
         /// </summary>
-        /// <param name="obj">string Account Number</param>
-        private void OnQuickBalancesUpdate(string obj)
+        /// <param name="acctNum">string Account Number</param>
+        private void OnQuickBalancesUpdate(string acctNum)
         {
             Request<string, QBTModel> quickBalanceRequest;
             IDictionary<string, string> accInfoDict;
@@ -2130,9 +2127,8 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
                 // completes every request queued by ReadBalances, all with the same current model.
                 if (!_isAcctAvailable)
                 {
-                    var strAccount = QbtModel.AccountNumber;
                     quickBalanceRequest = new Request<string, QBTModel>(
-                        strAccount,
+                        QbtModel.AccountNumber,
                         result =>
                         {
                             if (result.Result != null && _requestQueue != null)
@@ -2201,9 +2197,8 @@ namespace Dratefen.QUATEZO.Modules.QuickBalances.Services
                         _isInitialBalancesTableUpdate = false;
                         if (!_isAcctAvailable)
                         {
-                            var strAccount = QbtModel.AccountNumber;
                             quickBalanceRequest = new Request<string, QBTModel>(
-                                strAccount,
+                                QbtModel.AccountNumber,
                                 result =>
                                 {
                                     if (result.Result != null && _requestQueue != null)

@@ -312,7 +312,7 @@ using System;
                                 PreferenceName = "QuickBalancePreferences"
                             };
 
-                            Request<PreferenceRequest, string> preferenceResponse = new Request<PreferenceRequest, string>(preferenceRequest, resPref =>
+                            Request<PreferenceRequest, string> defaultAccountRequest = new Request<PreferenceRequest, string>(preferenceRequest, resPref =>
                             {
                                 if (!string.IsNullOrEmpty(resPref.Result))
                                 {
@@ -331,7 +331,7 @@ using System;
                                     }
                                 }
                             });
-                            preferenceResponse.Invoke(_preferenceService);
+                            defaultAccountRequest.Invoke(_preferenceService);
                         }
                         else
                         {
