@@ -427,15 +427,13 @@ namespace Dratefen.QUATEZO.Modules.Shell.Services
         private LayoutProperties FindExistingLayout(LayoutProperties layoutProperty)
         {
 
-            LayoutProperties lp = LayoutPropertiesCollection.Where(item => item.Name.Equals(layoutProperty.Name) && 
-                                                                          item.Type.Equals(layoutProperty.Type)).FirstOrDefault();
-            return lp;
+            return LayoutPropertiesCollection.Where(item => item.Name.Equals(layoutProperty.Name) && 
+                                                            item.Type.Equals(layoutProperty.Type)).FirstOrDefault();
         }
 
         private LayoutProperties FindExistingLayout(string name)
         {
-            LayoutProperties lp = LayoutPropertiesCollection.Where(item => item.Name.Equals(name)).FirstOrDefault();
-            return lp;
+            return LayoutPropertiesCollection.Where(item => item.Name.Equals(name)).FirstOrDefault();
         }
 
         private void AddDefaultLayout(LayoutProperties layoutProperty)

@@ -38,7 +38,7 @@ namespace Dratefen.QUATEZO.Modules.Shell.Services
 
         #endregion Constructor/Destructor
 
-        #region IvxLayoutService Members
+        #region ILayoutService Members
         /// <summary>
         /// MEF sets property imports after the constructor runs, so the logger cannot be used in
         /// the constructor.
@@ -192,7 +192,7 @@ namespace Dratefen.QUATEZO.Modules.Shell.Services
         }
 
 
-        #endregion IvxLayoutService Members
+        #endregion ILayoutService Members
 
         #region IDisposable Members
         public void Dispose()

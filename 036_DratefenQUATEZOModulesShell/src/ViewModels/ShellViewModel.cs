@@ -100,7 +100,7 @@ namespace Dratefen.QUATEZO.Modules.Shell.ViewModels {
         /// Import ApplicationConfig when ViewModel is created
         /// </summary>
         /// <param name="applicationConfigModel">ApplicationConfig imported</param>
-        /// <param name="_sessionService">session service</param>
+        /// <param name="sessionService">session service</param>
         /// <param name="watchlistService">watchlist service</param>
         /// <param name="preferenceService">Preference Service</param>
         /// <param name="accountService">account service</param>
@@ -108,9 +108,9 @@ namespace Dratefen.QUATEZO.Modules.Shell.ViewModels {
         /// <param name="windowConfigService">Window Config Service</param>
         /// <param name="dataEngineServices">Dataengine preferences</param>
         [ImportingConstructor]
-        public ShellViewModel(UserConfiguration applicationConfigModel, ISessionService _sessionService, IPreferenceService preferenceService, Lazy<IWatchListService> watchlistService, Lazy<IAccountService> accountService, Lazy<IPortfolioService> portfolioService, Lazy<IWindowConfigService> windowConfigService, Lazy<IDataEngineService> dataEngineServices) {
+        public ShellViewModel(UserConfiguration applicationConfigModel, ISessionService sessionService, IPreferenceService preferenceService, Lazy<IWatchListService> watchlistService, Lazy<IAccountService> accountService, Lazy<IPortfolioService> portfolioService, Lazy<IWindowConfigService> windowConfigService, Lazy<IDataEngineService> dataEngineServices) {
             this.ApplicationConfigModel = applicationConfigModel;
-            this._sessionService = _sessionService;
+            this._sessionService = sessionService;
 
             this._dataEngineServices = dataEngineServices;
             this.AppProperties = new ApplicationProperties();
@@ -654,9 +654,9 @@ namespace Dratefen.QUATEZO.Modules.Shell.ViewModels {
             // STARTUPSUCEEDED is raised below.
             _sessionService.SetState(ApplicationState.READY_TO_START);
             _sessionService.SetState(ApplicationState.STARTING);
-            bool isRegistrationSucceeded = this.StartupSequence.Invoke();
+            bool isStartupSucceeded = this.StartupSequence.Invoke();
             _sessionService.SetState(ApplicationState.STARTED);
-            if (isRegistrationSucceeded) {
+            if (isStartupSucceeded) {
                 _sessionService.SetState(ApplicationState.STARTUPSUCEEDED);
             }
             else {
@@ -724,8 +724,7 @@ namespace Dratefen.QUATEZO.Modules.Shell.ViewModels {
         /// false.
         /// </summary>
         private void ShellClose(bool bForced = false) {
-            var retVal = CanClose();
-            if (retVal || bForced) {
+            if (CanClose() || bForced) {
                 _dataEngineServices.Value.Logout();
                 this._sessionService.SetState(ApplicationState.REBOOTING);
                 _logger.Debug(MethodBase.GetCurrentMethod(), "User shutdown process complete.");
@@ -969,26 +968,26 @@ namespace Dratefen.QUATEZO.Modules.Shell.ViewModels {
             if (e.Action == NotifyCollectionChangedAction.Add) {
                 foreach (UserControl uc in e.NewItems) {
                     if (uc is IToolWindow) {
-                        (uc as IToolWindow).PropertyChanged += ShellViewModel_PropertyChanged;
+                        (uc as IToolWindow).PropertyChanged += ToolWindow_PropertyChanged;
                     }
                     else if (uc.DataContext != null && uc.DataContext is IToolWindow) {
-                        (uc.DataContext as IToolWindow).PropertyChanged += ShellViewModel_PropertyChanged;
+                        (uc.DataContext as IToolWindow).PropertyChanged += ToolWindow_PropertyChanged;
                     }
                 }
             }
             else if (e.Action == NotifyCollectionChangedAction.Remove) {
                 foreach (UserControl uc in e.OldItems) {
                     if (uc is IToolWindow) {
-                        (uc as IToolWindow).PropertyChanged -= ShellViewModel_PropertyChanged;
+                        (uc as IToolWindow).PropertyChanged -= ToolWindow_PropertyChanged;
                     }
                     else if (uc.DataContext != null && uc.DataContext is IToolWindow) {
-                        (uc.DataContext as IToolWindow).PropertyChanged -= ShellViewModel_PropertyChanged;
+                        (uc.DataContext as IToolWindow).PropertyChanged -= ToolWindow_PropertyChanged;
                     }
                 }
             }
         }
 
-        void ShellViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e) {
+        void ToolWindow_PropertyChanged(object sender, PropertyChangedEventArgs e) {
             if (e.PropertyName.Equals(ShortTitle)) {
                 // The default collection view is refreshed so menu items bound to ToolsInUse show
                 // the new title.
@@ -1434,8 +1433,7 @@ namespace Dratefen.QUATEZO.Modules.Shell.ViewModels {
                     if (!string.IsNullOrEmpty(resPref.Result)) {
                         // Chart names are stored joined by '&', so "Daily&Weekly" gives two
                         // entries. An empty or missing value leaves the previous list in place.
-                        string[] charts = resPref.Result.Split('&');
-                        CustomCharts = charts.ToList();
+                        CustomCharts = resPref.Result.Split('&').ToList();
                     }
                 });
             newRequest.Invoke(_preferenceService);
@@ -1509,14 +1507,14 @@ namespace Dratefen.QUATEZO.Modules.Shell.ViewModels {
             set;
         }
 
-        private void LoadRealizedProfitLoss(object url) {
+        private void LoadRealizedProfitLoss(object menuItem) {
             AccountBase account = null;
-            if (url is ButtonTool) {
-                ButtonTool b = url as ButtonTool;
+            if (menuItem is ButtonTool) {
+                ButtonTool b = menuItem as ButtonTool;
                 account = b.Tag as AccountBase;
             }
-            if(url is ToolMenuItem) {
-                ToolMenuItem m = url as ToolMenuItem;
+            if(menuItem is ToolMenuItem) {
+                ToolMenuItem m = menuItem as ToolMenuItem;
                 account = m.Tag as AccountBase;
             }
             if (account != null) {

@@ -125,12 +125,12 @@ namespace Dratefen.QUATEZO.Modules.Shell.Views
                 {
                     if (e.PropertyName.Equals("IsTickerBarVisible"))
                     {
-                        this.Dispatcher.BeginInvoke(new Action(() => { ShowTickerBar((viewModel as ShellViewModel).IsTickerBarVisible); }));
+                        this.Dispatcher.BeginInvoke(new Action(() => { ShowTickerBar(viewModel.IsTickerBarVisible); }));
                     }
 
                     if (e.PropertyName.Equals("IsQuickBalanceBarVisible"))
                     {
-                        this.Dispatcher.BeginInvoke(new Action(() => { ShowQuickBalancesBar((viewModel as ShellViewModel).IsQuickBalanceBarVisible); }));
+                        this.Dispatcher.BeginInvoke(new Action(() => { ShowQuickBalancesBar(viewModel.IsQuickBalanceBarVisible); }));
                     }
 
                 };
@@ -489,11 +489,6 @@ namespace Dratefen.QUATEZO.Modules.Shell.Views
             // nothing is restored.
             if (this.ViewModel.AppProperties != null)
             {
-                double width = 0;
-                double height = 0;
-                width = ViewModel.AppProperties.Width;
-                height = ViewModel.AppProperties.Height;
-
                 if (this.ViewModel.AppProperties.WindowState == WindowState.Normal)
                 {
                     // The window is restored first so MoveWindow applies to normal bounds rather
@@ -507,7 +502,7 @@ namespace Dratefen.QUATEZO.Modules.Shell.Views
                     if (source != null)
                     {
                         // Coordinates are truncated toward zero, e.g. 100.7 becomes 100.
-                        User32.MoveWindow(source.Handle, (int)this.ViewModel.AppProperties.Left, (int)this.ViewModel.AppProperties.Top, (int)width, (int)height, true);
+                        User32.MoveWindow(source.Handle, (int)this.ViewModel.AppProperties.Left, (int)this.ViewModel.AppProperties.Top, (int)this.ViewModel.AppProperties.Width, (int)this.ViewModel.AppProperties.Height, true);
                     }
                 }
                 else if (this.ViewModel.AppProperties.WindowState == WindowState.Maximized)
@@ -664,7 +659,7 @@ namespace Dratefen.QUATEZO.Modules.Shell.Views
 
                 if (qatToolIds.Count() > 0 && ribbon != null)
                 {
-                    QatPlaceholderTool saveToTool;
+                    QatPlaceholderTool placeholderTool;
 
                     foreach (string id in qatToolIds.ToList())
                     {
@@ -677,10 +672,10 @@ namespace Dratefen.QUATEZO.Modules.Shell.Views
 
                         // Ids with no matching tool are skipped, so they are absent from the next
                         // save.
-                        if (IsButtolToolFound(ribbon, id))
+                        if (IsButtonToolFound(ribbon, id))
                         {
-                            saveToTool = new QatPlaceholderTool(id);
-                            ribbon.QuickAccessToolbar.Items.Add(saveToTool);
+                            placeholderTool = new QatPlaceholderTool(id);
+                            ribbon.QuickAccessToolbar.Items.Add(placeholderTool);
                         }
                     }
                 }
@@ -702,7 +697,7 @@ namespace Dratefen.QUATEZO.Modules.Shell.Views
         /// <returns>
         ///   <c>true</c> if [is find Button or Menu tool] [the specified ribbon] otherwise, <c>false</c>.
         /// </returns>
-        private bool IsButtolToolFound(XamRibbon ribbon, string id)
+        private bool IsButtonToolFound(XamRibbon ribbon, string id)
         {
             // Searches only tabs in view and their group items one level deep, then application
             // menu items and their direct ButtonTool children. Ids are compared ignoring case.
