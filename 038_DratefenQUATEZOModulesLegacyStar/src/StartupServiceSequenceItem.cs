@@ -51,7 +51,7 @@ namespace Dratefen.QUATEZO.Modules.Legacy.StartupServices.Sequence
             // Exceptions from Initialize propagate to the caller.
             if (_appContainer != null)
             {
-                _appContainer.Initialize((ConfigurationDictionary)null);
+                _appContainer.Initialize(null);
                 returnValue = true;
             }
 
@@ -62,10 +62,10 @@ namespace Dratefen.QUATEZO.Modules.Legacy.StartupServices.Sequence
         ///interface  is created to import them
         /// </summary>
         /// <returns>
-        /// Sevices returns all the imported services
+        /// Services returns all the imported services
         /// </returns>
         [ImportMany(typeof(IInitializeServiceSequence))]
-        private IEnumerable<Lazy<IInitializeServiceSequence>> Sevices { get; set; }
+        private IEnumerable<Lazy<IInitializeServiceSequence>> Services { get; set; }
 
         private void _sessionService_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
@@ -75,18 +75,18 @@ namespace Dratefen.QUATEZO.Modules.Legacy.StartupServices.Sequence
                 switch (_sessionService.CurrentState)
                 {
                     case ApplicationState.Authenticated:
-                        // Sevices is filled by MEF after the constructor returns. The first Value
+                        // Services is filled by MEF after the constructor returns. The first Value
                         // access creates each service, and Lazy hands back that same instance
                         // afterwards, so logout finalizes the instances login initialized.
-                        foreach (var service in Sevices)
+                        foreach (var service in Services)
                         {
-                            service.Value.Initialize((ConfigurationDictionary)null);
+                            service.Value.Initialize(null);
                         }
                         break;
                     case ApplicationState.UserLoggedOff:
                         // Services are finalized in the same order they were initialized, not
                         // reversed.
-                        foreach (var service in Sevices)
+                        foreach (var service in Services)
                         {
                             service.Value.FinalizeService();
                         }

@@ -50,14 +50,14 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Sequence
             // whether the installer is launched first.
             if (this.UpgradeService != null)
             {
-                var verionCollection = this.UpgradeService.UpgradeVersionCollection;
-                if (verionCollection != null)
+                var versionCollection = this.UpgradeService.UpgradeVersionCollection;
+                if (versionCollection != null)
                 {
-                    var message = string.Format("Shutdown Upgrade check - Is Current Version: {0} - Local Package available: {1} - Web Package available: {2}", verionCollection.IsRunningCurrentVersion(), this.UpgradeService.IsLocalPackageAvailable, this.UpgradeService.IsWebPackageAvailable);
+                    var message = string.Format("Shutdown Upgrade check - Is Current Version: {0} - Local Package available: {1} - Web Package available: {2}", versionCollection.IsRunningCurrentVersion(), this.UpgradeService.IsLocalPackageAvailable, this.UpgradeService.IsWebPackageAvailable);
                     logger.Debug(MethodInfo.GetCurrentMethod(), message);
                     // The prompt appears only for an optional update that is already on disk while
                     // an older version is running. Required updates are forced during startup.
-                    if (!verionCollection.IsRunningCurrentVersion() && !verionCollection.IsRequiredUpgrade() && this.UpgradeService.IsLocalPackageAvailable)
+                    if (!versionCollection.IsRunningCurrentVersion() && !versionCollection.IsRequiredUpgrade() && this.UpgradeService.IsLocalPackageAvailable)
                     {
                         MessageBoxResult result = MessageBoxEx.Show(Properties.Resources.Optional_Version, "Active Trader Pro", MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.None);
 

@@ -66,14 +66,14 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Sequence
             logger.Debug(MethodInfo.GetCurrentMethod(), "Data collection complete");
 
 
-            Dratefen.QUATEZO.Modules.Upgrade.Services.UpgradeVersionCollection verionCollection = null as Dratefen.QUATEZO.Modules.Upgrade.Services.UpgradeVersionCollection;
+            Dratefen.QUATEZO.Modules.Upgrade.Services.UpgradeVersionCollection versionCollection = null;
 
             if (this.UpgradeService != null)
             {
-                verionCollection = UpgradeService.UpgradeVersionCollection;
-                if (verionCollection != null)
+                versionCollection = UpgradeService.UpgradeVersionCollection;
+                if (versionCollection != null)
                 {
-                    bool isRunningCurrentVersion = verionCollection.IsRunningCurrentVersion();
+                    bool isRunningCurrentVersion = versionCollection.IsRunningCurrentVersion();
                     logger.Debug(MethodInfo.GetCurrentMethod(), " IsRunningCurrentVersion-> " + isRunningCurrentVersion);      
 
                     // When the running version is current, no dialog is shown and startup
@@ -82,14 +82,14 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Sequence
                     {
                         if (UpgradeService.IsWebPackageAvailable)
                         {
-                            bool isRequiredUpgrade = verionCollection.IsRequiredUpgrade();
+                            bool isRequiredUpgrade = versionCollection.IsRequiredUpgrade();
                             logger.Debug(MethodInfo.GetCurrentMethod(), " IsRequiredUpgrade-> " + isRequiredUpgrade);
                             Dratefen.QUATEZO.Modules.Upgrade.Views.DownloadInfoView infoView = ClassFactory.CreateInstance<Window>("Dratefen.QUATEZO.Modules.Upgrade.Views.DownloadInfoView") as Dratefen.QUATEZO.Modules.Upgrade.Views.DownloadInfoView;
                             // A required update cannot be skipped. Declining the info dialog
                             // returns false.
                             if (isRequiredUpgrade)
                             {
-                                string version = string.Format("{0}", verionCollection.GetNewUpgradeVersion().ToString());
+                                string version = versionCollection.GetNewUpgradeVersion().ToString();
                                 infoView.ViewModel.Version = version;
                                 infoView.ViewModel.IsOptional = false;
                                 result = infoView.ShowModalTool(new Context());
@@ -124,7 +124,7 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Sequence
                                 if (UpgradeService.IsShowDialogInfo)
                                 {
                                     infoView.ViewModel.IsOptional = true;
-                                    string version = string.Format("{0}", verionCollection.GetNewUpgradeVersion().ToString());
+                                    string version = versionCollection.GetNewUpgradeVersion().ToString();
                                     logger.Debug(MethodInfo.GetCurrentMethod(), " Setting the Version -> " + version);
                                     infoView.ViewModel.Version = version;
                                     bool? dialogResult = infoView.ShowModalTool(new Context());
@@ -143,14 +143,14 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Sequence
                         }
                         else if (UpgradeService.IsLocalPackageAvailable) // instead of else because of If value is false then the product will downloading again
                         {
-                            bool isRequiredFlag = verionCollection.IsRequiredUpgrade();
+                            bool isRequiredFlag = versionCollection.IsRequiredUpgrade();
                             logger.Debug(MethodInfo.GetCurrentMethod(), " IsRequired Flag -> " + isRequiredFlag);
                             // An optional package already on disk is left alone here. It is
                             // offered by the shutdown sequence instead.
                             if (isRequiredFlag)
                             {
-                                MessageBoxResult resultAdminRight = MessageBoxEx.Show(Properties.Resources.Newer_Version, MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.None);
-                                if (resultAdminRight == MessageBoxResult.OK)
+                                MessageBoxResult installNowResult = MessageBoxEx.Show(Properties.Resources.Newer_Version, MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.None);
+                                if (installNowResult == MessageBoxResult.OK)
                                 {
                                     UpgradeService.StartInstallation();
                                     Thread.Sleep(3000);
@@ -192,7 +192,7 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Sequence
 
             PreferenceRequest newPkgOnWeb = new PreferenceRequest() { Key = "NEW_PACKAGE_AVAILABLE_ON_WEB", PreferenceName = "UpdateManagerConfiguration"};
             
-            Request<PreferenceRequest, string> newPkgOnWebDownloaded = new Request<PreferenceRequest, string>(newPkgOnWeb, (result) =>
+            Request<PreferenceRequest, string> newPkgOnWebSet = new Request<PreferenceRequest, string>(newPkgOnWeb, (result) =>
             {
                 string message = string.Format("{0}->{1}", "NEW_PACKAGE_AVAILABLE_ON_WEB", result.Result);
                 logger.Debug(MethodInfo.GetCurrentMethod(), message);
@@ -201,18 +201,18 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Sequence
                 this.UpgradeService.IsWebPackageAvailable = string.Equals(result.Result, "TRUE", StringComparison.OrdinalIgnoreCase);
                 CountDown.Signal();
             });
-            newPkgOnWebDownloaded.Invoke(this.PreferenceService);
+            newPkgOnWebSet.Invoke(this.PreferenceService);
 
             PreferenceRequest newPkgOnDisk = new PreferenceRequest() { Key = "NEW_PACKAGE_AVAILABLE_ON_DISK", PreferenceName = "UpdateManagerConfiguration" };
             
-            Request<PreferenceRequest, string> newPkgOnDiskDownloaded = new Request<PreferenceRequest, string>(newPkgOnDisk, (result) =>
+            Request<PreferenceRequest, string> newPkgOnDiskSet = new Request<PreferenceRequest, string>(newPkgOnDisk, (result) =>
             {
                 string message = string.Format("{0}->{1}", "NEW_PACKAGE_AVAILABLE_ON_DISK", result.Result);
                 logger.Debug(MethodInfo.GetCurrentMethod(), message);
                 this.UpgradeService.IsLocalPackageAvailable = string.Equals(result.Result, "TRUE", StringComparison.OrdinalIgnoreCase);
                 CountDown.Signal();
             });
-            newPkgOnDiskDownloaded.Invoke(this.PreferenceService);
+            newPkgOnDiskSet.Invoke(this.PreferenceService);
 
             PreferenceRequest promptToDownload = new PreferenceRequest() { Key = "PROMPT_TO_DOWNLOAD", PreferenceName = "UpdateManagerConfiguration" };
             
@@ -258,19 +258,19 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Sequence
             });
             quatezoContentRequestSet.Invoke(this.ConfigService);
 
-            var quatezoWhatsNewURL = new ConfigUILinkRequest("QUATEZO_WHATSNEW_URL");
-            Request<ConfigUILinkRequest, string> quatezoWhatsNewUrlSet = new Request<ConfigUILinkRequest, string>(quatezoWhatsNewURL, (value) =>
+            var quatezoWhatsNewRequest = new ConfigUILinkRequest("QUATEZO_WHATSNEW_URL");
+            Request<ConfigUILinkRequest, string> quatezoWhatsNewUrlSet = new Request<ConfigUILinkRequest, string>(quatezoWhatsNewRequest, (value) =>
             {
                 // WhatsNewURL keeps its previous value when the config value or its decoded form
                 // is empty.
                 if (!string.IsNullOrEmpty(value.Result))
                 {
-                    string result = string.Empty;
-                    UrlHelper.DecodeUrl(value.Result, out result);
+                    string decodedUrl = string.Empty;
+                    UrlHelper.DecodeUrl(value.Result, out decodedUrl);
 
-                    if (!string.IsNullOrEmpty(result))
+                    if (!string.IsNullOrEmpty(decodedUrl))
                     {
-                        this.UpgradeService.WhatsNewURL = result;
+                        this.UpgradeService.WhatsNewURL = decodedUrl;
                     }
                 }
                 // This signal is outside both checks, so an empty or undecodable value still

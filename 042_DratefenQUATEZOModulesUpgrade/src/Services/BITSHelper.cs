@@ -67,12 +67,12 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
             BitsJob job = null;
             //Check to see if the job we want to start already exists
             BitsJobs bitsjobs = manager.EnumJobs(JobOwner.CurrentUser);
-            foreach (BitsJob tmpjob in bitsjobs.Values)
+            foreach (BitsJob existingJob in bitsjobs.Values)
             {
                 // If several jobs match, the last one enumerated is used.
-                if (tmpjob.DisplayName == jobname && tmpjob.State == JobState.Transferring)
+                if (existingJob.DisplayName == jobname && existingJob.State == JobState.Transferring)
                 {
-                    job = tmpjob;
+                    job = existingJob;
                     //A job with the given name was found in the transfer queue
                 }
             }

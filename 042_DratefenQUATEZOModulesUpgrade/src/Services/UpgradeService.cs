@@ -287,7 +287,7 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
         void SetLocalPackageAvailable()
         {
             string updatestatus = string.Empty;
-            Request<PreferenceRequest, bool> Update1 = new Request<PreferenceRequest, bool>(new PreferenceRequest()
+            Request<PreferenceRequest, bool> clearWebPackageRequest = new Request<PreferenceRequest, bool>(new PreferenceRequest()
             {
                 Key = "NEW_PACKAGE_AVAILABLE_ON_WEB",
                 Value = "FALSE",
@@ -303,9 +303,9 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
                 }
 
             });
-            Update1.Invoke(PreferenceService);
+            clearWebPackageRequest.Invoke(PreferenceService);
 
-            Request<PreferenceRequest, bool> Update2 = new Request<PreferenceRequest, bool>(new PreferenceRequest()
+            Request<PreferenceRequest, bool> setDiskPackageRequest = new Request<PreferenceRequest, bool>(new PreferenceRequest()
             {
                 Key = "NEW_PACKAGE_AVAILABLE_ON_DISK",
                 Value = "TRUE",
@@ -323,7 +323,7 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
 
             });
 
-            Update2.Invoke(PreferenceService);
+            setDiskPackageRequest.Invoke(PreferenceService);
         }
 
         #endregion
@@ -399,7 +399,7 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
                     {
                         this.Logger.Debug(MethodBase.GetCurrentMethod(), "Background thread Started");
                         packageTransferred = false;
-                        this.BITSHelper.CreateJob("ActiveTraderPro", Url, InstallationFolder + SetupFile);
+                        this.BITSHelper.CreateJob(Constants.BITSJobName, Url, InstallationFolder + SetupFile);
                     };
 
                 worker.RunWorkerCompleted += (sender, args) =>
@@ -429,7 +429,7 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
             {
                 this.Logger.Debug(MethodBase.GetCurrentMethod(), " ->" + backGroundThread.ToString());
 
-                this.BITSHelper.CreateJob("ActiveTraderPro", Url, InstallationFolder + SetupFile);
+                this.BITSHelper.CreateJob(Constants.BITSJobName, Url, InstallationFolder + SetupFile);
 
                 Transferred = true;
             }
@@ -454,9 +454,7 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
             p.StartInfo.FileName = InstallationFolder + SetupFile;
             p.StartInfo.CreateNoWindow = false;
             p.StartInfo.Arguments = "/passive";
-            bool result = p.Start();
-
-            return result;
+            return p.Start();
         }
 
         /// <summary>
@@ -465,15 +463,15 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
         /// <returns>MessageBox as Enum</returns>
         private RemindMeOption GetRemindMeOption()
         {
-            RemindMeOption messageBoxtype = RemindMeOption.DOWNLOAD_NOW;
+            RemindMeOption remindMeOption = RemindMeOption.DOWNLOAD_NOW;
 
             if (!string.IsNullOrEmpty(RemindMe))
             {
-                messageBoxtype = (RemindMeOption)(Int32.Parse(RemindMe));
+                remindMeOption = (RemindMeOption)(Int32.Parse(RemindMe));
                 this.Logger.Debug(MethodBase.GetCurrentMethod(), RemindMe);
             }
 
-            return messageBoxtype;
+            return remindMeOption;
         }
 
         /// <summary>
@@ -519,7 +517,7 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
         {
             bool bCanIShow = false;
 
-            RemindMeOption messageBoxtype = GetRemindMeOption();
+            RemindMeOption remindMeOption = GetRemindMeOption();
 
             DateTime dtLastStoredDate = new DateTime();
             bool bIsValueStored = false;
@@ -535,10 +533,10 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
             }
             else
             {
-                messageBoxtype = RemindMeOption.DOWNLOAD_NOW;
+                remindMeOption = RemindMeOption.DOWNLOAD_NOW;
             }
 
-            switch (messageBoxtype)
+            switch (remindMeOption)
             {
                 case RemindMeOption.DOWNLOAD_NOW:
                 case RemindMeOption.AT_NEXT_START_UP:
@@ -551,13 +549,13 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
                     }
                     break;
                 case RemindMeOption.IN_ONE_WEEK:
-                    if (calculatedTimeSpan.Days >= 7)
+                    if (calculatedTimeSpan.Days >= Constants.NUM_DAYS_IN_WEEK)
                     {
                         bCanIShow = true;
                     }
                     break;
                 case RemindMeOption.IN_ONE_MONTH:
-                    if (calculatedTimeSpan.Days >= 30)
+                    if (calculatedTimeSpan.Days >= Constants.NUM_DAYS_IN_MONTH)
                     {
                         bCanIShow = true;
                     }

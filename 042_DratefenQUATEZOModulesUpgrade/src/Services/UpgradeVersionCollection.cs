@@ -24,18 +24,12 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
 
         public bool IsRequiredUpgrade()
         {
-            bool isRequiredUpgrade = false;
-            var action = GetUpgradeAction();
-            if (action == UpgradeAction.UpgradeRequired) isRequiredUpgrade = true;
-
-            return isRequiredUpgrade;
+            return GetUpgradeAction() == UpgradeAction.UpgradeRequired;
         }
 
-        private List<UpgradeVersion> GetUpgradeVersions(VersionType atpversion)
+        private List<UpgradeVersion> GetUpgradeVersions(VersionType versionType)
         {
-            var lstUpgradeVersion = VersionList.Where(ver => ver.Type == atpversion).ToList();
-
-            return  lstUpgradeVersion;
+            return VersionList.Where(ver => ver.Type == versionType).ToList();
         }
 
         public UpgradeVersion GetNewUpgradeVersion()
@@ -120,11 +114,11 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.Services
         public UpgradeVersion GetRunningVersion()
         {
             // GetEntryAssembly returns null when the entry point is unmanaged.
-            var run = Assembly.GetEntryAssembly();
-            var runningVersion = run.GetName().Version;
-            if (run != null)
+            var entryAssembly = Assembly.GetEntryAssembly();
+            var runningVersion = entryAssembly.GetName().Version;
+            if (entryAssembly != null)
             {
-                var info = FileVersionInfo.GetVersionInfo(run.Location);
+                var info = FileVersionInfo.GetVersionInfo(entryAssembly.Location);
                 Version productVersion;
                 if (Version.TryParse(info.ProductVersion, out productVersion))
                 {

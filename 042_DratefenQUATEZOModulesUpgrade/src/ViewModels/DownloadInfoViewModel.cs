@@ -53,8 +53,7 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.ViewModels
             set
             {
                 version = value;
-                var versionText = String.Format("Recent Enchancements in {0}", value);
-                this.VersionText = versionText;
+                this.VersionText = String.Format("Recent Enchancements in {0}", value);
                 this.OnPropertyChanged("Version");
             }
         }
@@ -300,13 +299,13 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.ViewModels
         /// </summary>
         private void SetRemindMeOption(RemindMeOption RemindMe)
         {
-            var _iRemindMe = (int)RemindMe;
+            var remindMeValue = (int)RemindMe;
             var request = new Request<PreferenceRequest, bool>(
 
                     new PreferenceRequest
                     {
                         Key = "RemindMe",
-                        Value = _iRemindMe.ToString(),
+                        Value = remindMeValue.ToString(),
                         PreferenceName = "CMGRDownloadPreferences"
                     },
                     result =>
@@ -315,7 +314,7 @@ namespace Dratefen.QUATEZO.Modules.Upgrade.ViewModels
                         // notice.
                         if (result.Result)
                         {
-                            var strData = string.Format("{0}->{1}", "RemindMe", _iRemindMe.ToString());
+                            var strData = string.Format("{0}->{1}", "RemindMe", remindMeValue.ToString());
                             this.Logger.Debug(MethodBase.GetCurrentMethod(), strData);
                         }
                     });

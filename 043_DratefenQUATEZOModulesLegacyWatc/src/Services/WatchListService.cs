@@ -105,12 +105,12 @@ namespace Dratefen.QUATEZO.Modules.Legacy.WatchList.Services
             // true.
             if (_pxWatchlistService == null)
             {
-                object dataEngine = null;
+                object rawService = null;
                 // Interface id passed to GetService. The object it returns is cast to
                 // IPxWatchlistService, so both must describe the same interface.
                 Guid iidPxWatchlist = new Guid("{0F9516A0-9BDE-11d5-960C-0050DAB76BC5}");
-                ((IPxDataEngine)_appContainer.DataEngine).GetService(Interop.SelbeVex.Services.SVC_WATCHLISTS, ref iidPxWatchlist, out dataEngine);
-                _pxWatchlistService = (IPxWatchlistService)dataEngine;
+                _appContainer.DataEngine.GetService(Interop.SelbeVex.Services.SVC_WATCHLISTS, ref iidPxWatchlist, out rawService);
+                _pxWatchlistService = (IPxWatchlistService)rawService;
                 // This must run after _pxWatchlistService is set, because AdviseToEvents casts
                 // that field to IConnectionPointContainer.
                 AdviseToEvents();
