@@ -608,28 +608,14 @@ namespace Interop.DataEngine {
         }
         
         /// <summary>
-        /// Sinks that are still advised are unadvised here, the connection point is released and
-        /// finalization is suppressed.
+        /// Sinks that are still advised are unadvised here through Cleanup, as the finalizer does,
+        /// the connection point is released and dropped, and finalization is suppressed.
         /// </summary>
         public void Dispose() {
-            try {
-                Monitor.Enter(this);
-                if ((this.m_ConnectionPoint != null)) {
-                    int count = this.m_aEventSinkHelpers.Count;
-                    int index = 0;
-                    for (
-                    ; (index < count); 
-                    index = (index + 1)) {
-                        IPxDataEngineEvents_SinkHelper tmpSinkHelper = ((IPxDataEngineEvents_SinkHelper)(this.m_aEventSinkHelpers[index]));
-                        this.m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
-                    }
-                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
-                    this.m_ConnectionPoint = null;
-                    this.m_aEventSinkHelpers = null;
-                }
-            }
-            finally {
-                Monitor.Exit(this);
+            lock (this) {
+                Cleanup();
+                this.m_ConnectionPoint = null;
+                this.m_aEventSinkHelpers = null;
             }
             GC.SuppressFinalize(this);
         }
