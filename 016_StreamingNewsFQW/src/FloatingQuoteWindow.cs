@@ -571,7 +571,7 @@ namespace StreamingNewsFQW
 							}
 							else
 							{
-								str = strValue.Substring(0, iIndexDot);
+								str = iIndexDot == -1 ? strValue : strValue.Substring(0, iIndexDot);
 							}
 
                             bool bContains = dictSymbCount.ContainsKey(str);
@@ -2337,8 +2337,8 @@ namespace StreamingNewsFQW
             // Constructor to initialize the LabelRenderer
             public TimeAxisLabel(List<String> lstLabelTodisplay, Dictionary<String, String> dictChartValues)
             {
-                this.lstLabelTodisplay = lstLabelTodisplay;
-                this.dictChartValues = dictChartValues;
+                this.lstLabelTodisplay = new List<String>(lstLabelTodisplay);
+                this.dictChartValues = new Dictionary<String, String>(dictChartValues);
             }
 
             ~TimeAxisLabel()

@@ -1,7 +1,11 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
+using Infragistics.UltraChart.Resources;
+using Infragistics.Win.UltraWinChart;
 using NETDataEngine;
 using NETDataEngine.StandIn;
 using StreamingNewsFQW;
@@ -39,6 +43,37 @@ namespace QUATEZO.Tests
             Assert.Contains("href=\"METATAG_SYMBOL@GLBX\">GLBX</a></td>", html);
             Assert.EndsWith("</table></body></html>", html);
             Assert.Equal(string.Empty, trace);
+
+            // An org value with no exchange part is the symbol itself.
+            html = Parse("<org value=\"ACME\">Acme Corp</org> will buy <org value=\"GLBX.TO\">Globex</org>.", "Apple", out trace);
+            Assert.Contains("href=\"NONLINK_QUOTE@ACME-1\">ACME</a>", html);
+            Assert.Contains("href=\"NONLINK_QUOTE@GLBX-1\">GLBX</a>", html);
+            Assert.Equal(string.Empty, trace);
+        }
+
+        /// <summary>
+        /// Each chart drawn gets its own time-axis label renderer; the one before it, once
+        /// collected, takes none of the current chart's labels with it.
+        /// </summary>
+        [Fact]
+        public void TheTimeAxisKeepsItsLabelsWhenAnEarlierChartIsCollected()
+        {
+            const string chartData = "<chart><point><s>ACME</s><t>10:00</t><p>10.5</p></point>" +
+                "<point><s>ACME</s><t>13:05</t><p>10.75</p></point></chart>";
+            string first = null, second = null;
+            WithWindow(new StringWriter(), window =>
+            {
+                window.ProcessReceivedData(chartData);
+                window.ProcessReceivedData(chartData);
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                var chart = (UltraChart)typeof(FloatingQuoteWindow).GetField("uChartIntraDayFQW", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                var renderer = (IRenderLabel)chart.LabelHash["TIME_AXIS_X"];
+                first = renderer.ToString(new Hashtable { { "ITEM_LABEL", "0" } });
+                second = renderer.ToString(new Hashtable { { "ITEM_LABEL", "1" } });
+            });
+            Assert.Equal("10:00", first);
+            Assert.Equal("1:05", second);
         }
 
         /// <summary>
@@ -49,6 +84,17 @@ namespace QUATEZO.Tests
         {
             string html = null;
             StringWriter log = new StringWriter();
+            WithWindow(log, window =>
+            {
+                window.SetKeywords(keywords);
+                html = window.ParseXMLforFloatingQuoteWindow(string.Format(StoryFormat, storyBody), "ACME.N;GLBX.TO", "Mergers", "Technology");
+            });
+            trace = log.ToString();
+            return html;
+        }
+
+        private static void WithWindow(StringWriter log, Action<FloatingQuoteWindow> use)
+        {
             TestHost.OnWindowsThread(() =>
             {
                 using (Form viewer = new Form())
@@ -60,12 +106,9 @@ namespace QUATEZO.Tests
                     window.InitialUpdate(new TraceStandIn(log), new QuoteServiceStandIn(new StandInQuote[0], QuoteUpdateInterval.STREAMING_UPDATE),
                         null, 0, storyBrowser, new ActivateToolServiceStandIn(), Preferences(), true,
                         new AccountServiceStandIn(false, new Dictionary<string, string>()));
-                    window.SetKeywords(keywords);
-                    html = window.ParseXMLforFloatingQuoteWindow(string.Format(StoryFormat, storyBody), "ACME.N;GLBX.TO", "Mergers", "Technology");
+                    use(window);
                 }
             });
-            trace = log.ToString();
-            return html;
         }
 
         private static PreferenceServiceStandIn Preferences()
