@@ -123,18 +123,26 @@ namespace Dratefen.QUATEZO.Modules.Login.ViewModels
                                 System.GC.WaitForPendingFinalizers();
                                 System.GC.Collect();
 
-                                // Delete Database
-                                if (File.Exists(datalocation))
+                                try
                                 {
-                                    // Missing files are skipped. A delete that throws lands in the
-                                    // catch below and is logged.
-                                    File.Delete(datalocation);
-                                }
+                                    // Delete Database
+                                    if (File.Exists(datalocation))
+                                    {
+                                        // Missing files are skipped. A delete that throws is
+                                        // logged and shown, and the shutdown still completes.
+                                        File.Delete(datalocation);
+                                    }
 
-                                // Delete Backup file
-                                if (File.Exists(bckupdatalocation))
+                                    // Delete Backup file
+                                    if (File.Exists(bckupdatalocation))
+                                    {
+                                        File.Delete(bckupdatalocation);
+                                    }
+                                }
+                                catch (Exception exception)
                                 {
-                                    File.Delete(bckupdatalocation);
+                                    this.Logger.Value.Error(MethodBase.GetCurrentMethod(), exception);
+                                    MessageBoxEx.Show("The user's files could not be deleted.", "Delete User Error", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                                 }
 
                                 this._sessionService.SetState(ApplicationState.ApplicationClosed);
@@ -143,8 +151,9 @@ namespace Dratefen.QUATEZO.Modules.Login.ViewModels
                             }
                             else
                             {
-                                // The sequence declined, so the dialog closes and the backup
-                                // prompt is restored.
+                                // The sequence declined, so the dialog closes and the session's
+                                // user name and the backup prompt are restored.
+                                this._sessionService.CurrentUser.UserName = this._userName;
                                 this.DialogResult = false;
                                 this._sessionService.ByPassBackupPrompt = false;
                             }
