@@ -353,7 +353,6 @@ namespace QUATEZO.Tests
             try
             {
                 var responses = new List<BackupRestoreResponse>();
-                // Login keeps the hash only up to its first zero byte, which for "Anns3cret" is the first.
                 foreach (string password in new[] { "", "secret", "s3cret" })
                 {
                     string stem = Path.Combine(folder, name + password.Length);
@@ -372,7 +371,6 @@ namespace QUATEZO.Tests
 
                 Assert.True(responses[0].PasswordNotExists);
                 Assert.False(responses[1].PasswordNotExists);
-                Assert.Equal("", LoginHelper.ComputePasswordHashB64("Ann", "s3cret"));
                 Assert.False(responses[2].PasswordNotExists);
                 Assert.Equal("user database 6", File.ReadAllText(responses[1].DataBaseFile));
                 Assert.Equal(name + "6.txt", Path.GetFileName(responses[1].VersionFile));
@@ -380,6 +378,12 @@ namespace QUATEZO.Tests
                 BackupRestoreResponse missing = check(Path.Combine(folder, "none.zip"));
                 Assert.True(missing.PasswordNotExists);
                 Assert.Null(missing.DataBaseFile);
+
+                // A user line too short to hold a hash leaves the restore to report the failure.
+                string stem0 = Path.Combine(folder, name + "0");
+                File.WriteAllText(stem0 + ".txt", "Ann," + name + "0.mdb", Encoding.Unicode);
+                File.WriteAllText(stem0 + ".mdb", "user database 0");
+                Assert.True(check(Zip(folder, "short", stem0 + ".txt", stem0 + ".mdb")).PasswordNotExists);
             }
             finally
             {
@@ -389,6 +393,125 @@ namespace QUATEZO.Tests
                     File.Delete(extracted);
                 }
             }
+        }
+
+        /// <summary>
+        /// Restoring data into the current profile copies only an archived database over the
+        /// profile's own; an archive without one, or without a whole user line, is refused.
+        /// </summary>
+        [Fact]
+        public void RestoreIntoTheCurrentProfileTakesOnlyAWholeDataArchive()
+        {
+            Assert.NotNull(TestHost.Container);
+            SynchronizationContext.SetSynchronizationContext(null);
+            string name = "Bea" + Guid.NewGuid().ToString("N");
+            string folder = Path.Combine(Path.GetTempPath(), name);
+            Directory.CreateDirectory(folder);
+            string database = Path.Combine(folder, "profile.mdb");
+            File.WriteAllText(database, "profile database");
+            var session = new SessionService();
+            session.SetUser(new UserInformation { UserName = "bea", SSN = "", DatabaseName = name + ".mdb", DatabaseLocation = database }, "");
+            var logger = new Logger();
+            var service = new BackupRestoreService(new BackupRestoreAuthService(logger), session, logger);
+            Func<string, string> restore = archive =>
+            {
+                string result = null;
+                new Request<BackupRestoreRequest, string>(new BackupRestoreRequest
+                {
+                    BackupRestore = BackupRestoreOpertion.RestoreData,
+                    SelectedPath = archive,
+                    IsCurrentUserProfile = true
+                }, r => result = r.Result).Invoke(service);
+                return result;
+            };
+
+            try
+            {
+                string stem = Path.Combine(folder, name);
+                File.WriteAllText(stem + ".txt", "bea," + name + ".mdb,hash,,,Yes", Encoding.Unicode);
+                File.WriteAllText(stem + ".xml", "<preferences />");
+                File.WriteAllText(stem + ".mdb", "archived database");
+
+                Assert.Equal("This archive does not contain a user database.", restore(Zip(folder, "preferences", stem + ".txt", stem + ".xml")));
+                Assert.Equal("This archive does not contain a user database.", restore(Zip(folder, "nouser", stem + ".mdb")));
+                File.WriteAllText(stem + ".txt", "bea," + name + ".mdb", Encoding.Unicode);
+                Assert.Equal("The desired operation has failed.", restore(Zip(folder, "short", stem + ".txt", stem + ".mdb")));
+                Assert.Equal("profile database", File.ReadAllText(database));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+                foreach (string extracted in Directory.GetFiles(Path.GetTempPath(), name + "*"))
+                {
+                    File.Delete(extracted);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The archive's version is compared with the database's as major, then minor. With no
+        /// current user here, an archive that may be restored ends at the missing database.
+        /// </summary>
+        [Fact]
+        public void PreferencesRestoreRefusesOnlyANewerVersionAndTakesOnlyAPreferencesArchive()
+        {
+            Assert.NotNull(TestHost.Container);
+            SynchronizationContext.SetSynchronizationContext(null);
+            string name = "Cai" + Guid.NewGuid().ToString("N");
+            string folder = Path.Combine(Path.GetTempPath(), name);
+            Directory.CreateDirectory(folder);
+            var logger = new Logger();
+            var auth = new BackupRestoreAuthService(logger);
+            typeof(BackupRestoreAuthService).GetField("dbVersion", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(auth, new Version(2, 0, 0, 0));
+            var service = new BackupRestoreService(auth, new SessionService(), logger);
+            string stem = Path.Combine(folder, name);
+            Func<string, string, string> restore = (archiveName, entry) =>
+            {
+                string result = null;
+                new Request<BackupRestoreRequest, string>(new BackupRestoreRequest
+                {
+                    BackupRestore = BackupRestoreOpertion.RestorePreference,
+                    SelectedPath = Zip(folder, archiveName, stem + ".txt", entry)
+                }, r => result = r.Result).Invoke(service);
+                return result;
+            };
+            Func<string, string> preferences = version =>
+            {
+                File.WriteAllText(stem + ".xml", "<?xml version=\"1.0\" ?> <preferences>" + version + "</preferences>");
+                return stem + ".xml";
+            };
+
+            try
+            {
+                File.WriteAllText(stem + ".txt", "cai," + name + ".mdb,hash,,,Yes", Encoding.Unicode);
+                File.WriteAllText(stem + ".mdb", "archived database");
+                Assert.Equal("The desired operation has failed.", restore("older", preferences("<version vermajor=\"1\" verminor=\"25\" build=\"0\" patch=\"0\"/>")));
+                Assert.StartsWith("Archived information from a newer version", restore("newer", preferences("<version vermajor=\"2\" verminor=\"1\" build=\"0\" patch=\"0\"/>")));
+                Assert.Equal("The desired operation has failed.", restore("unversioned", preferences("")));
+                Assert.Equal("The desired operation has failed.", restore("data", stem + ".mdb"));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+                foreach (string extracted in Directory.GetFiles(Path.GetTempPath(), name + "*"))
+                {
+                    File.Delete(extracted);
+                }
+            }
+        }
+
+        private static string Zip(string folder, string archiveName, params string[] files)
+        {
+            string archive = Path.Combine(folder, archiveName + ".zip");
+            using (var zip = new Ionic.Zip.ZipFile())
+            {
+                foreach (string file in files)
+                {
+                    zip.AddFile(file, "");
+                }
+                zip.Save(archive);
+            }
+            return archive;
         }
 
         [Fact]

@@ -88,6 +88,8 @@ namespace QUATEZO.Tests
             Assert.Equal("DETG+Agg6aKztIO8l+jHeg==", LoginHelper.ComputePasswordHashB64("alice", "Secret12"));
             // MD5("bobpw40") is ab a9 80 2c ef 24 f5 1a 00 ...: the eight bytes before the zero.
             Assert.Equal("q6mALO8k9Ro=", LoginHelper.ComputePasswordHashB64("bob", "pw40"));
+            // MD5("Anns3cret") opens with a zero byte: it is kept whole, as an empty hash never logs in.
+            Assert.Equal("AOdLSM0WpsmmnR5Z0g+k7Q==", LoginHelper.ComputePasswordHashB64("Ann", "s3cret"));
             Assert.Equal(string.Empty, LoginHelper.ComputePasswordHashB64("", ""));
         }
 

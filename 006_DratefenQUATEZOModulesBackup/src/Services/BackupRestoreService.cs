@@ -153,7 +153,7 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
         #region [Backup Restore handlers]
 
         /// <summary>
-        /// This will encode the string by inverting its characters.
+        /// This will encode the string by inverting the low eight bits of each character.
         /// </summary>
         /// <param name="data">The string to encode.</param>
         /// <returns>The encoded string.</returns>
@@ -164,8 +164,8 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
             for (int charIndex = 0; charIndex < data.Length; charIndex++)
             {
                 original = (int)data[charIndex];
-                original = original ^ -1;
-                encodedData += Convert.ToChar(256 + original);
+                original = original ^ 0xFF;
+                encodedData += Convert.ToChar(original);
             }
 
             return encodedData;
@@ -228,6 +228,10 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
                 {
                     foreach (ZipEntry e in zip)
                     {
+                        if (!Path.GetFullPath(Path.Combine(DirectoryHelper.GetTempDirectory(), e.FileName)).StartsWith(Path.GetFullPath(DirectoryHelper.GetTempDirectory())))
+                        {
+                            throw new InvalidDataException("The archive contains an entry outside its folder.");
+                        }
                         e.Extract(DirectoryHelper.GetTempDirectory(), ExtractExistingFileAction.OverwriteSilently);
 
                         if (Path.GetExtension(e.FileName).Equals(".xml") || Path.GetExtension(e.FileName).Equals(".mdb"))
@@ -322,6 +326,10 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
                         File.Copy(backupname, SelectedPath, true);
                     }
                 }
+                else
+                {
+                    return retval;
+                }
 
                 File.Delete(backupname);
                 File.Delete(destFilename + ".txt");
@@ -356,7 +364,7 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
             string extractedDataFilename;
             bool unzipped = this.UnZip(SelectedPath, out extractedPrefsFilename, out extractedDataFilename);
 
-            if (!unzipped || string.IsNullOrEmpty(extractedPrefsFilename))
+            if (!unzipped || string.IsNullOrEmpty(extractedPrefsFilename) || !Path.GetExtension(extractedPrefsFilename).Equals(".xml"))
             {
                 return retval;
             }
@@ -387,8 +395,12 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
                 }
             }
 
-            int currentver = Convert.ToInt16(majorverString + minorverString);
-            int desiredver = Convert.ToInt16(BackupRestoreAuthService.DatabaseVersion.Major.ToString() + BackupRestoreAuthService.DatabaseVersion.Minor.ToString());
+            Version currentver;
+            if (!Version.TryParse(majorverString + "." + minorverString, out currentver))
+            {
+                return retval;
+            }
+            Version desiredver = new Version(BackupRestoreAuthService.DatabaseVersion.Major, BackupRestoreAuthService.DatabaseVersion.Minor);
 
 
             if (currentver > desiredver)
@@ -624,6 +636,10 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
                         File.Copy(backupname, SelectedPath, true);
                     }
                 }
+                else
+                {
+                    return retval;
+                }
                 UpdateData(user.UserCode, BackupOption);
 
                 File.Delete(backupname);
@@ -679,7 +695,7 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
             }
 
             // Validate the file exists.
-            if (!File.Exists(extractedDataFilename))
+            if (!File.Exists(extractedDataFilename) || !Path.GetExtension(extractedDataFilename).Equals(".mdb") || !File.Exists(extractedPrefsFilename))
             {
                 retval = "This archive does not contain a user database.";
                 return retval;
@@ -690,6 +706,10 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
             data.Close();
 
             string[] userData = userDataStr.Split(',');
+            if (userData.Length < 6)
+            {
+                return retval;
+            }
             string hint = this.UnHashString(userData[3]);
 
             if (this.UnHashString(userData[4]) == _sessionService.CurrentUser.SSN && userData[0] == _sessionService.CurrentUser.UserName)
@@ -767,7 +787,7 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
                 }
 
                 // Validate the file exists.
-                if (!File.Exists(extractedDataFilename))
+                if (!File.Exists(extractedDataFilename) || !Path.GetExtension(extractedDataFilename).Equals(".mdb"))
                 {
                     retval = "This archive does not contain a user database.";
                     return retval;
@@ -939,7 +959,7 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
                     encoder = new MD5CryptoServiceProvider();
                     byte[] computeHash = encoder.ComputeHash(Encoding.UTF8.GetBytes(input));
                     int index = Array.IndexOf(computeHash, default(byte));
-                    if (index == -1)
+                    if (index <= 0)
                     {
                         hash = Convert.ToBase64String(computeHash);
                     }
@@ -1090,7 +1110,7 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
             if (!string.IsNullOrEmpty(userDataStr))
             {
                 var userData = userDataStr.Split(',');
-                if (userData.Length > 1)
+                if (userData.Length > 2)
                 {
                     string hash = string.Empty;
                     if (!string.IsNullOrEmpty(userData[2]))
@@ -1098,9 +1118,8 @@ namespace Dratefen.QUATEZO.Modules.Backup.Services
                         hash = userData[2];
                     }
                     validationResult.PasswordNotExists = this.ValidateUser(userData[0], hash);
-                    request.InvokeComplete(validationResult);
-
                 }
+                request.InvokeComplete(validationResult);
             }
         }
         #endregion

@@ -229,7 +229,7 @@ namespace Dratefen.QUATEZO.Modules.Login.Services
 
                     byte[] hashBytes = hashObj.ComputeHash(UTF8Encoding.UTF8.GetBytes(input));
                     var ndx = Array.IndexOf(hashBytes, (byte)0);
-                    if (ndx == -1)
+                    if (ndx <= 0)
                     {
                         retVal = Convert.ToBase64String(hashBytes);
                     }
