@@ -359,14 +359,9 @@ namespace QUATEZO.Tests
                     File.WriteAllText(stem + ".txt", string.Join(",", "Ann", name + password.Length + ".mdb",
                         LoginHelper.ComputePasswordHashB64("Ann", password), "hint", "ssn", "Yes"), Encoding.Unicode);
                     File.WriteAllText(stem + ".mdb", "user database " + password.Length);
-                    using (var zip = new Ionic.Zip.ZipFile())
-                    {
-                        zip.AddFile(stem + ".txt", "");
-                        zip.AddFile(stem + ".mdb", "");
-                        zip.Save(stem + ".zip");
-                    }
+                    string archive = Zip(folder, name + password.Length, stem + ".txt", stem + ".mdb");
                     File.Delete(stem + ".mdb");
-                    responses.Add(check(stem + ".zip"));
+                    responses.Add(check(archive));
                 }
 
                 Assert.True(responses[0].PasswordNotExists);
@@ -387,11 +382,7 @@ namespace QUATEZO.Tests
             }
             finally
             {
-                Directory.Delete(folder, true);
-                foreach (string extracted in Directory.GetFiles(Path.GetTempPath(), name + "*"))
-                {
-                    File.Delete(extracted);
-                }
+                RemoveArchiveFiles(folder, name);
             }
         }
 
@@ -440,11 +431,7 @@ namespace QUATEZO.Tests
             }
             finally
             {
-                Directory.Delete(folder, true);
-                foreach (string extracted in Directory.GetFiles(Path.GetTempPath(), name + "*"))
-                {
-                    File.Delete(extracted);
-                }
+                RemoveArchiveFiles(folder, name);
             }
         }
 
@@ -492,11 +479,7 @@ namespace QUATEZO.Tests
             }
             finally
             {
-                Directory.Delete(folder, true);
-                foreach (string extracted in Directory.GetFiles(Path.GetTempPath(), name + "*"))
-                {
-                    File.Delete(extracted);
-                }
+                RemoveArchiveFiles(folder, name);
             }
         }
 
@@ -512,6 +495,18 @@ namespace QUATEZO.Tests
                 zip.Save(archive);
             }
             return archive;
+        }
+
+        /// <summary>
+        /// Removes the test's folder and what the restores extracted to the temp folder.
+        /// </summary>
+        private static void RemoveArchiveFiles(string folder, string name)
+        {
+            Directory.Delete(folder, true);
+            foreach (string extracted in Directory.GetFiles(Path.GetTempPath(), name + "*"))
+            {
+                File.Delete(extracted);
+            }
         }
 
         [Fact]
